@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Owned-once upgrade; EditorItemTypeName sets where the editor lists it.
+/// </summary>
+[Serializable]
+public class UpgradeGripNonConsumable : GCNonConsumableGameItem
+{
+	public override string EditorItemTypeName
+	{
+		get
+		{
+			return "Upgrades/Grip";
+		}
+	}
+}
