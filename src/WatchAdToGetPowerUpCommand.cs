@@ -56,15 +56,15 @@ public class WatchAdToGetPowerUpCommand : AbstractCommand
                 m_localisationData.NoAdvertSorry,
                 m_localisationData.AdvertNotAvailable,
                 m_messageService,
-                allowSkipping: false,
-                purchaseAmount: null,
-                onFail: OnWatchedAdUnSuccessfully,
-                onComplete: null,
-                onPurchaseConfirmed: OnWatchedAdSuccessfully,
-                onPurchaseError: OnWatchedAdUnSuccessfully
+                a_showOnSuccess: false,
+                a_onAdLoadSuccess: null,
+                a_onAdLoadFailure: OnWatchedAdUnSuccessfully,
+                a_onShowAd: null,
+                a_onAdCompleted: OnWatchedAdSuccessfully,
+                a_onAdFailedToComplete: OnWatchedAdUnSuccessfully
             );
-						// onFail and onPurchaseError both go to the failure path. onComplete is
-						// null, so only a confirmed purchase grants the power-up.
+						// A load failure and a failed show both go to the failure path. Only a
+						// completed advert grants the power-up.
 						AdvertManager.Instance.RequestAdvert(m_beanRewardedAdvertRequest);
         }
         else

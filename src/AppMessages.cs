@@ -1,0 +1,27 @@
+/// <summary>
+/// Names of MessageService messages. Each value is its own name.
+/// </summary>
+public static class AppMessages
+{
+	public const string AD_AUDIO_ACTIVE = "AD_AUDIO_ACTIVE";
+	public const string CHECK_FB_CONNECT_REWARD = "CHECK_FB_CONNECT_REWARD";
+	public const string CLOSE_SPECIAL_EVENT_POPUP_IF_IT_IS_STILL_OPEN = "CLOSE_SPECIAL_EVENT_POPUP_IF_IT_IS_STILL_OPEN";
+	public const string DETERMINE_SOCIAL_ENGAGEMENT_BUTTON = "DETERMINE_SOCIAL_ENGAGEMENT_BUTTON";
+	public const string GIVE_SOCIAL_REWARD = "GIVE_SOCIAL_REWARD";
+	public const string NO_ITEM_PRODUCT_DATA = "NO_ITEM_PRODUCT_DATA";
+	public const string ON_OPEN_LOOT_BOX_PRESSED = "ON_OPEN_LOOT_BOX_PRESSED";
+	public const string ON_SHOP_ENABLE_PURCHASE = "ON_SHOP_ENABLE_PURCHASE";
+	public const string ON_SHOP_PRESSED = "ON_SHOP_PRESSED";
+	public const string OPEN_SOCIAL_REWARD_POPUP = "OPEN_SOCIAL_REWARD_POPUP";
+	public const string PRESSED_FREE_BOX_BUTTON = "PRESSED_FREE_BOX_BUTTON";
+	public const string SET_FREE_LOOT_NOTIFICATION = "SET_FREE_LOOT_NOTIFICATION";
+	public const string SET_SPECIAL_EVENT_BUTTON = "SET_SPECIAL_EVENT_BUTTON";
+	public const string SHOW_SPECIAL_EVENT_POPUP = "SHOW_SPECIAL_EVENT_POPUP";
+	public const string SPECIAL_EVENT_WORK_ORDER_CHECKS = "SPECIAL_EVENT_WORK_ORDER_CHECKS";
+	public const string UPDATE_SOCIAL_ENGAGEMENT_BUTTON = "UPDATE_SOCIAL_ENGAGEMENT_BUTTON";
+	public const string UPDATE_SPECIAL_EVENT_PROGRESS = "UPDATE_SPECIAL_EVENT_PROGRESS";
+	public const string UPDATE_SPECIAL_EVENT_TIMER = "UPDATE_SPECIAL_EVENT_TIMER";
+	public const string UPDATE_TIMERS = "UPDATE_TIMERS";
+	public const string UPDATE_WALLET = "UPDATE_WALLET";
+	public const string VIP_STATE = "VIP_STATE";
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Owned count of the BALLOON_STACK booster.
+/// </summary>
+[Serializable]
+public class BalloonStackConsumable : GCConsumableGameItem
+{
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Level reward that also unlocks a booster slot in the booster machine.
+/// </summary>
+[Serializable]
+public class BoosterLevelReward : AbstractLevelReward
+{
+}

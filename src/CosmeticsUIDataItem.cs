@@ -1,0 +1,7 @@
+/// <summary>
+/// One cosmetic as the UI shows it.
+/// </summary>
+public class CosmeticsUIDataItem
+{
+	public GCGameItemBase GameItem;
+}

@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Facebook sign-in of the player.
+/// </summary>
+public class FacebookLogin : MonoBehaviour
+{
+	public event Action<FacebookLoginStatus> LogginStateChanged;
+
+	public void LogIn(Origin a_origin)
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Gems, the premium currency.
+/// </summary>
+[Serializable]
+public class GemConsumable : GCConsumableGameItem
+{
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Coins, the soft currency.
+/// </summary>
+[Serializable]
+public class GoldConsumable : GCConsumableGameItem
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Item with a rarity.
+/// </summary>
+public interface IRarityItem
+{
+	Rarity Rarity { get; }
+}

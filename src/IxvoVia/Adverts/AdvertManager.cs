@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using IxvoVia.Adverts.AdvertRequests;
+using UnityEngine;
+
+namespace IxvoVia.Adverts
+{
+	/// <summary>
+	/// Holds the advert zones and takes the advert requests of the game.
+	/// </summary>
+	public class AdvertManager : MonoBehaviour
+	{
+		[SerializeField]
+		private List<AdvertZoneConfig> m_advertZoneConfigs = new List<AdvertZoneConfig>
+		{
+			new AdvertZoneConfig(AdvertZones.ADD_BOOSTER, AdvertTypeEnum.REWARDED_VIDEO, AdvertTagEnum.DEFAULT),
+			new AdvertZoneConfig(AdvertZones.DOUBLE_LOOT, AdvertTypeEnum.REWARDED_VIDEO, AdvertTagEnum.DEFAULT),
+			new AdvertZoneConfig(AdvertZones.GAME_OVER, AdvertTypeEnum.REWARDED_VIDEO, AdvertTagEnum.DEFAULT),
+			new AdvertZoneConfig(AdvertZones.RUN_REFRESH_REQUEST, AdvertTypeEnum.REWARDED_VIDEO, AdvertTagEnum.DEFAULT),
+			new AdvertZoneConfig(AdvertZones.SHOP_LOOT, AdvertTypeEnum.REWARDED_VIDEO, AdvertTagEnum.DEFAULT)
+		};
+
+		public static AdvertManager Instance { get; private set; }
+
+		private void Awake()
+		{
+			Instance = this;
+		}
+
+		/// <summary>
+		/// The config of the named zone, or null when there is none.
+		/// </summary>
+		public AdvertZoneConfig GetAdvertZoneConfig(string a_advertZone)
+		{
+			return m_advertZoneConfigs.Find(t_config => t_config.m_advertZone == a_advertZone);
+		}
+
+		/// <summary>
+		/// Asks for an advert for the request.
+		/// </summary>
+		public void RequestAdvert(AbstractAdvertRequest a_request)
+		{
+			// No advert provider is wired yet: the request stays in INIT.
+		}
+
+		/// <summary>
+		/// Shows the advert loaded for the request.
+		/// </summary>
+		public void ShowAd(AbstractAdvertRequest a_request)
+		{
+			// No advert provider is wired yet: nothing is shown.
+		}
+	}
+}

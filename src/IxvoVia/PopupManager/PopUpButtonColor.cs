@@ -1,0 +1,7 @@
+namespace IxvoVia.PopupManager
+{
+	public enum PopUpButtonColor
+	{
+		GREEN
+	}
+}

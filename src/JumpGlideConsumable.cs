@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Owned count of the JUMP_GLIDE booster.
+/// </summary>
+[Serializable]
+public class JumpGlideConsumable : GCConsumableGameItem
+{
+}

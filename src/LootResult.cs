@@ -1,0 +1,6 @@
+/// <summary>
+/// One rolled entry of a loot box.
+/// </summary>
+public class LootResult
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// What the loot box panel shows.
+/// </summary>
+public class LootUIDataContainer
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Builds the UI items of an opened loot box.
+/// </summary>
+public class LootUIItemBuilder
+{
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// An obstacle saved with a map.
+/// </summary>
+[Serializable]
+public class ObstacleData
+{
+}

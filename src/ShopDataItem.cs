@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// An entry of ShopData.
+/// </summary>
+[Serializable]
+public class ShopDataItem
+{
+}

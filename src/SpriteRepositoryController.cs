@@ -1,0 +1,6 @@
+/// <summary>
+/// Sprite lookup handed to the UI item builders.
+/// </summary>
+public class SpriteRepositoryController
+{
+}

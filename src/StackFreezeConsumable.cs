@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Owned count of the STACK_FREEZE booster.
+/// </summary>
+[Serializable]
+public class StackFreezeConsumable : GCConsumableGameItem
+{
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Engine upgrade token.
+/// </summary>
+[Serializable]
+public class TokenEngineConsumable : GCConsumableGameItem
+{
+}

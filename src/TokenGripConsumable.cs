@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Grip upgrade token.
+/// </summary>
+[Serializable]
+public class TokenGripConsumable : GCConsumableGameItem
+{
+}

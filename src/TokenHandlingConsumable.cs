@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Handling upgrade token.
+/// </summary>
+[Serializable]
+public class TokenHandlingConsumable : GCConsumableGameItem
+{
+}

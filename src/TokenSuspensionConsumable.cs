@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Suspension upgrade token.
+/// </summary>
+[Serializable]
+public class TokenSuspensionConsumable : GCConsumableGameItem
+{
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The next vehicle level-up: level, costs, tokens owned and button sprites.
+/// </summary>
+public class UpgradeUIDataItem
+{
+	public int UnlockLevel;
+	public int GoldCost;
+	public int TokenCostPerType;
+	public List<int> TokensOwned;
+	public Sprite ToolboxButtonSprite;
+	public Sprite PaintboxButtonSprite;
+}

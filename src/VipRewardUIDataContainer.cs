@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The VIP rewards of every level and the player's current VIP level.
+/// </summary>
+public class VipRewardUIDataContainer
+{
+	public int CurrentLevel;
+	public Dictionary<int, VipRewardUIDataItem> VipRewards;
+}
