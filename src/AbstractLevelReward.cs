@@ -12,4 +12,8 @@ public abstract class AbstractLevelReward
 	/// Tokens of each of the four upgrade types.
 	/// </summary>
 	public int TokenCostPerType;
+	/// <summary>
+	/// The cosmetic given on reaching the level; empty for none.
+	/// </summary>
+	public string BonusItemID;
 }

@@ -145,12 +145,12 @@ public class AnalyticsHelper
 
 	public void LogIAPStart(GCGameItemBase a_item, string a_priceString, Origin a_origin, float? a_price, string a_currencyCode)
 	{
-		Log("IAP_START", a_item, a_priceString, a_origin, a_price, a_currencyCode);
+		Log("IAP_START", a_item.ItemID, a_priceString, a_origin, a_price, a_currencyCode);
 	}
 
 	public void LogIAPVerified(GCGameItemBase a_item, string a_priceString, string a_receiptValidationState, Origin a_origin, float? a_price, string a_currencyCode)
 	{
-		Log("IAP_VERIFIED", a_item, a_priceString, a_receiptValidationState, a_origin, a_price, a_currencyCode);
+		Log("IAP_VERIFIED", a_item.ItemID, a_priceString, a_receiptValidationState, a_origin, a_price, a_currencyCode);
 	}
 
 	public void LogWorkOrderInteraction(WorkOrderData a_workOrder, CosmeticsManager a_cosmeticsManager, InteractionType a_interaction, bool a_hasSpecialPackage)

@@ -1,12 +1,12 @@
+using UnityEngine;
+
 /// <summary>
-/// Global audio service.
+/// Global audio service. The device's audio is not here: playing a sound logs its name.
 /// </summary>
 public class AudioService
 {
-	/// <summary>
-	/// Audio is not played yet.
-	/// </summary>
 	public void Play(SoundBank a_sound)
 	{
+		Debug.Log("[Audio] Play " + a_sound.name);
 	}
 }

@@ -46,7 +46,7 @@ public class BackButtonLogic : MonoBehaviour
 
     private void OnDisable()
     {
-        GCBackButtonMessenger.DeRegisterListener(null);
+        GCBackButtonMessenger.DeRegisterListener(new Action(this.OnBackPressed));
         PopUpManager.Instance.PopUpClosed -= this.RegisterBackButton;
     }
 

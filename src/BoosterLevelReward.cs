@@ -6,4 +6,8 @@ using System;
 [Serializable]
 public class BoosterLevelReward : AbstractLevelReward
 {
+	/// <summary>
+	/// The booster that this level adds to the booster machine.
+	/// </summary>
+	public BoosterType BoosterType;
 }

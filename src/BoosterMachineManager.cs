@@ -193,7 +193,7 @@ public class BoosterMachineManager : MonoBehaviour
 	{
 		for (int i = this.m_currentBoosterIconIndex; i >= 0; i--)
 		{
-			a_boosterGameObjects[this.m_currentBoosterIconIndex].gameObject.SetActive(a_state);
+			a_boosterGameObjects[i].gameObject.SetActive(a_state);
 		}
 		// Each call advances to the next slot, which the icon lookup and the enable checks then
 		// use.

@@ -1,10 +1,15 @@
 /// <summary>
-/// Cosmetic slot; NONE means no filter.
+/// Cosmetic slot of the vehicle, one per CosmeticConfig part; NONE means no filter.
 /// </summary>
 public enum CosmeticType
 {
 	NONE,
-	WHEELS
+	WHEELS,
+	SKIN,
+	TOPPER,
+	TRAIL,
+	ARIAL,
+	CABIN
 }
 
 /// <summary>
@@ -23,6 +28,8 @@ public enum Rarity
 /// </summary>
 public enum SideOfCar
 {
+	FRONT,
+	BACK
 }
 
 /// <summary>

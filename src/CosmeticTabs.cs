@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Cosmetic slot tabs: one button per CosmeticType, in the enum's order.
+/// Cosmetic slot tabs: one button per CosmeticType after NONE, in the enum's order.
 /// </summary>
 public class CosmeticTabs : MonoBehaviour
 {
@@ -20,7 +20,7 @@ public class CosmeticTabs : MonoBehaviour
 	{
 		for (int i = 0; i < m_tabButtons.Count; i++)
 		{
-			m_tabButtons[i].interactable = i != (int)a_type;
+			m_tabButtons[i].interactable = i + 1 != (int)a_type;
 		}
 	}
 

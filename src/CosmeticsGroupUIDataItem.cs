@@ -1,6 +1,10 @@
+using System.Collections.Generic;
+
 /// <summary>
-/// A group of cosmetics in the cosmetics panel.
+/// The cosmetics of one rarity in the cosmetics panel.
 /// </summary>
 public class CosmeticsGroupUIDataItem
 {
+	public Rarity Rarity;
+	public List<CosmeticsUIDataItem> Items = new List<CosmeticsUIDataItem>();
 }

@@ -53,6 +53,7 @@ public class CosmeticsStateCommand : AbstractCommand
 
         SideOfCar sideofCarVisible = m_cosmeticsManager.GetWhetherToShowFrontEndOfCar();
         m_messageService.Send("UPDATE_COSMETIC_PANEL", m_cosmeticDataItems, m_cosmeticsManager.SelectedCosmeticType, m_localisationData, spinCost, sideofCarVisible);
+        m_messageService.Send("SET_COSMETICS", m_cosmeticsManager.GetCosmeticConfig(), sideofCarVisible);
         
         if (isTap)
         {

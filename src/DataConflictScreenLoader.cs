@@ -10,4 +10,19 @@ public class DataConflictScreenLoader : MonoBehaviour
 	/// Raised once the player has picked which save to keep.
 	/// </summary>
 	public event Action DataSelectionResolved;
+
+	#region Button Events
+
+	/// <summary>
+	/// Either save button: the local save, or the cloud one (there is no cloud copy to load here).
+	/// </summary>
+	public void OnSaveSelected()
+	{
+		if (DataSelectionResolved != null)
+		{
+			DataSelectionResolved.Invoke();
+		}
+	}
+
+	#endregion
 }

@@ -17,6 +17,7 @@ public class ElveDorGameConfigManager : ScriptableObject
 	public GCGameItemReference LostPackageSlot;
 	public GCGameItemReference MonsterMiniConsumable;
 	public GCGameItemReference StackFreezeConsumable;
+	public GCGameItemReference VipPass;
 
 	public SocialItems SocialItems;
 	public TutorialItems TutorialItems;

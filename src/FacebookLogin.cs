@@ -10,5 +10,10 @@ public class FacebookLogin : MonoBehaviour
 
 	public void LogIn(Origin a_origin)
 	{
+		FacebookLoginStatus t_status = SignInService.SignIn("Facebook") ? FacebookLoginStatus.SUCCESS : FacebookLoginStatus.FAILED;
+		if (LogginStateChanged != null)
+		{
+			LogginStateChanged.Invoke(t_status);
+		}
 	}
 }

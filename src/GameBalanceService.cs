@@ -1,10 +1,9 @@
+using UnityEngine;
+
 /// <summary>
-/// Gives the game's balance numbers.
+/// Gives the game's balance numbers, read from the data file GameBalanceData.
 /// </summary>
 public class GameBalanceService
 {
-	/// <summary>
-	/// A blank record until the balance is loaded.
-	/// </summary>
-	public GameBalanceData Data { get; } = new GameBalanceData();
+	public GameBalanceData Data { get; } = JsonUtility.FromJson<GameBalanceData>(Resources.Load<TextAsset>("GameBalanceData").text);
 }

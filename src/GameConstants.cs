@@ -26,6 +26,12 @@ public static class GameConstants
 	public const string URL_FB_DALMETOR = "https://example.com/facebook/dalmetor";
 	public const string URL_FB_ELVEDOR = "https://example.com/facebook/elvedor";
 	public const string URL_TWITTER_DALMETOR = "https://example.com/twitter/dalmetor";
+	public const string URL_PRIVACY_POLICY = "https://example.com/privacy";
+	public const string URL_MORE_GAMES = "https://example.com/games";
+	public const string URL_FAQ = "https://example.com/faq";
+	public const string URL_NEWSLETTER = "https://example.com/newsletter";
+	public const string EMAIL_SUPPORT = "mailto:support@example.com";
+	public const string EMAIL_FEEDBACK = "mailto:feedback@example.com";
 
 	public const string FINISH_MATERIAL_NAME = "finish";
 	public const string START_MATERIAL_NAME = "start";

@@ -15,8 +15,11 @@ public enum InteractionType
 }
 
 /// <summary>
-/// Type of a VIP reward item.
+/// Type of a VIP reward item: a depot look, or a toolbox opened when the reward is claimed.
 /// </summary>
 public enum EVipRewardType
 {
+	DEPOT,
+	MECHANICS_TOOLBOX,
+	DECORATORS_TOOLBOX
 }

@@ -1,10 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// State of the current run: its work order, time limit, delivered packages and fail triggers.
+/// State of the current run: its work order, time limit, delivered packages and fail triggers. A fail trigger, or the
+/// run timer running out, ends the run in GAME_FAIL unless the run is already over.
 /// </summary>
 public class GamePlayManager : MonoBehaviour
 {
+	[SerializeField]
+	private GameStateMachine m_gameStateMachine;
+
+	[SerializeField]
+	private RunTimer m_runTimer;
+
 	private WorkOrderData m_activeWorkOrder;
 
 	public bool IsGameOverTriggered { get; private set; }
@@ -13,6 +20,18 @@ public class GamePlayManager : MonoBehaviour
 	public bool IsSpecialPackageDelivered { get; set; }
 	public int PackagesDeliveredAmount { get; set; }
 	public int CoinsEarnedAmount { get; set; }
+
+	private void OnEnable()
+	{
+		m_gameStateMachine.StateChange += StateChangeHandler;
+		m_runTimer.TimeUp += EndRun;
+	}
+
+	private void OnDisable()
+	{
+		m_gameStateMachine.StateChange -= StateChangeHandler;
+		m_runTimer.TimeUp -= EndRun;
+	}
 
 	public WorkOrderData GetActiveWorkOrder()
 	{
@@ -29,22 +48,56 @@ public class GamePlayManager : MonoBehaviour
 	/// </summary>
 	public float GetTimeLimit()
 	{
-		return 0f;
+		return m_activeWorkOrder.TimeLimitSeconds;
 	}
 
+	/// <summary>
+	/// A new run: nothing counted yet and not over.
+	/// </summary>
 	public void Reset()
 	{
+		IsGameOverTriggered = false;
+		IsLostPackageFound = false;
+		HasSpecialPackage = false;
+		IsSpecialPackageDelivered = false;
+		PackagesDeliveredAmount = 0;
+		CoinsEarnedAmount = 0;
 	}
 
 	public void RoofRackHitGround()
 	{
+		EndRun();
 	}
 
 	public void LastPackageLost()
 	{
+		EndRun();
 	}
 
 	public void FailZoneEntered()
 	{
+		EndRun();
+	}
+
+	private void EndRun()
+	{
+		if (IsGameOverTriggered)
+		{
+			return;
+		}
+
+		IsGameOverTriggered = true;
+		m_gameStateMachine.ChangeState(GameState.GAME_FAIL);
+	}
+
+	/// <summary>
+	/// A completed run is over too, so the finish line crossed again changes nothing.
+	/// </summary>
+	private void StateChangeHandler(GameState a_state)
+	{
+		if (a_state == GameState.GAME_COMPLETE)
+		{
+			IsGameOverTriggered = true;
+		}
 	}
 }

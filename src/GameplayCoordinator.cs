@@ -30,7 +30,7 @@ public class GameplayCoordinator : MonoBehaviour
     [SerializeField] private GameStateMachine m_gameStateMachine;
     [SerializeField] private CameraManager m_cameraManager;
     [SerializeField] private DistanceCounter m_distanceCounter;
-    [SerializeField] private Timer m_runTimer;
+    [SerializeField] private RunTimer m_runTimer;
     [SerializeField] private GamePlayManager m_gamePlayManager;
     [SerializeField] private CosmeticsManager m_cosmeticsManager;
     [SerializeField] private StackData m_stackRepository;
@@ -374,6 +374,7 @@ public class GameplayCoordinator : MonoBehaviour
     private void TutorialPlayState()
     {
         // Resume all major components
+        m_mapGenerator.UnPause();
         m_vehicleManager.UnPause();
         m_stackManager.UnPause();
         // The stack is thawed against the vehicle only on tutorial play; GamePlayState does not
@@ -500,15 +501,12 @@ public class GameplayCoordinator : MonoBehaviour
         m_cameraManager.SetRunComplete();
         m_vehicleManager.SetRunComplete();
 
-        if (m_gamePlayerService.Data.SpecialPackageCounter <= 0)
+        // Only a positive counter is decremented, so the stored value never goes below zero.
+        if (m_gamePlayerService.Data.SpecialPackageCounter > 0)
         {
-            return;
+            m_gamePlayerService.Data.SpecialPackageCounter--;
+            m_gamePlayerService.Save();
         }
-
-        // Only reached with a positive counter, so this decrement never takes the stored value
-        // below zero.
-        m_gamePlayerService.Data.SpecialPackageCounter--;
-        m_gamePlayerService.Save();
 
         AnalyticsHelper.Instance.LogWorkOrderComplete(m_gamePlayManager.GetActiveWorkOrder(), m_stackManager,
             m_gameConfigService,
@@ -554,12 +552,12 @@ public class GameplayCoordinator : MonoBehaviour
     /// <summary>
     /// The argument is used only for its environment. A new environment unloads the old group, if
     /// one was loaded, and loads a group named after the lowercased enum, e.g. JUNGLE gives
-    /// "jungle". CreateRun then gets the load result. The same environment reuses the loaded assets
-    /// and builds at once.
+    /// "jungle"; so does the first run, when no group is loaded yet. CreateRun then gets the load
+    /// result. The same environment reuses the loaded assets and builds at once.
     /// </summary>
     private void InitiliseRun(WorkOrderData a_workOrderData)
     {
-        if (m_activeEnvironment != a_workOrderData.EnvironmentType)
+        if (!m_isGroupLoaded || m_activeEnvironment != a_workOrderData.EnvironmentType)
         {
             // Without this check, UnloadGroup could be asked for a group that was never loaded.
             if (m_isGroupLoaded)

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Per-level costs and rewards, and the level that opens the booster machine.
+/// Per-level costs and rewards (a booster, a bonus cosmetic), and the level that opens the booster machine.
 /// </summary>
 public class LevelupRewardData : ScriptableObject
 {
@@ -34,5 +34,23 @@ public class LevelupRewardData : ScriptableObject
 	public List<BoosterLevelReward> GetAvailableBoosters(int a_playerLevel)
 	{
 		return this.m_levelRewards.FindAll((BoosterLevelReward t_reward) => t_reward.Level <= a_playerLevel);
+	}
+
+	/// <summary>
+	/// The bonus cosmetics of every level up to and including the player's.
+	/// </summary>
+	public List<string> GetBonusItemIDs(int a_playerLevel)
+	{
+		return this.m_levelRewards.FindAll((BoosterLevelReward t_reward) => t_reward.Level <= a_playerLevel && !string.IsNullOrEmpty(t_reward.BonusItemID))
+			.ConvertAll((BoosterLevelReward t_reward) => t_reward.BonusItemID);
+	}
+
+	/// <summary>
+	/// The level that gives a_itemID as its bonus, 0 if none does.
+	/// </summary>
+	public int GetBonusItemLevel(string a_itemID)
+	{
+		BoosterLevelReward t_reward = this.m_levelRewards.Find((BoosterLevelReward t_candidate) => t_candidate.BonusItemID == a_itemID);
+		return t_reward == null ? 0 : t_reward.Level;
 	}
 }

@@ -9,11 +9,14 @@ public enum EnvironmentType
 }
 
 /// <summary>
-/// Constraint of a road spline's bezier control point.
+/// Constraint of a road spline's bezier control point: FREE handles move alone, ALIGNED keeps the
+/// opposite handle on the same line through the anchor, MIRRORED also keeps its length.
 /// </summary>
 public enum ControlPointMode
 {
-	FREE
+	FREE,
+	ALIGNED,
+	MIRRORED
 }
 
 /// <summary>
@@ -21,6 +24,7 @@ public enum ControlPointMode
 /// </summary>
 public enum ObstacleType
 {
+	PLATFORM
 }
 
 /// <summary>

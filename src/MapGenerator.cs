@@ -713,7 +713,6 @@ public class MapGenerator : MonoBehaviour
         if (chunkPool.chunks.Count > chunkIndex + 1)
         {
             float posOffset = chunkPool.chunks[chunkIndex + 1].points[0].x - chunkPool.chunks[chunkIndex].points[0].x;
-            float nextChunkOffsetInUnits = 3;
             // Shifting runs before DeleteCurve because the range starts at this chunk's current
             // start point.
             foreach (Clone clone in prefabPool.GetAllPrefabClonesBetween(
@@ -721,7 +720,7 @@ public class MapGenerator : MonoBehaviour
                 chunkPool.GetEndPoint().x))
             {
                 Vector3 newPosition = new Vector3(
-                    clone.gameObject.transform.localPosition.x - nextChunkOffsetInUnits,
+                    clone.gameObject.transform.localPosition.x - posOffset,
                     clone.gameObject.transform.localPosition.y,
                     clone.gameObject.transform.localPosition.z);
                 clone.Update(

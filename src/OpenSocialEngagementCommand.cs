@@ -25,7 +25,7 @@ public class OpenSocialEngagementCommand : AbstractCommand
 		{
 			// A claimed reward skips the prompt and runs the action directly. A claimed engagement
 			// other than these three sends nothing.
-			if (engagement == SocialEngagements.FB_LOGIN)
+			if (engagement == SocialEngagements.FB_CONNECT)
 			{
 				m_messageService.Send ("ON_FACEBOOK_LOGINOUT_PRESSED", new object []{origin});
 			}

@@ -4,7 +4,7 @@
 [System.Serializable]
 public class PlayerData
 {
-	public int PlayerLevel;
+	public int PlayerLevel = 1;
 	public int TotalPackagesDelivered;
 	public int SpecialPackageCounter;
 
@@ -13,6 +13,14 @@ public class PlayerData
 	/// </summary>
 	public PlayerSlotData[] SlotData;
 	public TapToUnlockData TapToUnlockData;
+	/// <summary>
+	/// When the shop's free loot box is ready again.
+	/// </summary>
+	public long FreeLootBoxEndTime;
+	/// <summary>
+	/// When the next booster token is given; 0 while no wait runs.
+	/// </summary>
+	public long BoosterTokenEndTime;
 
 	// -- Special event challenge
 	public bool ChallengeActive;

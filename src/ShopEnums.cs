@@ -14,6 +14,9 @@ public enum ShopState
 /// </summary>
 public enum ShopItemType
 {
+	OFFERS,
+	NON_CONSUMABLE,
+	IAP_GEMS,
 	IAP_COINS,
 	BOXES_FREE,
 	BOXES_LOOT

@@ -202,11 +202,11 @@ public class ShopManager : MonoBehaviour
 
 			if (a_shopUIDataItem.GCGameItem.CurrencyType == GameItemsConfig.CurrencyType.HARD_CURRENCY)
 			{
-				// The result comes through this event, not a callback (the callback is null). The
+				// A success comes through this event, a refusal through the callback. The
 				// handler is attached before PurchaseItem so it is in place whenever the event
 				// fires.
 				m_gameConfigService.GameItemConfig.OnIAPGameItemPurchased += OnIAPPurchaseCompleteHandler;
-				m_gameConfigService.GameItemConfig.PurchaseItem(a_shopUIDataItem.GCGameItem, null, 1, true, true, false, Origin.NONE);
+				m_gameConfigService.GameItemConfig.PurchaseItem(a_shopUIDataItem.GCGameItem, OnIAPLootBoxPurchaseRefused, 1, true, true, false, Origin.NONE);
 			}
 			
 			else
@@ -267,6 +267,18 @@ public class ShopManager : MonoBehaviour
 		OnLootBoxPurchaseComplete(true);
 
 		PriraRen.Skeleton.Argo.ArgoManager.TrySyncDataWithArgo();
+	}
+
+	/// <summary>
+	/// A refused store purchase detaches the handler, so a later store purchase cannot open this box.
+	/// </summary>
+	private void OnIAPLootBoxPurchaseRefused(bool a_success)
+	{
+		if (!a_success)
+		{
+			m_gameConfigService.GameItemConfig.OnIAPGameItemPurchased -= OnIAPPurchaseCompleteHandler;
+			OnLootBoxPurchaseComplete(false);
+		}
 	}
 
 	private void OnLootBoxPurchaseComplete(bool a_success)
@@ -400,13 +412,12 @@ public class ShopManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Needs m_lootBoxTimer to exist, so GetLootBoxTimer must have run first. Starts the cooldown
-	/// and schedules the free box notification for ChallengeTimeSeconds.
+	/// Starts the cooldown and schedules the free box notification for ChallengeTimeSeconds.
 	/// </summary>
 	private void OnLootboxAdComplete()
 	{
 		ShowLootBoxPanel(LootBoxType.FREE_BOX);
-		m_lootBoxTimer.StartTimer();
+		GetLootBoxTimer(ServiceLocator.GetService<GameBalanceService>(), ServiceLocator.GetService<GamePlayerService>()).StartTimer();
 		m_messageService.Send(AppMessages.SET_FREE_LOOT_NOTIFICATION, m_lootBoxTimer.ChallengeTimeSeconds);
 		ClearRewardedAdListeners();
 		SetAudioActive(true);

@@ -5,12 +5,7 @@ public enum SocialEngagements
 {
 	FB_CONNECT,
 	FB_LIKE,
-	NEWSLETTER,
-	/// <summary>
-	/// The same engagement as FB_CONNECT: OpenSocialEngagementCommand tests this name against the
-	/// FB_CONNECT value the social button sends.
-	/// </summary>
-	FB_LOGIN = FB_CONNECT
+	NEWSLETTER
 }
 
 /// <summary>
@@ -18,5 +13,6 @@ public enum SocialEngagements
 /// </summary>
 public enum FacebookLoginStatus
 {
-	SUCCESS
+	SUCCESS,
+	FAILED
 }

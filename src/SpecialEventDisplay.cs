@@ -13,8 +13,6 @@ public class SpecialEventDisplay : MonoBehaviour
 	[SerializeField]
 	private GameObject m_claimButton;
 	[SerializeField]
-	private GameObject m_eventOverLabel;
-	[SerializeField]
 	private TextMeshProUGUI m_timerText;
 	[SerializeField]
 	private TextMeshProUGUI m_progressText;
@@ -23,14 +21,12 @@ public class SpecialEventDisplay : MonoBehaviour
 	public event Action ClaimButtonPressed;
 
 	/// <summary>
-	/// The challenge button and the claim button take turns; the event-over label shows on its own
-	/// flag.
+	/// While a challenge runs, the challenge button shows until it is completed, then the claim button.
 	/// </summary>
-	public void SetButton(bool a_isEventOverButton, bool a_isChallengeButton)
+	public void SetButton(bool a_isChallengeActive, bool a_isChallengeCompleted)
 	{
-		m_eventOverLabel.SetActive(a_isEventOverButton);
-		m_challengeButton.SetActive(a_isChallengeButton);
-		m_claimButton.SetActive(!a_isChallengeButton);
+		m_challengeButton.SetActive(a_isChallengeActive && !a_isChallengeCompleted);
+		m_claimButton.SetActive(a_isChallengeActive && a_isChallengeCompleted);
 	}
 
 	public void UpdateTimer(string a_hoursMins)

@@ -32,6 +32,7 @@ public class SpecialEventManager : MonoBehaviour
         m_messageService.Subscribe(AppMessages.SHOW_SPECIAL_EVENT_POPUP, PlayChallengeCompleteSound);    
         // Subscribed by a literal string, not an AppMessages constant.
         m_messageService.Subscribe("CLAIM_SPECIAL_EVENT_PRIZE", ClaimReward);
+        m_messageService.Subscribe(AppMessages.UPDATE_TIMERS, a_data => UpdateRemainingChallengeTime());
     }
     #endregion
 

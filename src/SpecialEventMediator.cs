@@ -33,11 +33,11 @@ public class SpecialEventMediator : MonoBehaviour
 
 	private void SetButton(params object[] a_data)
 	{
-		// The payload order is fixed: index 0 is the event-over flag and index 1 the challenge
-		// flag. Both must be boxed bools or the cast throws.
-		bool isEventOverButton = (bool)a_data[0];
-		bool isChallengeButton = (bool)a_data[1];
-		m_holidayEventDisplay.SetButton(isEventOverButton, isChallengeButton);
+		// The payload order is fixed: index 0 is the challenge-active flag and index 1 the
+		// challenge-completed flag. Both must be boxed bools or the cast throws.
+		bool isChallengeActive = (bool)a_data[0];
+		bool isChallengeCompleted = (bool)a_data[1];
+		m_holidayEventDisplay.SetButton(isChallengeActive, isChallengeCompleted);
 	}
 
 	private void HolidayEventTimerHandler(params object[] a_data)

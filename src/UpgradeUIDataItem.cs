@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The next vehicle level-up: level, costs, tokens owned and button sprites.
+/// The next vehicle level-up: level, costs, tokens owned (engine, handling, suspension, grip),
+/// whether it is affordable, and the toolbox button sprites.
 /// </summary>
 public class UpgradeUIDataItem
 {
@@ -10,6 +11,7 @@ public class UpgradeUIDataItem
 	public int GoldCost;
 	public int TokenCostPerType;
 	public List<int> TokensOwned;
+	public bool IsUpgradeReady;
 	public Sprite ToolboxButtonSprite;
 	public Sprite PaintboxButtonSprite;
 }

@@ -21,8 +21,23 @@ public class UpgradesCosmeticsPanel : MonoBehaviour
 	private Image m_paintboxButtonImage;
 	[SerializeField]
 	private List<ParticleSystem> m_particleSystems;
+	[SerializeField]
+	private CosmeticsUILibrary m_cosmeticsUILibrary;
+	[SerializeField]
+	private Image m_skinImage;
+	[SerializeField]
+	private Image m_topperImage;
+	[SerializeField]
+	private Image m_wheelImage;
+	[SerializeField]
+	private Image m_trailImage;
+	[SerializeField]
+	private Image m_topperBaseImage;
+	[SerializeField]
+	private Image m_interiorImage;
 
 	private readonly int m_shakeTrigger = Animator.StringToHash("shake");
+	private readonly int m_showBackBool = Animator.StringToHash("showBack");
 
 	public event Action OpenMechanicToolbox;
 	public event Action OpenDecoratorsToolbox;
@@ -42,32 +57,47 @@ public class UpgradesCosmeticsPanel : MonoBehaviour
 
 	public void SwitchToCorrectCarSide(SideOfCar a_side)
 	{
+		m_vehicleAnimator.SetBool(m_showBackBool, a_side == SideOfCar.BACK);
 	}
 
 	#region Car preview parts
 
 	public void SetSkin(GCGameItemBase a_item)
 	{
+		SetPart(m_skinImage, CosmeticType.SKIN, a_item);
 	}
 
 	public void SetTopper(GCGameItemBase a_item)
 	{
+		SetPart(m_topperImage, CosmeticType.TOPPER, a_item);
 	}
 
 	public void SetWheel(GCGameItemBase a_item)
 	{
+		SetPart(m_wheelImage, CosmeticType.WHEELS, a_item);
 	}
 
 	public void SetTrail(GCGameItemBase a_item)
 	{
+		SetPart(m_trailImage, CosmeticType.TRAIL, a_item);
 	}
 
 	public void SetTopperBase(GCGameItemBase a_item)
 	{
+		SetPart(m_topperBaseImage, CosmeticType.ARIAL, a_item);
 	}
 
 	public void SetInterior(GCGameItemBase a_item)
 	{
+		SetPart(m_interiorImage, CosmeticType.CABIN, a_item);
+	}
+
+	/// <summary>
+	/// An empty slot shows its default part.
+	/// </summary>
+	private void SetPart(Image a_image, CosmeticType a_type, GCGameItemBase a_item)
+	{
+		a_image.sprite = m_cosmeticsUILibrary.GetArt(a_type, a_item).Sprite;
 	}
 
 	#endregion

@@ -4,13 +4,17 @@ using TMPro;
 using UnityEngine;
 
 /// <summary>
-/// VIP pass purchase popup: the rewards already earned and still to come, the cost, and the Next
-/// button that waits for the reward stacks.
+/// VIP pass purchase popup: how many rewards are already earned and how many are still to come, the
+/// cost, and the Next button that waits for the reward stacks.
 /// </summary>
 public class VipPassPanel : MonoBehaviour
 {
 	[SerializeField]
 	private TextMeshProUGUI m_costText;
+	[SerializeField]
+	private TextMeshProUGUI m_earnedRewardsText;
+	[SerializeField]
+	private TextMeshProUGUI m_nextRewardsText;
 	[SerializeField]
 	private GameObject m_stacks;
 	[SerializeField]
@@ -26,6 +30,8 @@ public class VipPassPanel : MonoBehaviour
 	public void Populate(List<VipRewardUIDataItem.RewardItem> a_previous, List<VipRewardUIDataItem.RewardItem> a_next, string a_cost)
 	{
 		m_costText.text = a_cost;
+		m_earnedRewardsText.text = a_previous.Count.ToString();
+		m_nextRewardsText.text = a_next.Count.ToString();
 		m_stacks.SetActive(false);
 		m_nextButton.SetActive(false);
 	}

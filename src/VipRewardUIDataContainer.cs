@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The VIP rewards of every level and the player's current VIP level.
+/// The VIP rewards of every level, by level, and the player's current level.
 /// </summary>
 public class VipRewardUIDataContainer
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The VIP rewards of one level.
@@ -9,9 +10,14 @@ public class VipRewardUIDataItem
 	public List<RewardItem> RewardItems;
 
 	/// <summary>
-	/// One reward of the level.
+	/// One reward of the level. It can be claimed once the VIP pass is owned and the player has
+	/// reached its level, and only while it is not claimed (owned) yet.
 	/// </summary>
 	public class RewardItem
 	{
+		public VipRewardNonConsumable Reward;
+		public Sprite Icon;
+		public bool IsClaimed;
+		public bool CanClaim;
 	}
 }

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// A delivery job: which map, stack, customer and environment, and what it pays.
+/// A delivery job: which map, stack, customer and environment, how long the run lasts and what it pays.
 /// </summary>
 [Serializable]
 public class WorkOrderData
@@ -11,6 +11,7 @@ public class WorkOrderData
 	public int MapID;
 	public string CharacterName;
 	public EnvironmentType EnvironmentType;
+	public int TimeLimitSeconds;
 	public int CoinReward;
 	/// <summary>
 	/// Paid per package delivered, on top of CoinReward.

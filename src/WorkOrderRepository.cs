@@ -24,4 +24,12 @@ public class WorkOrderRepository : ScriptableObject
 	{
 		return this.GetOrderByID(this.m_tutorialWorkOrderID);
 	}
+
+	/// <summary>
+	/// The work orders of the order board: every one but the tutorial's.
+	/// </summary>
+	public List<WorkOrderData> GetBoardWorkOrders()
+	{
+		return this.m_workOrders.FindAll((WorkOrderData t_order) => t_order.ID != this.m_tutorialWorkOrderID);
+	}
 }

@@ -22,6 +22,8 @@ namespace StandInHost
 
 		private static readonly List<Object> s_objects = new List<Object>();
 		private static readonly Dictionary<Type, Object> s_shared = new Dictionary<Type, Object>();
+		private static readonly Dictionary<string, Object> s_named = new Dictionary<string, Object>();
+		private static GameObject s_prefab;
 		private static readonly List<Object> s_loaded = new List<Object>();
 		private static readonly List<Behaviour> s_toStart = new List<Behaviour>();
 		private static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
@@ -42,17 +44,26 @@ namespace StandInHost
 		public static string DataFolder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Data");
 
 		/// <summary>
-		/// Forgets every object (they compare equal to null from now on, as after a scene unload), coroutine and shared
-		/// instance; Time goes back to 0; PlayerPrefs are read again from the new persistentDataPath.
+		/// Forgets every object (the enabled behaviours get OnDisable first, and all compare equal to null from now on, as
+		/// after a scene unload), coroutine and shared instance; Time goes back to 0; PlayerPrefs are read again from the
+		/// new persistentDataPath.
 		/// </summary>
 		public static void Reset(string a_persistentDataPath)
 		{
+			foreach (Object t_object in s_objects.ToArray())
+			{
+				if (t_object is Component t_component)
+				{
+					Disable(t_component, true);
+				}
+			}
 			foreach (Object t_object in s_objects)
 			{
 				t_object.m_destroyed = true;
 			}
 			s_objects.Clear();
 			s_shared.Clear();
+			s_named.Clear();
 			s_loaded.Clear();
 			s_toStart.Clear();
 			s_coroutines.Clear();
@@ -69,7 +80,9 @@ namespace StandInHost
 
 		/// <summary>
 		/// Loads a scene: the shared instance of each root type (made on its own GameObject unless an earlier Load made
-		/// it), with every null serialized field filled (see Fill); then Awake on all the new objects, OnEnable on the
+		/// it), first set from Data/<TypeName>.json when that file exists, then with every null serialized field filled
+		/// (see Fill); a field named in data by an asset name with its own Data/<name>.json gets that asset or prefab
+		/// (see GetNamed); then Awake on all the new objects, OnEnable on the
 		/// active ones, Start on all. Returns the roots in order.
 		/// </summary>
 		public static List<Component> Load(params Type[] a_rootComponentTypes)
@@ -189,6 +202,10 @@ namespace StandInHost
 		/// </summary>
 		internal static void OnCreated(Object a_object)
 		{
+			if (a_object is Component t_part && IsPrefabPart(t_part.m_gameObject.m_transform))
+			{
+				return;
+			}
 			if (s_loading)
 			{
 				s_loaded.Add(a_object);
@@ -202,6 +219,11 @@ namespace StandInHost
 				Call(a_object, "Awake");
 				Call(a_object, "OnEnable");
 			}
+		}
+
+		private static bool IsPrefabPart(Transform a_transform)
+		{
+			return a_transform is not null && (ReferenceEquals(a_transform.m_gameObject, s_prefab) || IsPrefabPart(a_transform.m_parent));
 		}
 
 		internal static void OnActiveChanged(GameObject a_gameObject)
@@ -337,7 +359,43 @@ namespace StandInHost
 			{
 				return GetShared(t_named);
 			}
+			string t_path = Path.Combine(DataFolder, a_name + ".json");
+			if ((a_type == typeof(GameObject) || typeof(ScriptableObject).IsAssignableFrom(a_type) && !a_type.IsAbstract) && File.Exists(t_path))
+			{
+				return GetNamed(a_name, a_type, t_path);
+			}
 			return Blank(a_type, a_name, null);
+		}
+
+		/// <summary>
+		/// A named asset with its own data file, made once: a data asset filled from it, or a prefab, whose file lists
+		/// its game components ({"components": ["TypeName", ...]}); a prefab's components get no Unity messages (its
+		/// copies from Instantiate do).
+		/// </summary>
+		private static Object GetNamed(string a_name, Type a_type, string a_path)
+		{
+			if (s_named.TryGetValue(a_name, out Object t_named) && !t_named.m_destroyed)
+			{
+				return t_named;
+			}
+			if (a_type == typeof(GameObject))
+			{
+				GameObject t_prefab = new GameObject(a_name);
+				s_prefab = t_prefab;
+				s_named[a_name] = t_prefab;
+				foreach (string t_component in Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(a_path))["components"].Values<string>())
+				{
+					Fill(t_prefab.AddComponent(FindType(t_component)));
+				}
+				s_prefab = null;
+				return t_prefab;
+			}
+			ScriptableObject t_asset = ScriptableObject.CreateInstance(a_type);
+			t_asset.name = a_name;
+			s_named[a_name] = t_asset;
+			JsonUtility.FromJsonOverwrite(File.ReadAllText(a_path), t_asset);
+			Fill(t_asset);
+			return t_asset;
 		}
 
 		#endregion //ENGINE_SIDE
@@ -362,7 +420,7 @@ namespace StandInHost
 			t_shared.name = a_type.Name;
 			s_shared[a_type] = t_shared;
 			string t_path = Path.Combine(DataFolder, a_type.Name + ".json");
-			if (t_shared is ScriptableObject && File.Exists(t_path))
+			if (File.Exists(t_path))
 			{
 				JsonUtility.FromJsonOverwrite(File.ReadAllText(t_path), t_shared);
 			}

@@ -23,8 +23,13 @@ namespace UnityEngine.Monetization
 
 		public static bool isInitialized { get; private set; }
 
+		/// <summary>
+		/// Each boot of the game is a new app process: the service starts over, every placement Ready again.
+		/// </summary>
 		public static void Initialize(string a_gameId, bool a_testMode)
 		{
+			s_placements.Clear();
+			NextShowResult = ShowResult.Finished;
 			isInitialized = true;
 			Debug.Log("Monetization: initialised for game " + a_gameId + (a_testMode ? " (test mode)" : ""));
 		}

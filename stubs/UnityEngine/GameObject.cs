@@ -123,14 +123,16 @@ namespace UnityEngine
 			return t_component;
 		}
 
-		internal GameObject Clone(string a_name, Transform a_parent, List<Component> a_created)
+		internal GameObject Clone(string a_name, Transform a_parent, List<Component> a_created, Dictionary<Object, Object> a_copies)
 		{
 			GameObject t_copy = (GameObject)Copy();
+			a_copies[this] = t_copy;
 			t_copy.m_name = a_name;
 			t_copy.m_components = new List<Component>();
 			foreach (Component t_component in m_components)
 			{
 				Component t_new = (Component)t_component.Copy();
+				a_copies[t_component] = t_new;
 				t_new.m_gameObject = t_copy;
 				t_new.m_awoken = false;
 				if (t_new is Behaviour t_behaviour)
@@ -153,7 +155,7 @@ namespace UnityEngine
 			t_copy.m_transform.SetParentInternal(a_parent);
 			foreach (Transform t_child in m_transform.m_children)
 			{
-				t_child.m_gameObject.Clone(t_child.m_gameObject.m_name, t_copy.m_transform, a_created);
+				t_child.m_gameObject.Clone(t_child.m_gameObject.m_name, t_copy.m_transform, a_created, a_copies);
 			}
 			return t_copy;
 		}

@@ -10,6 +10,11 @@ namespace UnityEngine
 			return a_a > a_b ? a_a : a_b;
 		}
 
+		public static int CeilToInt(float a_value)
+		{
+			return (int)System.Math.Ceiling(a_value);
+		}
+
 		/// <summary>
 		/// Below a_min gives a_min, else above a_max gives a_max (in that order, as Unity's, when a_min > a_max).
 		/// </summary>

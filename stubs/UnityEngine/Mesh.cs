@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's Mesh (the engine is not here): holds the vertices, normals and UVs set on it; as in
-// Unity, the arrays are copied in and out. Nothing draws it, and no bounds are kept (nothing here reads them).
+// Stand-in for the Unity engine's Mesh (the engine is not here): holds the vertices, normals, UVs and sub-mesh triangles
+// set on it; as in Unity, the arrays are copied in and out. Nothing draws it, and no bounds are kept (nothing reads them).
 namespace UnityEngine
 {
 	/// <summary>
@@ -10,6 +10,7 @@ namespace UnityEngine
 		private Vector3[] m_vertices = new Vector3[0];
 		private Vector3[] m_normals = new Vector3[0];
 		private Vector2[] m_uv = new Vector2[0];
+		private int[][] m_triangles = { new int[0] };
 
 		public Vector3[] vertices
 		{
@@ -27,6 +28,44 @@ namespace UnityEngine
 		{
 			get { return (Vector2[])m_uv.Clone(); }
 			set { m_uv = (Vector2[])value.Clone(); }
+		}
+
+		public int subMeshCount
+		{
+			get { return m_triangles.Length; }
+			set
+			{
+				int t_count = m_triangles.Length;
+				System.Array.Resize(ref m_triangles, value);
+				for (int i = t_count; i < value; i++)
+				{
+					m_triangles[i] = new int[0];
+				}
+			}
+		}
+
+		public void SetTriangles(int[] a_triangles, int a_subMesh)
+		{
+			m_triangles[a_subMesh] = (int[])a_triangles.Clone();
+		}
+
+		public int[] GetTriangles(int a_subMesh)
+		{
+			return (int[])m_triangles[a_subMesh].Clone();
+		}
+
+		/// <summary>
+		/// Empties the vertex data and every sub-mesh's triangles.
+		/// </summary>
+		public void Clear()
+		{
+			m_vertices = new Vector3[0];
+			m_normals = new Vector3[0];
+			m_uv = new Vector2[0];
+			for (int i = 0; i < m_triangles.Length; i++)
+			{
+				m_triangles[i] = new int[0];
+			}
 		}
 
 		public void RecalculateBounds()

@@ -1,6 +1,9 @@
 // Stand-in for the Unity engine's Object (the engine is not here): the base of every scene object and asset. It has a
 // name, the host keeps it in its list of live objects, and, as in Unity, a destroyed object compares equal to null.
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using StandInHost;
 
 namespace UnityEngine
@@ -46,8 +49,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// A GameObject (or a component's GameObject) is copied with its components and children, field by field
-		/// (references are not remapped to the copy); the new components get Awake and OnEnable now, Start before their
+		/// A GameObject (or a component's GameObject) is copied with its components and children, field by field; as in
+		/// Unity, the copies' serialized references to objects of the copied hierarchy point at their copies, and their
+		/// serialized lists and arrays are their own. The new components get Awake and OnEnable now, Start before their
 		/// first Update. Any other object is copied field by field.
 		/// </summary>
 		public static T Instantiate<T>(T a_original, Transform a_parent) where T : Object
@@ -60,7 +64,12 @@ namespace UnityEngine
 				return t_copy;
 			}
 			List<Component> t_created = new List<Component>();
-			GameObject t_clone = t_source.Clone(t_source.name + "(Clone)", a_parent, t_created);
+			Dictionary<Object, Object> t_copies = new Dictionary<Object, Object>();
+			GameObject t_clone = t_source.Clone(t_source.name + "(Clone)", a_parent, t_created, t_copies);
+			foreach (Component t_component in t_created)
+			{
+				Remap(t_component, t_copies);
+			}
 			foreach (Component t_component in t_created)
 			{
 				Host.OnCreated(t_component);
@@ -114,6 +123,37 @@ namespace UnityEngine
 		public override int GetHashCode()
 		{
 			return base.GetHashCode();
+		}
+
+		private static void Remap(Component a_copy, Dictionary<Object, Object> a_copies)
+		{
+			for (Type t_type = a_copy.GetType(); t_type != typeof(Object); t_type = t_type.BaseType)
+			{
+				foreach (FieldInfo t_field in t_type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					object t_value = t_field.GetValue(a_copy);
+					if (!JsonUtility.IsSerialized(t_field) || t_value is null)
+					{
+						continue;
+					}
+					if (t_value is Object t_object && a_copies.TryGetValue(t_object, out Object t_mapped))
+					{
+						t_field.SetValue(a_copy, t_mapped);
+					}
+					else if (t_value is IList t_list && JsonUtility.ElementType(t_field.FieldType) != null)
+					{
+						IList t_own = t_value is Array t_array ? (IList)t_array.Clone() : (IList)Activator.CreateInstance(t_field.FieldType, t_list);
+						for (int t_index = 0; t_index < t_own.Count; t_index++)
+						{
+							if (t_own[t_index] is Object t_item && a_copies.TryGetValue(t_item, out Object t_itemCopy))
+							{
+								t_own[t_index] = t_itemCopy;
+							}
+						}
+						t_field.SetValue(a_copy, t_own);
+					}
+				}
+			}
 		}
 
 		internal Object Copy()

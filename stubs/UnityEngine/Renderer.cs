@@ -3,22 +3,37 @@
 namespace UnityEngine
 {
 	/// <summary>
-	/// Draws a GameObject with a material. material and sharedMaterial set the same slot.
+	/// Draws a GameObject with a material per sub-mesh. material and sharedMaterial set the same slot, the first one.
 	/// </summary>
 	public class Renderer : Component
 	{
-		private Material m_material;
+		private Material[] m_materials = new Material[1];
 
 		public Material material
 		{
-			get { return m_material; }
-			set { m_material = value; }
+			get { return m_materials.Length > 0 ? m_materials[0] : null; }
+			set { SetFirst(value); }
 		}
 
 		public Material sharedMaterial
 		{
-			get { return m_material; }
-			set { m_material = value; }
+			get { return material; }
+			set { SetFirst(value); }
+		}
+
+		public Material[] sharedMaterials
+		{
+			get { return (Material[])m_materials.Clone(); }
+			set { m_materials = (Material[])value.Clone(); }
+		}
+
+		private void SetFirst(Material a_material)
+		{
+			if (m_materials.Length == 0)
+			{
+				m_materials = new Material[1];
+			}
+			m_materials[0] = a_material;
 		}
 	}
 
@@ -46,6 +61,11 @@ namespace UnityEngine
 				System.Array.Resize(ref m_positions, a_index + 1);
 			}
 			m_positions[a_index] = a_position;
+		}
+
+		public Vector3 GetPosition(int a_index)
+		{
+			return m_positions[a_index];
 		}
 	}
 

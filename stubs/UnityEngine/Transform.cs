@@ -81,6 +81,24 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>
+		/// With a_worldPositionStays false, the local position, rotation and scale are kept instead.
+		/// </summary>
+		public void SetParent(Transform a_parent, bool a_worldPositionStays)
+		{
+			if (a_worldPositionStays)
+			{
+				SetParent(a_parent);
+				return;
+			}
+			bool t_wasActive = m_gameObject.activeInHierarchy;
+			SetParentInternal(a_parent);
+			if (m_gameObject.activeInHierarchy != t_wasActive)
+			{
+				Host.OnActiveChanged(m_gameObject);
+			}
+		}
+
 		public Vector3 TransformPoint(Vector3 a_position)
 		{
 			Vector3 t_point = m_localPosition + m_localRotation * Vector3.Scale(m_localScale, a_position);

@@ -56,6 +56,14 @@ namespace UnityEngine
 			return new Vector3(a_a.x * a_d, a_a.y * a_d, a_a.z * a_d);
 		}
 
+		public Vector3 normalized { get { return Normalised(); } }
+
+		public static float Distance(Vector3 a_a, Vector3 a_b)
+		{
+			Vector3 t_difference = a_a - a_b;
+			return (float)Math.Sqrt(Dot(t_difference, t_difference));
+		}
+
 		internal static float Dot(Vector3 a_a, Vector3 a_b)
 		{
 			return a_a.x * a_b.x + a_a.y * a_b.y + a_a.z * a_b.z;

@@ -1,5 +1,5 @@
 using System.Collections;
-using System.Collections.Generic;
+using IxvoVia.DeepLinking;
 using PriraRen.Skeleton;
 using UnityEngine;
 
@@ -11,18 +11,18 @@ namespace DalmeTor.StartUp
 	/// </summary>
 	public class GCManagersBootSequencer : MonoBehaviour
 	{
-		[SerializeField] private List<AbstractBootInstance> m_bootSteps = new List<AbstractBootInstance>();
+		[SerializeField] private InitialiseLocalNotifications m_initialiseLocalNotifications;
 
 		public bool AllCompleted { get; private set; }
 
 		public void StartBootSequence()
 		{
-			StartCoroutine(RunBootSteps());
+			StartCoroutine(RunBootSteps(new AbstractBootInstance[] { m_initialiseLocalNotifications }));
 		}
 
-		private IEnumerator RunBootSteps()
+		private IEnumerator RunBootSteps(AbstractBootInstance[] a_bootSteps)
 		{
-			foreach (AbstractBootInstance t_step in m_bootSteps)
+			foreach (AbstractBootInstance t_step in a_bootSteps)
 			{
 				t_step.Init();
 				// A step that finishes inside Init costs no frame.

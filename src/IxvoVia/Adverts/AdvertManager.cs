@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using IxvoVia.Adverts.AdvertRequests;
+using IxvoVia.Adverts.Provider;
 using UnityEngine;
 
 namespace IxvoVia.Adverts
@@ -10,6 +11,9 @@ namespace IxvoVia.Adverts
 	public class AdvertManager : MonoBehaviour
 	{
 		[SerializeField]
+		private string m_unityAdsGameId = "1000001";
+
+		[SerializeField]
 		private List<AdvertZoneConfig> m_advertZoneConfigs = new List<AdvertZoneConfig>
 		{
 			new AdvertZoneConfig(AdvertZones.ADD_BOOSTER, AdvertTypeEnum.REWARDED_VIDEO, AdvertTagEnum.DEFAULT),
@@ -19,11 +23,14 @@ namespace IxvoVia.Adverts
 			new AdvertZoneConfig(AdvertZones.SHOP_LOOT, AdvertTypeEnum.REWARDED_VIDEO, AdvertTagEnum.DEFAULT)
 		};
 
+		private UnityAdsAdvertProvider m_provider;
+
 		public static AdvertManager Instance { get; private set; }
 
 		private void Awake()
 		{
 			Instance = this;
+			m_provider = new UnityAdsAdvertProvider(m_unityAdsGameId);
 		}
 
 		/// <summary>
@@ -35,11 +42,15 @@ namespace IxvoVia.Adverts
 		}
 
 		/// <summary>
-		/// Asks for an advert for the request.
+		/// Asks the provider for an advert for the request: the request is told AdLoaded, or AdLoadFailed.
 		/// </summary>
 		public void RequestAdvert(AbstractAdvertRequest a_request)
 		{
-			// No advert provider is wired yet: the request stays in INIT.
+			m_provider.RequestAd(a_request, a_request.AdLoaded, (AdvertEventEnum t_event) =>
+			{
+				Debug.Log("[AdvertManager] no advert for zone " + a_request.CurrentAdvertZone + ": " + t_event);
+				a_request.AdLoadFailed();
+			});
 		}
 
 		/// <summary>
@@ -47,7 +58,7 @@ namespace IxvoVia.Adverts
 		/// </summary>
 		public void ShowAd(AbstractAdvertRequest a_request)
 		{
-			// No advert provider is wired yet: nothing is shown.
+			m_provider.ShowAd(a_request);
 		}
 	}
 }

@@ -1,15 +1,12 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace IxvoVia.DeepLinking
 {
 	/// <summary>
-	/// Keeps the scheduled local notifications by ID.
+	/// Schedules and cancels the game's local notifications on the device, by ID.
 	/// </summary>
 	public class NotificationManager : MonoBehaviour
 	{
-		private Dictionary<int, DalmeTorNotification> m_scheduledNotifications = new Dictionary<int, DalmeTorNotification>();
-
 		public static NotificationManager Instance { get; private set; }
 
 		private void Awake()
@@ -18,20 +15,17 @@ namespace IxvoVia.DeepLinking
 		}
 
 		/// <summary>
-		/// Schedules the notification, replacing any scheduled under the same ID.
+		/// Replaces any notification scheduled under the same ID.
 		/// </summary>
 		public void ScheduleNotification(DalmeTorNotification a_notification)
 		{
-			m_scheduledNotifications[a_notification.m_notificationID] = a_notification;
-			Debug.Log("[NotificationManager] Scheduled notification " + a_notification.m_notificationID + " at " + a_notification.m_fireDateTime + ": " + a_notification.m_title + " - " + a_notification.m_body + " (" + a_notification.m_callbackAction + ")");
+			LocalNotificationDevice.Schedule(a_notification.m_notificationID, a_notification.m_title, a_notification.m_body,
+				a_notification.m_callbackAction, a_notification.m_fireDateTime);
 		}
 
 		public void CancelNotification(int a_notificationID)
 		{
-			if (m_scheduledNotifications.Remove(a_notificationID))
-			{
-				Debug.Log("[NotificationManager] Cancelled notification " + a_notificationID);
-			}
+			LocalNotificationDevice.Cancel(a_notificationID);
 		}
 	}
 }

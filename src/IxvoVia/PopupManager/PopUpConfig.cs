@@ -8,6 +8,7 @@ namespace IxvoVia.PopupManager
 		public PopupDressingType m_dressingType;
 		public PopUpClosingOption m_closingOptions;
 		public PopUpPriority m_priority;
+		public PopUpButtonConfig m_firstButton;
 		public PopUpButtonConfig m_secondButton;
 
 		private string m_titleText;

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The HUD's booster buttons: SHOW_HUD_BOOSTERS gives each button one of the run's boosters (a button left over is
+/// hidden), START_BOOSTER_BUTTON_FILL presses the button of that booster and starts its ring, and each frame moves the
+/// rings on.
+/// </summary>
+public class BoosterHUDMediator : MonoBehaviour
+{
+	[SerializeField]
+	private List<BoosterHUDButton> m_boosterButtons;
+
+	private void Awake()
+	{
+		MessageService t_messageService = ServiceLocator.GetService<MessageService>();
+
+		t_messageService.Subscribe("SHOW_HUD_BOOSTERS", ShowBoostersHandler);
+		t_messageService.Subscribe("START_BOOSTER_BUTTON_FILL", StartButtonFillHandler);
+	}
+
+	private void Update()
+	{
+		m_boosterButtons.ForEach((BoosterHUDButton t_button) => t_button.AnimateFill());
+	}
+
+	private void ShowBoostersHandler(params object[] a_data)
+	{
+		List<BoosterUIDataItem> t_boosters = (List<BoosterUIDataItem>)a_data[0];
+		for (int i = 0; i < m_boosterButtons.Count; i++)
+		{
+			m_boosterButtons[i].gameObject.SetActive(i < t_boosters.Count);
+			if (i < t_boosters.Count)
+			{
+				m_boosterButtons[i].SetType(t_boosters[i].Type);
+				m_boosterButtons[i].SetIcon(t_boosters[i].Sprite);
+				m_boosterButtons[i].SetButtonEnabled(true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// a_data[0] is the duration in seconds, a_data[1] the BoosterType.
+	/// </summary>
+	private void StartButtonFillHandler(params object[] a_data)
+	{
+		BoosterHUDButton t_button = m_boosterButtons.Find((BoosterHUDButton t_candidate) => t_candidate.BoosterType == (BoosterType)a_data[1]);
+		t_button.SetButtonEnabled(false);
+		t_button.SetFillDuration((float)a_data[0]);
+		t_button.SetFillAnimationActive(Time.time);
+	}
+}

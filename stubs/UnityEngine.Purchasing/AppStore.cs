@@ -1,0 +1,71 @@
+// Stand-in for the app store's in-app purchasing (no store is here): it knows only the products the host gives it (none
+// otherwise) and answers every purchase unpaid, unless the host (a test) sets Pays.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Purchasing
+{
+	/// <summary>
+	/// A store product's price, as the store gives it.
+	/// </summary>
+	public class StoreProduct
+	{
+		public string Id;
+		public float Price;
+		public string PriceString;
+		public string CurrencyCode;
+	}
+
+	public static class AppStore
+	{
+		private static Action s_onProductsReceived;
+
+		/// <summary>
+		/// The product data the store has answered, by product id.
+		/// </summary>
+		public static readonly Dictionary<string, StoreProduct> Products = new Dictionary<string, StoreProduct>();
+
+		/// <summary>
+		/// Set by the host only: purchases are then paid.
+		/// </summary>
+		public static bool Pays;
+
+		/// <summary>
+		/// The game's listener for product data: called now if the store has any, and each time the host adds one.
+		/// </summary>
+		public static void Initialize(Action a_onProductsReceived)
+		{
+			s_onProductsReceived = a_onProductsReceived;
+			if (Products.Count > 0)
+			{
+				a_onProductsReceived();
+			}
+		}
+
+		public static void AddProduct(StoreProduct a_product)
+		{
+			Products[a_product.Id] = a_product;
+			s_onProductsReceived?.Invoke();
+		}
+
+		/// <summary>
+		/// How many restores the game has asked for.
+		/// </summary>
+		public static int Restores;
+
+		/// <summary>
+		/// Asks the store to hand back the purchases of earlier installs: it keeps none, so nothing is restored.
+		/// </summary>
+		public static void RestorePurchases()
+		{
+			Restores++;
+			Debug.Log("AppStore: restore purchases, none to restore");
+		}
+
+		public static void Purchase(string a_productId, Action<bool> a_onResult)
+		{
+			Debug.Log("AppStore: purchase of " + a_productId + (Pays ? " paid" : " not paid"));
+			a_onResult(Pays);
+		}
+	}
+}

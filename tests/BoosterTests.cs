@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using StandInHost;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The booster machine before a run (gems, a token or an advert, then Go) and launching boosters during the run.
+/// </summary>
+public class BoosterTests
+{
+	private static GameItemsConfig Items
+	{
+		get { return ServiceLocator.GetService<GameConfigService>().GameItemConfig; }
+	}
+
+	private static BoosterMachinePanel Panel
+	{
+		get { return Host.Find<BoosterMachinePanel>(); }
+	}
+
+	private static string ItemID(BoosterType a_type)
+	{
+		return "booster_" + a_type.ToString().ToLower();
+	}
+
+	private static T Field<T>(object a_owner, string a_name)
+	{
+		return (T)a_owner.GetType().GetField(a_name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(a_owner);
+	}
+
+	/// <summary>
+	/// A player at that level, past the story run, owning those boosters, plays the first order: the booster machine
+	/// opens. The panel has three slots, as the prefab has.
+	/// </summary>
+	private static void ToMachine(int a_level, params BoosterType[] a_owned)
+	{
+		TestGame.NewPlayer();
+		Host.Find<TutorialManager>().SetComplete(TutorialStep.STORY_RUN);
+		ServiceLocator.GetService<GamePlayerService>().SetPlayerLevel(a_level);
+		foreach (BoosterType t_type in a_owned)
+		{
+			Items.PurchaseItem(ItemID(t_type), null, 1, true, true, false, Origin.NONE);
+		}
+		TestGame.Restart();
+		for (int i = 0; i < 2; i++)
+		{
+			Panel.BoostersImage.Add(new GameObject().AddComponent<Image>());
+			Panel.BoosterIcons.Add(new GameObject());
+		}
+		TestGame.Send(AppMessages.ON_PLAY_RUN_PRESSED, 0);
+	}
+
+	private static BoosterType Crafted(List<object[]> a_requests, int a_index = 0)
+	{
+		return ((BoosterUIDataItem)a_requests[a_index][0]).Type;
+	}
+
+	[Fact]
+	public void MachineOffersOnlyTheUnequippedBoostersTheLevelAllows()
+	{
+		ToMachine(3, BoosterType.MONSTER_MINI);
+		List<object[]> t_requests = TestGame.Record("CRAFT_POWER_UP_PURCHASE_REQUEST");
+
+		Assert.True(Panel.gameObject.activeSelf);
+		Assert.Same(Host.Find<BoosterUILibrary>().GetSpriteByType(BoosterType.MONSTER_MINI), Panel.BoostersImage[0].sprite);
+		Assert.True(Panel.GemButton.interactable);
+		Panel.OnGemPressed();
+
+		Assert.Equal(BoosterType.STACK_FREEZE, Crafted(t_requests));
+		Assert.True(Items.IsItemOwned(ItemID(BoosterType.STACK_FREEZE)));
+		Assert.Same(Panel.unlockedPowerUpIcon.sprite, Panel.BoostersImage[1].sprite);
+	}
+
+	[Fact]
+	public void FullMachineOffersNoPurchase()
+	{
+		ToMachine(3, BoosterType.MONSTER_MINI, BoosterType.STACK_FREEZE);
+
+		Assert.False(Panel.GemButton.interactable);
+		Assert.False(Panel.AdButton.interactable);
+		Assert.False(Panel.TokenButton.interactable);
+	}
+
+	[Fact]
+	public void GemsBuyABoosterOnlyWhenEnoughAreOwned()
+	{
+		ToMachine(3);
+		List<object[]> t_requests = TestGame.Record("CRAFT_POWER_UP_PURCHASE_REQUEST");
+		List<object[]> t_offers = TestGame.Record("POPULATE_SINGLE_GEM_PURCHASE_BUTTON");
+		Assert.Equal(10, Items.GetNumConsumableOwned<GemConsumable>());
+
+		Panel.OnGemPressed();
+		Assert.Equal(0, Items.GetNumConsumableOwned<GemConsumable>());
+		Assert.True(Items.IsItemOwned(ItemID(Crafted(t_requests))));
+		Assert.False(Panel.GemButton.interactable);
+
+		Panel.MechAnimEvent_OnBoosterDeliveryFinished();
+		Assert.True(Panel.GemButton.interactable);
+		Panel.OnGemPressed();
+
+		Assert.Single(t_requests);
+		Assert.Equal(0, Items.GetNumConsumableOwned<GemConsumable>());
+		Assert.IsType<List<ShopUIDataItem>>(Assert.Single(t_offers)[0]);
+		Assert.Equal(10, t_offers[0][1]);
+	}
+
+	[Fact]
+	public void TokenBuysABoosterAndStartsTheTokenWait()
+	{
+		ToMachine(3);
+		List<object[]> t_requests = TestGame.Record("CRAFT_POWER_UP_PURCHASE_REQUEST");
+		PlayerData t_data = ServiceLocator.GetService<GamePlayerService>().Data;
+		Host.Find<TransactionManager>().GiveBoosterToken(1);
+
+		Panel.OnTokenPressed();
+
+		Assert.Equal(0, Items.GetNumConsumableOwned<BoosterTokenConsumable>());
+		Assert.True(Items.IsItemOwned(ItemID(Crafted(t_requests))));
+		Assert.InRange(DateTime.FromFileTimeUtc(t_data.BoosterTokenEndTime) - DateTime.UtcNow, TimeSpan.FromMinutes(59), TimeSpan.FromMinutes(60));
+
+		Panel.MechAnimEvent_OnBoosterDeliveryFinished();
+		Assert.False(Panel.TokenButton.interactable);
+		Panel.OnTokenPressed();
+		Assert.Single(t_requests);
+
+		t_data.BoosterTokenEndTime = DateTime.UtcNow.AddSeconds(-1).ToFileTimeUtc();
+		Host.Frame();
+		Assert.Equal(1, Items.GetNumConsumableOwned<BoosterTokenConsumable>());
+		Assert.Equal(0, t_data.BoosterTokenEndTime);
+	}
+
+	[Fact]
+	public void AdvertsFillTheSlotsOneAfterAnother()
+	{
+		ToMachine(4);
+		List<object[]> t_requests = TestGame.Record("CRAFT_POWER_UP_PURCHASE_REQUEST");
+
+		Panel.OnAdvertPressed();
+		Assert.Empty(t_requests);
+		Host.Frame();
+		Assert.True(Items.IsItemOwned(ItemID(Crafted(t_requests))));
+
+		Panel.MechAnimEvent_OnBoosterDeliveryFinished();
+		Panel.OnAdvertPressed();
+		Host.Frame();
+
+		Assert.NotEqual(Crafted(t_requests, 0), Crafted(t_requests, 1));
+		Assert.True(Items.IsItemOwned(ItemID(Crafted(t_requests, 1))));
+		Assert.Same(Panel.unlockedPowerUpIcon.sprite, Panel.BoostersImage[1].sprite);
+		Assert.Equal(10, Items.GetNumConsumableOwned<GemConsumable>());
+	}
+
+	[Fact]
+	public void GoLoadsTheRunWithTheMachinesBoosters()
+	{
+		ToMachine(3);
+		List<object[]> t_requests = TestGame.Record("CRAFT_POWER_UP_PURCHASE_REQUEST");
+		Panel.OnGemPressed();
+
+		Panel.OnGoPressed();
+
+		Assert.Equal(GameState.LOAD, TestGame.State);
+		Assert.Equal(Crafted(t_requests), Assert.Single(Host.Find<BoosterManager>().GetActiveBoosterUIItems()).Type);
+	}
+
+	[Fact]
+	public void LaunchSpendsTheBoosterAndFillsItsHudButton()
+	{
+		ToMachine(3);
+		List<object[]> t_requests = TestGame.Record("CRAFT_POWER_UP_PURCHASE_REQUEST");
+		List<object[]> t_fills = TestGame.Record("START_BOOSTER_BUTTON_FILL");
+		Panel.OnGemPressed();
+		BoosterType t_type = Crafted(t_requests);
+		Panel.OnGoPressed();
+		TestGame.Send(AppMessages.LOADING_CLOSE_FINISHED);
+		TestGame.Send(AppMessages.LOADING_OPEN_FINISHED);
+		Host.Run(3.5f);
+		BoosterHUDButton t_button = Host.Find<BoosterHUDButton>();
+		Assert.Equal(GameState.GAME_PLAY, TestGame.State);
+		Assert.Equal(t_type, t_button.BoosterType);
+
+		TestGame.Send(AppMessages.ON_LAUNCH_BOOSTER_PRESSED, t_type);
+
+		Assert.False(Items.IsItemOwned(ItemID(t_type)));
+		Assert.Equal(new object[] { 8f, t_type }, Assert.Single(t_fills));
+		Assert.True(Field<GameObject>(t_button, "m_pressed").activeSelf);
+		Host.Run(4f);
+		Assert.InRange(Field<Image>(t_button, "m_circleFill").fillAmount, 0.45f, 0.55f);
+		Host.Run(4.5f);
+		Assert.True(Field<GameObject>(t_button, "m_finished").activeSelf);
+
+		TestGame.Send(AppMessages.ON_LAUNCH_BOOSTER_PRESSED, BoosterType.TURBO_BOOST);
+		Assert.Single(t_fills);
+	}
+
+	[Fact]
+	public void LevelEditorButtonsActivateTheLauncherUntilTheBoosterEnds()
+	{
+		TestGame.NewPlayer();
+		LevelEditorBoosterPlayerInput t_input = (LevelEditorBoosterPlayerInput)Host.Load(typeof(LevelEditorBoosterPlayerInput))[0];
+		Dictionary<BoosterType, float> t_running = Field<Dictionary<BoosterType, float>>(Host.Find<BoosterLauncher>(), "m_secondsLeft");
+
+		t_input.ActivateBooster2();
+		Assert.Equal(5f, t_running[BoosterType.TURBO_BOOST]);
+
+		Host.Run(5.5f);
+		Assert.Empty(t_running);
+	}
+
+	[Fact]
+	public void PausedBoostersKeepTheirTimeUntilTheMachineResetsThem()
+	{
+		TestGame.NewPlayer();
+		BoosterLauncher t_launcher = Host.Find<BoosterLauncher>();
+		Dictionary<BoosterType, float> t_running = Field<Dictionary<BoosterType, float>>(t_launcher, "m_secondsLeft");
+		t_launcher.Activate(BoosterType.STACK_FREEZE);
+
+		TestGame.Send("GAME_PAUSE_STATE");
+		Host.Run(10f);
+		Assert.Equal(8f, t_running[BoosterType.STACK_FREEZE]);
+
+		TestGame.Send("BOOSTER_MACHINE_STATE");
+		Assert.Empty(t_running);
+	}
+}

@@ -1,0 +1,209 @@
+using System.Collections.Generic;
+using System.IO;
+using StandInHost;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The procedural map (MapGenerator from the map data: terrain, markers, clones, obstacles, editing) and the
+/// procedural platform.
+/// </summary>
+public class MapTests
+{
+	/// <summary>
+	/// The map generator as the scene holds it, with the marker prefabs and the platform prefab's data that the host
+	/// does not make (the start marker's renderers, FinishLine on the finish), loaded on map 0 in the jungle.
+	/// </summary>
+	private static MapGenerator LoadMap()
+	{
+		Host.Reset(TestGame.SaveFolder);
+		ServiceLocator.Reset();
+		List<Component> t_roots = Host.Load(typeof(MapGenerator), typeof(StartEndMaterialUpdater));
+		MapGenerator t_map = (MapGenerator)t_roots[0];
+		t_map.m_startPointPrefab = t_roots[1].gameObject;
+		t_map.m_endPointPrefab = Object.Instantiate(t_roots[1].gameObject);
+		t_map.m_endPointPrefab.AddComponent<FinishLine>();
+		FillFromData(Host.Find<ProceduralPlatform>());
+		t_map.Load(t_map.m_gameEnvironmentData.GetEnvironmentByType(EnvironmentType.JUNGLE), Maps().GetMapDataByID(0));
+		return t_map;
+	}
+
+	private static MapDataRepository Maps()
+	{
+		MapDataRepository t_maps = ScriptableObject.CreateInstance<MapDataRepository>();
+		FillFromData(t_maps);
+		return t_maps;
+	}
+
+	private static void FillFromData(Object a_object)
+	{
+		JsonUtility.FromJsonOverwrite(File.ReadAllText(Path.Combine(Host.DataFolder, a_object.GetType().Name + ".json")), a_object);
+	}
+
+	private static void Near(Vector3 a_expected, Vector3 a_actual, float a_tolerance = 1e-3f)
+	{
+		Assert.True(Vector3.Distance(a_expected, a_actual) < a_tolerance, "expected " + a_expected + ", got " + a_actual);
+	}
+
+	/// <summary>
+	/// The road line of a chunk: the second vertex of each front pair.
+	/// </summary>
+	private static List<Vector3> RoadLine(MapGenerator a_map, int a_chunk)
+	{
+		Vector3[] t_vertices = a_map.GetChunkMeshFilter(a_chunk).mesh.vertices;
+		List<Vector3> t_line = new List<Vector3>();
+		for (int i = 1; i < t_vertices.Length / 2; i += 2)
+		{
+			t_line.Add(t_vertices[i]);
+		}
+		return t_line;
+	}
+
+	[Fact]
+	public void LoadBuildsTheTerrainMarkersClonesAndObstaclesFromTheMapData()
+	{
+		MapGenerator t_map = LoadMap();
+
+		Assert.Equal(2, t_map.GetChunksCount());
+		Near(new Vector3(0, 0, 0), RoadLine(t_map, 0)[0]);
+		Near(new Vector3(6, 1, 0), RoadLine(t_map, 0)[RoadLine(t_map, 0).Count - 1]);
+		Near(new Vector3(6, 1, 0), RoadLine(t_map, 1)[0]);
+		Near(new Vector3(12, 0, 0), RoadLine(t_map, 1)[RoadLine(t_map, 1).Count - 1]);
+		Near(new Vector3(0, -4, 0), t_map.GetChunkMeshFilter(0).mesh.vertices[0]);
+		Assert.Equal(new[] { "front", "top" }, System.Array.ConvertAll(t_map.GetChunkMeshRenderer(0).sharedMaterials, (Material t_material) => t_material.name));
+
+		StartEndMaterialUpdater t_start = t_map.gameObject.GetComponentInChildren<StartEndMaterialUpdater>();
+		Near(Vector3.zero, t_start.transform.position);
+		Assert.Null(t_start.GetComponent<FinishLine>());
+		Near(new Vector3(12, 0, 0), t_map.gameObject.GetComponentInChildren<FinishLine>().transform.position);
+		Near(new Vector3(12, 0, 0), t_map.GetRunEndPosition());
+
+		Assert.Equal(2, t_map.GetPrefabClonesCount(0));
+		Near(new Vector3(3, 1f, 1), t_map.GetPrefabCloneLocalPosition(0, 0), 0.05f);
+		Near(new Vector3(9, 0.5f, 1), t_map.GetPrefabCloneLocalPosition(0, 1), 0.05f);
+
+		Obstacle t_obstacle = Assert.Single(t_map.ObstacleGenerator.ActiveObstacles);
+		Near(new Vector3(7, 3, 0), t_obstacle.transform.localPosition);
+		Assert.Equal(new Vector2(3, 1), t_obstacle.GetComponent<CapsuleCollider2D>().size);
+
+		Transform t_backgrounds = Host.Find<ScrollingBackgroundGenerator>().transform;
+		Assert.Equal("background", t_backgrounds.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial.name);
+		Assert.True(t_map.GetChunkGameObject(0).activeSelf);
+		Assert.False(t_map.GetChunkGameObject(1).activeSelf);
+		Camera.main.transform.position = new Vector3(9, 0, -10);
+		Host.Frame();
+		Assert.False(t_map.GetChunkGameObject(0).activeSelf);
+		Assert.True(t_map.GetChunkGameObject(1).activeSelf);
+		Near(new Vector3(9 * 0.9f, 6, 30), t_backgrounds.GetChild(0).localPosition);
+	}
+
+	[Fact]
+	public void EditsMoveTheRoadClonesAndObstaclesAndSaveReloadsThem()
+	{
+		MapGenerator t_map = LoadMap();
+
+		t_map.InsertChunk(0);
+		Assert.Equal(3, t_map.GetChunksCount());
+		Near(new Vector3(3, 0, 0), t_map.GetControlPoint(3));
+		Near(new Vector3(15, 0, 0), t_map.GetControlPoint(9));
+		Assert.Equal(12f, t_map.GetPrefabCloneLocalPosition(0, 1).x, 3);
+		Assert.Equal(10f, t_map.ObstacleGenerator.ActiveObstacles[0].transform.localPosition.x, 3);
+
+		t_map.DeleteChunk(1);
+		Assert.Equal(2, t_map.GetChunksCount());
+		Near(new Vector3(9, -1, 0), t_map.GetControlPoint(6));
+		Assert.Equal(1, t_map.GetPrefabClonesCount(0));
+		Assert.Equal(6f, t_map.GetPrefabCloneLocalPosition(0, 0).x, 3);
+		Assert.Equal(4f, t_map.ObstacleGenerator.ActiveObstacles[0].transform.localPosition.x, 3);
+
+		t_map.InsertCopiedChunk(2, t_map.GetChunkControlPoints(0));
+		Assert.Equal(3, t_map.GetChunksCount());
+		Near(new Vector3(12, -1, 0), t_map.GetControlPoint(9));
+
+		t_map.SetControlPointMode(3, ControlPointMode.MIRRORED);
+		Near(new Vector3(4, 0, 0), t_map.GetControlPoint(4));
+		t_map.SetControlPoint(2, new Vector2(2, 1));
+		Near(new Vector3(4, -1, 0), t_map.GetControlPoint(4));
+		t_map.SetControlPointMode(3, ControlPointMode.ALIGNED);
+		t_map.SetControlPoint(2, new Vector2(1, 0));
+		Near(new Vector3(3 + 1.4142f, 0, 0), t_map.GetControlPoint(4));
+		t_map.SetControlPoint(3, new Vector2(20, 0));
+		Near(new Vector3(7, 0, 0), t_map.GetControlPoint(3));
+		Near(new Vector3(5, 0, 0), t_map.GetControlPoint(2));
+		Near(new Vector3(7, 0, 0), RoadLine(t_map, 1)[0]);
+
+		t_map.InsertPrefabClone(0, new Vector3(1, 5, 1), Quaternion.identity, 0.25f);
+		t_map.SetPrefabCloneLocalPosition(0, 1, new Vector3(1.5f, 9, 1));
+		t_map.DuplicatePrefabClone(0, 1);
+		t_map.DeletePrefabClone(0, 0);
+		Assert.Equal(2, t_map.GetPrefabClonesCount(0));
+		Near(new Vector3(1.5f, 0.25f, 1), t_map.GetPrefabCloneLocalPosition(0, 1));
+
+		t_map.SetControlPoint(0, new Vector2(1, 1));
+		Near(new Vector3(1, 1, 0), t_map.transform.position);
+		Near(Vector3.zero, t_map.GetControlPoint(0));
+		Near(new Vector3(1, 0, 0), t_map.GetControlPoint(1));
+		Near(new Vector3(8, -2, 0), t_map.GetControlPoint(6));
+		Assert.Equal(1.5f, t_map.GetPrefabCloneGlobalPosition(0, 1).x, 3);
+
+		List<Vector3[]> t_vertices = new List<Vector3[]>();
+		for (int i = 0; i < t_map.GetChunksCount(); i++)
+		{
+			t_vertices.Add(t_map.GetChunkMeshFilter(i).mesh.vertices);
+		}
+		Vector3 t_clone = t_map.GetPrefabCloneLocalPosition(0, 1);
+		t_map.Save();
+		Assert.Equal(10, t_map.SplineData.controlPoints.Count);
+		Assert.Equal(ControlPointMode.ALIGNED, t_map.SplineData.controlPointModes[1]);
+		Assert.Equal(2, t_map.PrefabPoolData.prefabsData[0].clonesData.Count);
+
+		t_map.Load(t_map.EnvironmentData, t_map.MapData);
+		Assert.Equal(t_vertices.Count, t_map.GetChunksCount());
+		for (int i = 0; i < t_vertices.Count; i++)
+		{
+			Assert.Equal(t_vertices[i], t_map.GetChunkMeshFilter(i).mesh.vertices);
+		}
+		Near(t_clone, t_map.GetPrefabCloneLocalPosition(0, 1));
+		Near(new Vector3(4, 3, 0), t_map.ObstacleGenerator.ActiveObstacles[0].transform.localPosition);
+	}
+
+	[Fact]
+	public void PlatformBuildsInsetQuadsOutlinesAndSpritesPerEnvironment()
+	{
+		Host.Reset(TestGame.SaveFolder);
+		ServiceLocator.Reset();
+		ServiceLocator.RegisterService(new AudioService());
+		ProceduralPlatform t_platform = (ProceduralPlatform)Host.Load(typeof(ProceduralPlatform))[0];
+		FillFromData(t_platform);
+
+		t_platform.UpdatePlatform(6, 2, null);
+
+		Assert.Equal(new Vector2(6, 2), t_platform.GetComponent<CapsuleCollider2D>().size);
+		Near(new Vector3(-2.9f, 1, 0.9f), t_platform.TopSurface.mesh.vertices[0]);
+		Near(new Vector3(2.9f, -0.9f, -1), t_platform.FrontSurface.mesh.vertices[1]);
+		Near(new Vector3(-3, 0.9f, 0.9f), t_platform.LeftSurface.mesh.vertices[0]);
+		Near(new Vector3(3, 0.9f, -0.9f), t_platform.RightSurface.mesh.vertices[0]);
+		Near(new Vector3(-2.9f, -1, -0.9f), t_platform.BottomSurface.mesh.vertices[0]);
+		Assert.Equal(3f, t_platform.TopSurface.mesh.uv[1].x, 3);
+		Assert.Equal(0.1f, t_platform.TopOutline.startWidth);
+		Near(new Vector3(-2.95f, 0.95f, -1), t_platform.FrontOutline.GetPosition(0));
+		Assert.Equal(1, t_platform.SpriteParent.childCount);
+		Near(new Vector3(2.5f, 1.5f, -1), t_platform.SpriteParent.GetChild(0).GetComponent<MeshFilter>().mesh.vertices[0]);
+
+		EnvironmentData t_jungle = ScriptableObject.CreateInstance<EnvironmentData>();
+		t_jungle.PlatformMaterial = new Material();
+		t_platform.UpdatePlatform(6, 2, t_jungle);
+		Near(new Vector3(-2.8f, 1, 0.8f), t_platform.TopSurface.mesh.vertices[0]);
+		Assert.Same(t_jungle.PlatformMaterial, t_platform.TopSurface.GetComponent<MeshRenderer>().material);
+		Assert.Equal(0, t_platform.SpriteParent.childCount);
+
+		GameObject t_wheel = new GameObject("wheel");
+		t_wheel.layer = LayerMask.NameToLayer("Wheel");
+		TextWriter t_console = System.Console.Out;
+		StringWriter t_log = new StringWriter();
+		System.Console.SetOut(t_log);
+		Host.SendMessage(t_platform, "OnCollisionEnter2D", new Collision2D(t_wheel));
+		System.Console.SetOut(t_console);
+		Assert.DoesNotContain("[Audio]", t_log.ToString());
+	}
+}

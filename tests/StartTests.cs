@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using DalmeTor.StartUp;
+using StandInHost;
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void NewPlayerBootsIntoTheTutorialIntro()
+	{
+		TestGame.NewPlayer();
+
+		Assert.True(Host.Find<GCManagersBootSequencer>().AllCompleted);
+		Assert.True(GCStartUpManager.Instance.StartupFinished);
+		Assert.Equal(GameState.TUTORIAL_INTRO, TestGame.State);
+	}
+
+	[Fact]
+	public void PlayerPastTheStoryRunStartsOnTheWorkOrderBoard()
+	{
+		TestGame.NewPlayer();
+		Host.Find<TutorialManager>().SetComplete(TutorialStep.STORY_RUN);
+		List<object[]> t_menu = TestGame.Record("MENU_SELECT_STATE");
+		List<object[]> t_board = TestGame.Record("WORKORDER_SELECT_STATE");
+		List<object[]> t_social = TestGame.Record(AppMessages.DETERMINE_SOCIAL_ENGAGEMENT_BUTTON);
+		List<object[]> t_event = TestGame.Record(AppMessages.SPECIAL_EVENT_WORK_ORDER_CHECKS);
+
+		TestGame.Restart();
+
+		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
+		Assert.Single(t_menu);
+		Assert.Equal(new object[] { true, false }, Assert.Single(t_board));
+		Assert.Single(t_social);
+		Assert.Single(t_event);
+	}
+
+	[Fact]
+	public void BackPressedReachesTheBackButtonLogic()
+	{
+		TestGame.NewPlayer();
+		List<object[]> t_sent = TestGame.Record("ON_CHANGE_WORKORDER_SELECT_STATE");
+		TestGame.Send("HIDE_TOP_CONTAINER");
+		TestGame.Send("ON_BACK_PRESSED");
+		Assert.Empty(t_sent);
+
+		TestGame.Send("SET_TOP_CONTAINER", SettingsBackState.HOME, ComponentState.ON, ComponentState.ON);
+		TestGame.Send("ON_BACK_PRESSED");
+
+		Assert.Single(t_sent);
+	}
+
+	[Fact]
+	public void MessageWithNoSubscriberIsHarmless()
+	{
+		TestGame.NewPlayer();
+
+		TestGame.Send("NOBODY_LISTENS", 1, "two");
+		Host.Run(0.5f);
+
+		Assert.Equal(GameState.TUTORIAL_INTRO, TestGame.State);
+	}
+}
