@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -22,7 +21,6 @@ public class SocialTests
 	private static void ToBoard()
 	{
 		TestGame.NewPlayer();
-		Directory.CreateDirectory(TestGame.SaveFolder + "/Data");
 		Host.Find<TutorialManager>().SetComplete(TutorialStep.STORY_RUN);
 		TestGame.Restart();
 	}
