@@ -7,10 +7,12 @@ using PriraRen.Skeleton.Unity.MessageService;
 public class GamePlayStateCommand : AbstractCommand
 {
     private RunTimer m_runTimer;
+    private BoosterLauncher m_boosterLauncher;
 
     public GamePlayStateCommand(string a_targetMessage, DependencyContainer a_dependancyContainer) : base(a_targetMessage, a_dependancyContainer)
     {
         m_runTimer = m_dependancyContainer.Get<RunTimer>();
+        m_boosterLauncher = m_dependancyContainer.Get<BoosterLauncher>();
     }
 
     /// <summary>
@@ -21,6 +23,7 @@ public class GamePlayStateCommand : AbstractCommand
     {
         m_messageService.Send("SHOW_PAUSE");
         m_runTimer.Begin();
+        m_boosterLauncher.SetPaused(false);
 
         AnalyticsHelper.Instance.UpdateScreen(AnalyticsHelper.ScreenName.GAMEPLAY);
     }

@@ -100,6 +100,7 @@ public class GameSceneInstaller : MonoBehaviour
 		new IntroAnimationFinishedCommand(AppMessages.ON_INTRO_ANIMATION_FINISHED, t_container);
 		new TutorialAnimationCompleteCommand(AppMessages.TUTORIAL_ANIMATION_COMPLETE, t_container);
 		new UpdateWalletCommand(AppMessages.UPDATE_WALLET, t_container);
+		new ChangeWorkOrderSelectStateCommand(AppMessages.ON_CHANGE_WORKORDER_SELECT_STATE, t_container);
 		new UpdateUpgradeItemsCommand(AppMessages.UPDATE_UPGRADE_ITEMS_FOR_UPGRADE_PANEL, t_container);
 		new EquipCosmeticCommand(AppMessages.ON_COSMETIC_ITEM_PRESSED, t_container);
 		new SelectCosmeticTabCommand(AppMessages.ON_COSMETIC_TAB_PRESSED, t_container);

@@ -85,7 +85,7 @@ public class LaunchBoosterCommand : AbstractCommand
 			//don't own the object so can't use it
 			return false;
 		}		
-		m_transactionManager.SpendAmountOfItem<T> (ownedObject, Origin.LAUNCH_BOOSTER, true);
+		m_transactionManager.SpendAmountOfItem<T> (1, Origin.LAUNCH_BOOSTER, true);
 		return true;
 	}
 }

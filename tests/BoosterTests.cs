@@ -182,10 +182,14 @@ public class BoosterTests
 		Assert.Equal(GameState.GAME_PLAY, TestGame.State);
 		Assert.Equal(t_type, t_button.BoosterType);
 
+		Items.PurchaseItem(ItemID(t_type), null, 1, true, true, false, Origin.NONE);
+
 		TestGame.Send(AppMessages.ON_LAUNCH_BOOSTER_PRESSED, t_type);
 
+		Assert.True(Items.IsItemOwned(ItemID(t_type)));
+		TestGame.Send(AppMessages.ON_LAUNCH_BOOSTER_PRESSED, t_type);
 		Assert.False(Items.IsItemOwned(ItemID(t_type)));
-		Assert.Equal(new object[] { 8f, t_type }, Assert.Single(t_fills));
+		Assert.Equal(new object[] { 8f, t_type }, t_fills[0]);
 		Assert.True(Field<GameObject>(t_button, "m_pressed").activeSelf);
 		Host.Run(4f);
 		Assert.InRange(Field<Image>(t_button, "m_circleFill").fillAmount, 0.45f, 0.55f);
@@ -193,7 +197,7 @@ public class BoosterTests
 		Assert.True(Field<GameObject>(t_button, "m_finished").activeSelf);
 
 		TestGame.Send(AppMessages.ON_LAUNCH_BOOSTER_PRESSED, BoosterType.TURBO_BOOST);
-		Assert.Single(t_fills);
+		Assert.Equal(2, t_fills.Count);
 	}
 
 	[Fact]
@@ -211,7 +215,7 @@ public class BoosterTests
 	}
 
 	[Fact]
-	public void PausedBoostersKeepTheirTimeUntilTheMachineResetsThem()
+	public void PausedBoostersKeepTheirTimeUntilTheRunResumes()
 	{
 		TestGame.NewPlayer();
 		BoosterLauncher t_launcher = Host.Find<BoosterLauncher>();
@@ -222,7 +226,8 @@ public class BoosterTests
 		Host.Run(10f);
 		Assert.Equal(8f, t_running[BoosterType.STACK_FREEZE]);
 
-		TestGame.Send("BOOSTER_MACHINE_STATE");
+		TestGame.Send("GAME_PLAY_STATE");
+		Host.Run(8.5f);
 		Assert.Empty(t_running);
 	}
 }

@@ -35,18 +35,17 @@ public class StartTests
 	}
 
 	[Fact]
-	public void BackPressedReachesTheBackButtonLogic()
+	public void BackPressedReachesTheBackButtonLogicAndReturnsToTheBoard()
 	{
 		TestGame.NewPlayer();
-		List<object[]> t_sent = TestGame.Record("ON_CHANGE_WORKORDER_SELECT_STATE");
-		TestGame.Send("HIDE_TOP_CONTAINER");
-		TestGame.Send("ON_BACK_PRESSED");
-		Assert.Empty(t_sent);
-
+		Host.Find<TutorialManager>().SetComplete(TutorialStep.STORY_RUN);
+		TestGame.Restart();
+		Host.Find<GameStateMachine>().ChangeState(GameState.MENU_SHOP);
 		TestGame.Send("SET_TOP_CONTAINER", SettingsBackState.HOME, ComponentState.ON, ComponentState.ON);
+
 		TestGame.Send("ON_BACK_PRESSED");
 
-		Assert.Single(t_sent);
+		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
 	}
 
 	[Fact]

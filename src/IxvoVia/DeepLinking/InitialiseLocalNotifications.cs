@@ -8,8 +8,8 @@ namespace IxvoVia.DeepLinking
   public class InitialiseLocalNotifications : AbstractBootInstance
   {
     [SerializeField] private NotificationManager m_notificationManager;
-    [SerializeField] private LocalizedString m_reminderNotificationTitle = new LocalizedString("REMINDER_TITLE");
-    [SerializeField] private LocalizedString[] m_reminderNotificationBody = { new LocalizedString("REMINDER_BODY_1"), new LocalizedString("REMINDER_BODY_2"), new LocalizedString("REMINDER_BODY_3") };
+    [SerializeField] private LocalizedString m_reminderNotificationTitle;
+    [SerializeField] private LocalizedString[] m_reminderNotificationBody;
 
     public override void Init()
     {
