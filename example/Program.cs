@@ -12,7 +12,6 @@ public static class Program
 	public static void Main(string[] a_args)
 	{
 		string t_saveFolder = a_args.Length > 0 ? a_args[0] : Path.Combine(Path.GetTempPath(), "game-save");
-		Directory.CreateDirectory(t_saveFolder);
 		Host.Reset(t_saveFolder);
 		Host.Load(Scenes.Boot);
 		while (!GCStartUpManager.Instance.StartupFinished)

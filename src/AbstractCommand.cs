@@ -10,8 +10,7 @@ public abstract class AbstractCommand
 	public AbstractCommand(string a_targetMessage, DependencyContainer a_dependancyContainer)
 	{
 		m_dependancyContainer = a_dependancyContainer;
-		// The container's MessageService if it holds one, else the registered service.
-		m_messageService = a_dependancyContainer.Get<MessageService>() ?? ServiceLocator.GetService<MessageService>();
+		m_messageService = a_dependancyContainer.Get<MessageService>();
 		m_messageService.Subscribe(a_targetMessage, Execute);
 	}
 

@@ -129,9 +129,7 @@ public class CosmeticsManager : MonoBehaviour
 			{
 				GameItem = t_item,
 				Icon = a_library.GetArt(t_cosmetic.CosmeticType, t_item).Icon,
-				IsOwned = m_gameItemConfig.IsItemOwned(t_item.ItemID),
-				IsEquipped = m_equipped.m_itemIDs.Contains(t_item.ItemID),
-				UnlockLevel = a_levelupRewardData.GetBonusItemLevel(t_item.ItemID)
+				IsOwned = m_gameItemConfig.IsItemOwned(t_item.ItemID)
 			});
 		}
 		return t_groups;

@@ -30,7 +30,7 @@ public class GameplayCoordinator : MonoBehaviour
     [SerializeField] private GameStateMachine m_gameStateMachine;
     [SerializeField] private CameraManager m_cameraManager;
     [SerializeField] private DistanceCounter m_distanceCounter;
-    [SerializeField] private RunTimer m_runTimer;
+    [SerializeField] private Timer m_runTimer;
     [SerializeField] private GamePlayManager m_gamePlayManager;
     [SerializeField] private CosmeticsManager m_cosmeticsManager;
     [SerializeField] private StackData m_stackRepository;

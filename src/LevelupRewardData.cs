@@ -44,13 +44,4 @@ public class LevelupRewardData : ScriptableObject
 		return this.m_levelRewards.FindAll((BoosterLevelReward t_reward) => t_reward.Level <= a_playerLevel && !string.IsNullOrEmpty(t_reward.BonusItemID))
 			.ConvertAll((BoosterLevelReward t_reward) => t_reward.BonusItemID);
 	}
-
-	/// <summary>
-	/// The level that gives a_itemID as its bonus, 0 if none does.
-	/// </summary>
-	public int GetBonusItemLevel(string a_itemID)
-	{
-		BoosterLevelReward t_reward = this.m_levelRewards.Find((BoosterLevelReward t_candidate) => t_candidate.BonusItemID == a_itemID);
-		return t_reward == null ? 0 : t_reward.Level;
-	}
 }

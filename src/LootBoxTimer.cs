@@ -27,14 +27,6 @@ public class LootBoxTimer
 	}
 
 	/// <summary>
-	/// Whole seconds until the free box is ready again; 0 when it is.
-	/// </summary>
-	public int SecondsLeft
-	{
-		get { return (int)Math.Ceiling(Math.Max(0f, m_secondsLeft)); }
-	}
-
-	/// <summary>
 	/// Starts the whole cooldown and saves its end time.
 	/// </summary>
 	public void StartTimer()

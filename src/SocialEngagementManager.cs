@@ -131,10 +131,8 @@ public class SocialEngagementManager : MonoBehaviour
 
     // This will pop up the relevant reward on the next application focus. As it cannot tell if the player
     // actually followed the link
-    private void OnApplicationFocus(bool a_hasFocus)
+    private void OnApplicationFocus()
     {        
-        if (a_hasFocus == false)
-            return;
         if (m_rewardForLikeOnFocus && IsRewardClaimed(SocialEngagements.FB_LIKE) == false)
         {
             m_messageService.Send(AppMessages.OPEN_SOCIAL_REWARD_POPUP, SocialEngagements.FB_LIKE);

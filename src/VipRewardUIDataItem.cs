@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// The VIP rewards of one level.
@@ -16,8 +15,6 @@ public class VipRewardUIDataItem
 	public class RewardItem
 	{
 		public VipRewardNonConsumable Reward;
-		public Sprite Icon;
-		public bool IsClaimed;
 		public bool CanClaim;
 	}
 }

@@ -10,7 +10,6 @@ public class VipRewardUIItemBuilder : MonoBehaviour
 	private string m_defaultDepotImageName = "depot";
 
 	private GameConfigService m_gameConfigService;
-	private SpriteRepositoryController m_sprites = new SpriteRepositoryController();
 
 	private void Awake()
 	{
@@ -64,13 +63,10 @@ public class VipRewardUIItemBuilder : MonoBehaviour
 				t_levelItem = new VipRewardUIDataItem { Level = t_reward.Level, RewardItems = new List<VipRewardUIDataItem.RewardItem>() };
 				t_container.VipRewards.Add(t_reward.Level, t_levelItem);
 			}
-			bool t_claimed = t_config.IsItemOwned(t_reward.ItemID);
 			t_levelItem.RewardItems.Add(new VipRewardUIDataItem.RewardItem
 			{
 				Reward = t_reward,
-				Icon = m_sprites.GetSprite(t_reward.IconImageNames[0]),
-				IsClaimed = t_claimed,
-				CanClaim = t_vipOwned && !t_claimed && t_reward.Level <= a_playerLevel
+				CanClaim = t_vipOwned && !t_config.IsItemOwned(t_reward.ItemID) && t_reward.Level <= a_playerLevel
 			});
 		}
 		return t_container;

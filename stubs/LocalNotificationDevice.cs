@@ -11,7 +11,6 @@ public static class LocalNotificationDevice
 	/// </summary>
 	public class Notification
 	{
-		public int Id;
 		public string Title;
 		public string Body;
 		public string Action;
@@ -28,7 +27,7 @@ public static class LocalNotificationDevice
 	/// </summary>
 	public static void Schedule(int a_id, string a_title, string a_body, string a_action, DateTime a_fireTime)
 	{
-		Pending[a_id] = new Notification { Id = a_id, Title = a_title, Body = a_body, Action = a_action, FireTime = a_fireTime };
+		Pending[a_id] = new Notification { Title = a_title, Body = a_body, Action = a_action, FireTime = a_fireTime };
 		Debug.Log("LocalNotification: scheduled " + a_id + " at " + a_fireTime + ": \"" + a_title + "\" \"" + a_body + "\" (" + a_action + ")");
 	}
 

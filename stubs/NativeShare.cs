@@ -5,17 +5,12 @@ using UnityEngine;
 public static class NativeShare
 {
 	/// <summary>
-	/// What one Share call would have handed to the platform's share sheet.
+	/// The file that one Share call handed to the platform's share sheet, and its type.
 	/// </summary>
 	public class SharedItem
 	{
-		public string Body;
 		public string FilePath;
-		public string Url;
-		public string Subject;
 		public string MimeType;
-		public bool Chooser;
-		public string ChooserText;
 	}
 
 	/// <summary>
@@ -25,7 +20,7 @@ public static class NativeShare
 
 	public static void Share(string body, string filePath, string url, string subject, string mimeType, bool chooser, string chooserText)
 	{
-		Shared.Add(new SharedItem { Body = body, FilePath = filePath, Url = url, Subject = subject, MimeType = mimeType, Chooser = chooser, ChooserText = chooserText });
+		Shared.Add(new SharedItem { FilePath = filePath, MimeType = mimeType });
 		Debug.Log("NativeShare: share \"" + body + "\" subject \"" + subject + "\" file " + filePath + " (" + mimeType + ") url '" + url + "'");
 	}
 }

@@ -5,9 +5,7 @@
 /// </summary>
 public partial class SROptions
 {
-	private static SROptions s_current = new SROptions();
-
-	public static SROptions Current { get { return s_current; } }
+	public static SROptions Current { get; } = new SROptions();
 
 	/// <summary>
 	/// Minutes of the free loot box cool-down, replacing the balance value when 0 or more.

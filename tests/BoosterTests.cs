@@ -33,7 +33,7 @@ public class BoosterTests
 
 	/// <summary>
 	/// A player at that level, past the story run, owning those boosters, plays the first order: the booster machine
-	/// opens. The panel has three slots, as the prefab has.
+	/// opens.
 	/// </summary>
 	private static void ToMachine(int a_level, params BoosterType[] a_owned)
 	{
@@ -45,11 +45,6 @@ public class BoosterTests
 			Items.PurchaseItem(ItemID(t_type), null, 1, true, true, false, Origin.NONE);
 		}
 		TestGame.Restart();
-		for (int i = 0; i < 2; i++)
-		{
-			Panel.BoostersImage.Add(new GameObject().AddComponent<Image>());
-			Panel.BoosterIcons.Add(new GameObject());
-		}
 		TestGame.Send(AppMessages.ON_PLAY_RUN_PRESSED, 0);
 	}
 

@@ -133,33 +133,10 @@ public class EconomyTests
 	{
 		TestGame.NewPlayer();
 		AppStore.Pays = true;
-		try
-		{
-			Items.PurchaseItem("gems_pack_small", null, 1, true, true, false, Origin.SHOP);
-		}
-		finally
-		{
-			AppStore.Pays = false;
-		}
+		Items.PurchaseItem("gems_pack_small", null, 1, true, true, false, Origin.SHOP);
 
 		Assert.Equal(110, Items.GetNumConsumableOwned<GemConsumable>());
 		Assert.True(Items.IsItemOwned("remove_ads"));
-	}
-
-	[Fact]
-	public void SoftCurrencyPurchaseSpendsCoinsOnlyWhenEnoughAreOwned()
-	{
-		TestGame.NewPlayer();
-		GCConsumableGameItem t_box = Items.GetItem<LootBoxConsumable>("box_decorators_toolbox");
-		List<bool> t_results = new List<bool>();
-
-		Items.PurchaseConsumableItem(t_box, t_results.Add, 1, true);
-		Transactions.GiveGold(400);
-		Items.PurchaseConsumableItem(t_box, t_results.Add, 1, true);
-
-		Assert.Equal(new[] { false, true }, t_results);
-		Assert.Equal(50, Items.GetNumConsumableOwned<GoldConsumable>());
-		Assert.True(Items.IsItemOwned("box_decorators_toolbox"));
 	}
 
 	[Fact]

@@ -11,33 +11,15 @@ using Xunit;
 public class MapTests
 {
 	/// <summary>
-	/// The map generator as the scene holds it, with the marker prefabs and the platform prefab's data that the host
-	/// does not make (the start marker's renderers, FinishLine on the finish), loaded on map 0 in the jungle.
+	/// The game scene's map generator, loaded on map 0 in the jungle.
 	/// </summary>
 	private static MapGenerator LoadMap()
 	{
-		Host.Reset(TestGame.SaveFolder);
-		ServiceLocator.Reset();
-		List<Component> t_roots = Host.Load(typeof(MapGenerator), typeof(StartEndMaterialUpdater));
-		MapGenerator t_map = (MapGenerator)t_roots[0];
-		t_map.m_startPointPrefab = t_roots[1].gameObject;
-		t_map.m_endPointPrefab = Object.Instantiate(t_roots[1].gameObject);
-		t_map.m_endPointPrefab.AddComponent<FinishLine>();
-		FillFromData(Host.Find<ProceduralPlatform>());
-		t_map.Load(t_map.m_gameEnvironmentData.GetEnvironmentByType(EnvironmentType.JUNGLE), Maps().GetMapDataByID(0));
+		TestGame.NewPlayer();
+		MapGenerator t_map = Host.Find<MapGenerator>();
+		t_map.gameObject.SetActive(true);
+		t_map.Load(t_map.m_gameEnvironmentData.GetEnvironmentByType(EnvironmentType.JUNGLE), Host.Find<MapDataRepository>().GetMapDataByID(0));
 		return t_map;
-	}
-
-	private static MapDataRepository Maps()
-	{
-		MapDataRepository t_maps = ScriptableObject.CreateInstance<MapDataRepository>();
-		FillFromData(t_maps);
-		return t_maps;
-	}
-
-	private static void FillFromData(Object a_object)
-	{
-		JsonUtility.FromJsonOverwrite(File.ReadAllText(Path.Combine(Host.DataFolder, a_object.GetType().Name + ".json")), a_object);
 	}
 
 	private static void Near(Vector3 a_expected, Vector3 a_actual, float a_tolerance = 1e-3f)
@@ -174,7 +156,6 @@ public class MapTests
 		ServiceLocator.Reset();
 		ServiceLocator.RegisterService(new AudioService());
 		ProceduralPlatform t_platform = (ProceduralPlatform)Host.Load(typeof(ProceduralPlatform))[0];
-		FillFromData(t_platform);
 
 		t_platform.UpdatePlatform(6, 2, null);
 

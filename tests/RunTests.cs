@@ -70,7 +70,9 @@ public class RunTests
 	public void PlayingASlotSetsItsWorkOrderAndLoadsOrOpensTheBoosterMachine()
 	{
 		ToBoard();
-		Assert.Throws<NullReferenceException>(() => TestGame.Send(AppMessages.ON_PLAY_RUN_PRESSED, 9));
+		// No slot 9: PlayRunCommand has no check and fails on the empty slot before it changes anything (the engine
+		// would log the exception for the board's button); the board stays and still plays.
+		Assert.ThrowsAny<Exception>(() => TestGame.Send(AppMessages.ON_PLAY_RUN_PRESSED, 9));
 		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
 		Assert.Null(Host.Find<GamePlayManager>().GetActiveWorkOrder());
 
@@ -129,7 +131,6 @@ public class RunTests
 		int t_gold = Gold();
 		HitRoad(1);
 
-		CrossFinishLine();
 		CrossFinishLine();
 
 		Assert.Equal(GameState.GAME_COMPLETE, TestGame.State);

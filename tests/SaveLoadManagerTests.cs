@@ -49,6 +49,6 @@ public class SaveLoadManagerTests
 	[Fact]
 	public void FileNeverSavedLoadsAsNull()
 	{
-		Assert.Null(SaveLoadManager.LoadFile<Record>("never_saved_" + Guid.NewGuid().ToString("N")));
+		Assert.Null(SaveLoadManager.LoadFile<Record>("never_saved"));
 	}
 }

@@ -89,29 +89,22 @@ public class ShopTests
 		List<object[]> t_noData = TestGame.Record(AppMessages.NO_ITEM_PRODUCT_DATA);
 		List<object[]> t_enable = TestGame.Record(AppMessages.ON_SHOP_ENABLE_PURCHASE);
 		AppStore.AddProduct(new StoreProduct { Id = "gems_pack_small", Price = 1.99f, PriceString = "1.99", CurrencyCode = "EUR" });
-		try
-		{
-			Assert.Equal("1.99", ShopItem("gems_pack_small").Cost);
-			Buy("gems_pack_small");
-			Buy("coins_pack_small");
+		Assert.Equal("1.99", ShopItem("gems_pack_small").Cost);
+		Buy("gems_pack_small");
+		Buy("coins_pack_small");
 
-			Assert.Equal(10, Gems);
-			Assert.Equal(150, Gold);
-			Assert.Equal(2, t_enable.Count);
-			Assert.Empty(t_noData);
+		Assert.Equal(10, Gems);
+		Assert.Equal(150, Gold);
+		Assert.Equal(2, t_enable.Count);
+		Assert.Empty(t_noData);
 
-			Buy("offer_starter");
-			Buy("vip_pass", Origin.VIP_PASS);
+		Buy("offer_starter");
+		Buy("vip_pass", Origin.VIP_PASS);
 
-			Assert.Equal(new object[] { Origin.SHOP }, t_noData[0]);
-			Assert.Equal(new object[] { Origin.VIP_PASS }, t_noData[1]);
-			Assert.False(Items.IsItemOwned("offer_starter"));
-			Assert.False(Items.IsItemOwned("vip_pass"));
-		}
-		finally
-		{
-			AppStore.Products.Remove("gems_pack_small");
-		}
+		Assert.Equal(new object[] { Origin.SHOP }, t_noData[0]);
+		Assert.Equal(new object[] { Origin.VIP_PASS }, t_noData[1]);
+		Assert.False(Items.IsItemOwned("offer_starter"));
+		Assert.False(Items.IsItemOwned("vip_pass"));
 	}
 
 	[Fact]
@@ -120,17 +113,9 @@ public class ShopTests
 		TestGame.NewPlayer();
 		List<object[]> t_panel = TestGame.Record("SHOW_LOOT_BOX_PANEL");
 		AppStore.AddProduct(new StoreProduct { Id = "gems_pack_small", Price = 1.99f, PriceString = "1.99", CurrencyCode = "EUR" });
-		try
-		{
-			Buy("box_mechanics_crate");
-			AppStore.Pays = true;
-			Buy("gems_pack_small");
-		}
-		finally
-		{
-			AppStore.Pays = false;
-			AppStore.Products.Remove("gems_pack_small");
-		}
+		Buy("box_mechanics_crate");
+		AppStore.Pays = true;
+		Buy("gems_pack_small");
 
 		Assert.Equal(110, Gems);
 		Assert.Empty(t_panel);
@@ -139,34 +124,26 @@ public class ShopTests
 	[Fact]
 	public void FreeBoxAdvertOpensTheBoxAndTimesTheNotifications()
 	{
+		TestGame.NewPlayer();
 		SROptions.Current.LootboxTimeOverride = 1;
-		try
-		{
-			TestGame.NewPlayer();
-			LocalNotificationDevice.Pending.Clear();
-			List<object[]> t_panel = TestGame.Record("SHOW_LOOT_BOX_PANEL");
+		List<object[]> t_panel = TestGame.Record("SHOW_LOOT_BOX_PANEL");
 
-			Buy("box_free_box");
+		Buy("box_free_box");
 
-			Assert.Equal(LootBoxType.FREE_BOX, ((LootUIDataContainer)Assert.Single(t_panel)[0]).LootBoxType);
-			LocalNotificationDevice.Notification t_freeLoot = LocalNotificationDevice.Pending[912];
-			Assert.InRange((t_freeLoot.FireTime - DateTime.Now).TotalSeconds, 50, 61);
-			Assert.Equal("rdir=" + GameConstants.OPEN_SHOP_LOOTBOX, t_freeLoot.Action);
-			Pause(true);
-			Assert.False(LocalNotificationDevice.Pending.ContainsKey(867));
-			Pause(false);
+		Assert.Equal(LootBoxType.FREE_BOX, ((LootUIDataContainer)Assert.Single(t_panel)[0]).LootBoxType);
+		LocalNotificationDevice.Notification t_freeLoot = LocalNotificationDevice.Pending[912];
+		Assert.InRange((t_freeLoot.FireTime - DateTime.Now).TotalSeconds, 50, 61);
+		Assert.Equal("rdir=" + GameConstants.OPEN_SHOP_LOOTBOX, t_freeLoot.Action);
+		Pause(true);
+		Assert.False(LocalNotificationDevice.Pending.ContainsKey(867));
+		Pause(false);
 
-			Host.Run(61f, 1f);
-			Pause(true);
+		Host.Run(61f, 1f);
+		Pause(true);
 
-			Assert.InRange((LocalNotificationDevice.Pending[867].FireTime - DateTime.Now).TotalMinutes, 9, 10);
-			Pause(false);
-			Assert.False(LocalNotificationDevice.Pending.ContainsKey(867));
-		}
-		finally
-		{
-			SROptions.Current.LootboxTimeOverride = -1;
-		}
+		Assert.InRange((LocalNotificationDevice.Pending[867].FireTime - DateTime.Now).TotalMinutes, 9, 10);
+		Pause(false);
+		Assert.False(LocalNotificationDevice.Pending.ContainsKey(867));
 	}
 
 	[Fact]
@@ -252,12 +229,11 @@ public class ShopTests
 	{
 		TestGame.NewPlayer();
 		List<object[]> t_popup = TestGame.Record("TOGGLE_RESTORE_PURCHASES_POPUP");
-		int t_restores = AppStore.Restores;
 
 		TestGame.Send("ON_RESTORE_PURCHASE", true);
 
 		Assert.Equal(new object[] { true }, Assert.Single(t_popup));
-		Assert.Equal(t_restores + 1, AppStore.Restores);
+		Assert.Equal(1, AppStore.Restores);
 		Assert.False(Items.IsItemOwned("vip_pass"));
 		Assert.Equal(150, Gold);
 	}

@@ -69,14 +69,13 @@ public class SocialTests
 		}
 		Assert.False(Shown(t_display, "m_facebookConnectButton") || Shown(t_display, "m_facebookLikeButton") || Shown(t_display, "m_newsletterButton"));
 
-		int t_signIns = SignInService.Attempts.Count;
 		foreach (SocialEngagements t_engagement in Enum.GetValues(typeof(SocialEngagements)))
 		{
 			TestGame.Send("OPEN_SOCIAL_PROMPT_OR_NOT", t_engagement, Origin.NONE);
 		}
 
 		Assert.Single(t_prompts);
-		Assert.Equal("Facebook", SignInService.Attempts.Skip(t_signIns).Single());
+		Assert.Equal("Facebook", Assert.Single(SignInService.Attempts));
 		Assert.Equal(new[] { GameConstants.URL_FB_DALMETOR, GameConstants.URL_NEWSLETTER }, Host.OpenedUrls);
 	}
 
@@ -91,7 +90,6 @@ public class SocialTests
 
 		TestGame.Send(AppMessages.ON_FACEBOOK_LIKE_BEAN_PRESSED, Origin.SOCIAL_BUTTON);
 		TestGame.Send("ON_NEWSLETTER_SIGNUP", Origin.SOCIAL_BUTTON);
-		Host.SendMessage(t_manager, "OnApplicationFocus", false);
 		Assert.Empty(t_popups);
 		Host.SendMessage(t_manager, "OnApplicationFocus", true);
 		Host.SendMessage(t_manager, "OnApplicationFocus", true);
@@ -115,7 +113,6 @@ public class SocialTests
 	public void SettingsButtonsOpenTheirAddresses()
 	{
 		TestGame.NewPlayer();
-		int t_signIns = SignInService.Attempts.Count;
 
 		TestGame.Send(AppMessages.ON_PRIVACY_POLICY_PRESSED);
 		TestGame.Send(AppMessages.ON_EMAIL_SUPPORT_PRESSED, Origin.NONE);
@@ -131,7 +128,7 @@ public class SocialTests
 		Assert.Equal(new[] { "https://example.com/privacy", "mailto:support@example.com", "mailto:feedback@example.com",
 			"https://example.com/games", "https://example.com/faq", "https://example.com/newsletter", GameConstants.URL_TWITTER_DALMETOR,
 			GameConstants.URL_FB_DALMETOR, GameConstants.URL_FB_ELVEDOR }, Host.OpenedUrls);
-		Assert.Equal("Google", SignInService.Attempts.Skip(t_signIns).Single());
+		Assert.Equal("Google", Assert.Single(SignInService.Attempts));
 	}
 
 	[Fact]
@@ -203,7 +200,6 @@ public class SocialTests
 	[Fact]
 	public void BootSchedulesEachReminderInAcceptableHours()
 	{
-		LocalNotificationDevice.Pending.Clear();
 		TestGame.NewPlayer();
 
 		foreach (NotificationID t_id in Enum.GetValues(typeof(NotificationID)))

@@ -35,17 +35,24 @@ public class StartTests
 	}
 
 	[Fact]
-	public void BackPressedReachesTheBackButtonLogicAndReturnsToTheBoard()
+	public void BackPressedReturnsToTheBoardOnlyWhileTheTopBarBackIsActive()
 	{
 		TestGame.NewPlayer();
 		Host.Find<TutorialManager>().SetComplete(TutorialStep.STORY_RUN);
 		TestGame.Restart();
-		Host.Find<GameStateMachine>().ChangeState(GameState.MENU_SHOP);
-		TestGame.Send("SET_TOP_CONTAINER", SettingsBackState.HOME, ComponentState.ON, ComponentState.ON);
-
+		GameStateMachine t_states = Host.Find<GameStateMachine>();
+		t_states.ChangeState(GameState.MENU_SHOP);
 		TestGame.Send("ON_BACK_PRESSED");
+		Assert.Equal(GameState.MENU_SHOP, TestGame.State);
 
+		TestGame.Send("SET_TOP_CONTAINER", SettingsBackState.HOME, ComponentState.ON, ComponentState.ON);
+		TestGame.Send("ON_BACK_PRESSED");
 		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
+
+		t_states.ChangeState(GameState.MENU_SHOP);
+		TestGame.Send("HIDE_TOP_CONTAINER");
+		TestGame.Send("ON_BACK_PRESSED");
+		Assert.Equal(GameState.MENU_SHOP, TestGame.State);
 	}
 
 	[Fact]

@@ -2,12 +2,15 @@ using System.Collections.Generic;
 using System.IO;
 using DalmeTor.StartUp;
 using StandInHost;
+using UnityEngine.Purchasing;
 
 /// <summary>
 /// Boots the game for a test the way example/ does, on one save folder for the whole run (SaveLoadManager keeps the
 /// first persistentDataPath it sees):
 /// <list type="bullet">
-/// <item><c>NewPlayer()</c>: deletes the save folder's files (saves and PlayerPrefs), then boots both scenes.</item>
+/// <item><c>NewPlayer()</c>: deletes the save folder's files (saves and PlayerPrefs), resets the stand-ins' test controls
+/// and records (the store unpaid with no products, the debug overrides off, no notification, share, restore or sign-in),
+/// then boots both scenes.</item>
 /// <item><c>Restart()</c>: boots both scenes again on the same save folder (the player opens the game again).</item>
 /// <item><c>Record(message)</c>: the data of every later send of that message, one entry per send, in order; it
 /// goes on recording through Restart (so the start's own sends can be recorded), until the next NewPlayer.</item>
@@ -34,6 +37,14 @@ public static class TestGame
 			File.Delete(t_file);
 		}
 		s_recorders.Clear();
+		AppStore.Pays = false;
+		AppStore.Products.Clear();
+		AppStore.Restores = 0;
+		SROptions.Current.LootboxTimeOverride = -1;
+		SROptions.Current.WorkOrderOverride = -1;
+		LocalNotificationDevice.Pending.Clear();
+		NativeShare.Shared.Clear();
+		SignInService.Attempts.Clear();
 		Restart();
 	}
 

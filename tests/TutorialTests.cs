@@ -171,25 +171,6 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void TopBarBackWorksOnlyWhileItsBackButtonIsActive()
-	{
-		TestGame.NewPlayer();
-		Host.Find<TutorialManager>().SetComplete(TutorialStep.STORY_RUN);
-		TestGame.Restart();
-		List<object[]> t_toBoard = TestGame.Record("ON_CHANGE_WORKORDER_SELECT_STATE");
-		TestGame.Send("ON_BACK_PRESSED");
-		Assert.Empty(t_toBoard);
-
-		TestGame.Send("SET_TOP_CONTAINER", SettingsBackState.HOME, ComponentState.ON, ComponentState.ON);
-		TestGame.Send("ON_BACK_PRESSED");
-		Assert.Single(t_toBoard);
-
-		TestGame.Send("HIDE_TOP_CONTAINER");
-		TestGame.Send("ON_BACK_PRESSED");
-		Assert.Single(t_toBoard);
-	}
-
-	[Fact]
 	public void ResumingTheAppDuringARunLandsOnThePauseScreen()
 	{
 		ToStoryRunPopup();

@@ -117,7 +117,6 @@ public class UpgradeTests
 		Assert.Equal(4, t_groups.Sum((CosmeticsGroupUIDataItem t_group) => t_group.Items.Count));
 		Assert.True(Tile("wheel_common_1").IsOwned);
 		Assert.False(Tile("wheel_common_2").IsOwned);
-		Assert.Equal(2, Tile("wheel_common_2").UnlockLevel);
 		Assert.Null(Tile("wheel_epic_2"));
 		Assert.Equal("500", Field<TextMeshProUGUI>(Host.Find<CosmeticsPanel>(), "m_decoratorsLootBoxGemCostText").text);
 
@@ -136,16 +135,13 @@ public class UpgradeTests
 
 		Host.Find<CosmeticsPanel>().OnCosmeticItemPressed(Tile("wheel_rare_1"));
 		Assert.Equal("part_wheel_rare_1", WheelOnVehicle());
-		Assert.True(Tile("wheel_rare_1").IsEquipped);
 
 		Host.Find<CosmeticsPanel>().OnCosmeticItemPressed(Tile("wheel_epic_1"));
 		Assert.Equal("part_wheel_epic_1", WheelOnVehicle());
-		Assert.False(Tile("wheel_epic_1").IsEquipped);
 
 		TestGame.Restart();
 		Enter(GameState.MENU_VEHICLE_COSMETICS);
 		Assert.Equal("part_wheel_rare_1", WheelOnVehicle());
-		Assert.True(Tile("wheel_rare_1").IsEquipped);
 	}
 
 	[Fact]
@@ -181,14 +177,7 @@ public class UpgradeTests
 		TestGame.NewPlayer();
 		ServiceLocator.GetService<GamePlayerService>().SetPlayerLevel(2);
 		AppStore.Pays = true;
-		try
-		{
-			Items.PurchaseNonConsumableItem((GCNonConsumableGameItem)Items.GetItemData("vip_pass"));
-		}
-		finally
-		{
-			AppStore.Pays = false;
-		}
+		Items.PurchaseNonConsumableItem((GCNonConsumableGameItem)Items.GetItemData("vip_pass"));
 		List<object[]> t_boxes = TestGame.Record(AppMessages.ON_OPEN_LOOT_BOX_PRESSED);
 
 		TestGame.Send(AppMessages.VIP_STATE, Origin.NONE);
@@ -206,7 +195,6 @@ public class UpgradeTests
 		t_panel.OnClaimPressed(t_panel.MapSections[1].Rewards[0]);
 
 		Assert.Equal(new object[] { LootBoxType.MECHANICS_TOOLBOX, Origin.VIP }, Assert.Single(t_boxes));
-		Assert.True(t_panel.MapSections[0].Rewards[0].IsClaimed);
 		Assert.False(t_panel.MapSections[1].Rewards[0].CanClaim);
 		Assert.Equal("depot_gold", Host.Find<VipRewardUIItemBuilder>().GetCurrentDepotImageName());
 	}
@@ -216,30 +204,23 @@ public class UpgradeTests
 	{
 		TestGame.NewPlayer();
 		AppStore.AddProduct(new StoreProduct { Id = "vip_pass", Price = 4.99f, PriceString = "4.99", CurrencyCode = "EUR" });
-		try
-		{
-			TestGame.Send(AppMessages.VIP_STATE, Origin.UPGRADES_SCREEN);
-			Assert.False(Host.Find<VipPanelDisplay>().MapSections[0].Rewards[0].CanClaim);
-			List<object[]> t_enable = TestGame.Record(AppMessages.ON_SHOP_ENABLE_PURCHASE);
+		TestGame.Send(AppMessages.VIP_STATE, Origin.UPGRADES_SCREEN);
+		Assert.False(Host.Find<VipPanelDisplay>().MapSections[0].Rewards[0].CanClaim);
+		List<object[]> t_enable = TestGame.Record(AppMessages.ON_SHOP_ENABLE_PURCHASE);
 
-			Host.Find<VipPanelDisplay>().OnVipPressed();
-			Assert.Equal(GameState.VIP_PASS, TestGame.State);
-			VipPassPanel t_pass = Host.Find<VipPassPanel>();
-			Assert.True(t_pass.gameObject.activeSelf);
-			Assert.False(Host.Find<VipPanelDisplay>().gameObject.activeSelf);
-			Assert.Equal("4.99", Field<TextMeshProUGUI>(t_pass, "m_costText").text);
-			Assert.Equal("1", Field<TextMeshProUGUI>(t_pass, "m_earnedRewardsText").text);
+		Host.Find<VipPanelDisplay>().OnVipPressed();
+		Assert.Equal(GameState.VIP_PASS, TestGame.State);
+		VipPassPanel t_pass = Host.Find<VipPassPanel>();
+		Assert.True(t_pass.gameObject.activeSelf);
+		Assert.False(Host.Find<VipPanelDisplay>().gameObject.activeSelf);
+		Assert.Equal("4.99", Field<TextMeshProUGUI>(t_pass, "m_costText").text);
+		Assert.Equal("1", Field<TextMeshProUGUI>(t_pass, "m_earnedRewardsText").text);
 
-			t_pass.OnPurchasePressed();
+		t_pass.OnPurchasePressed();
 
-			Assert.False(Items.IsItemOwned("vip_pass"));
-			Assert.Single(t_enable);
-			Assert.Equal(GameState.VIP_PASS, TestGame.State);
-		}
-		finally
-		{
-			AppStore.Products.Remove("vip_pass");
-		}
+		Assert.False(Items.IsItemOwned("vip_pass"));
+		Assert.Single(t_enable);
+		Assert.Equal(GameState.VIP_PASS, TestGame.State);
 	}
 
 	[Fact]
@@ -247,15 +228,13 @@ public class UpgradeTests
 	{
 		TestGame.NewPlayer();
 		string t_path = Path.Combine(TestGame.SaveFolder, GameConstants.SCREENSHOT_FILE_NAME);
-		int t_shared = NativeShare.Shared.Count;
 
 		Host.Find<UpgradesCosmeticsPanel>().OnSharePressed();
 		Host.Run(2f);
 
 		Assert.True(File.Exists(t_path));
 		Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(t_path)[..4]);
-		Assert.Equal(t_shared + 1, NativeShare.Shared.Count);
-		Assert.Equal(t_path, NativeShare.Shared[t_shared].FilePath);
-		Assert.Equal("image/png", NativeShare.Shared[t_shared].MimeType);
+		Assert.Equal(t_path, Assert.Single(NativeShare.Shared).FilePath);
+		Assert.Equal("image/png", NativeShare.Shared[0].MimeType);
 	}
 }

@@ -41,12 +41,12 @@ namespace StandInHost
 		/// <summary>
 		/// Folder of the ScriptableObjects' JSON files.
 		/// </summary>
-		public static string DataFolder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Data");
+		internal static readonly string DataFolder = Path.Combine(AppContext.BaseDirectory, "Data");
 
 		/// <summary>
 		/// Forgets every object (the enabled behaviours get OnDisable first, and all compare equal to null from now on, as
 		/// after a scene unload), coroutine and shared instance; Time goes back to 0; PlayerPrefs are read again from the
-		/// new persistentDataPath.
+		/// new persistentDataPath; the ads service starts over.
 		/// </summary>
 		public static void Reset(string a_persistentDataPath)
 		{
@@ -76,6 +76,7 @@ namespace StandInHost
 			PlayerPrefs.Reload();
 			OpenedUrls.Clear();
 			RenderTexture.active = null;
+			UnityEngine.Monetization.Monetization.Reset();
 		}
 
 		/// <summary>
@@ -189,7 +190,7 @@ namespace StandInHost
 			s_objects.Add(a_object);
 		}
 
-		internal static void Forget(Object a_object)
+		private static void Forget(Object a_object)
 		{
 			a_object.m_destroyed = true;
 			s_objects.Remove(a_object);
@@ -281,12 +282,7 @@ namespace StandInHost
 			return t_coroutine;
 		}
 
-		internal static void StopCoroutine(Coroutine a_coroutine)
-		{
-			a_coroutine.m_done = true;
-		}
-
-		internal static void StopCoroutines(MonoBehaviour a_owner)
+		private static void StopCoroutines(MonoBehaviour a_owner)
 		{
 			foreach (Coroutine t_coroutine in s_coroutines)
 			{

@@ -10,7 +10,9 @@ namespace UnityEngine.Monetization
 	/// </summary>
 	public static class Monetization
 	{
-		private static Dictionary<string, ShowAdPlacementContent> s_placements = new Dictionary<string, ShowAdPlacementContent>();
+		private static readonly Dictionary<string, ShowAdPlacementContent> s_placements = new Dictionary<string, ShowAdPlacementContent>();
+
+		private static bool s_initialized;
 
 		public static event EventHandler<PlacementContentReadyEventArgs> onPlacementContentReady;
 
@@ -21,22 +23,28 @@ namespace UnityEngine.Monetization
 		/// </summary>
 		public static ShowResult NextShowResult = ShowResult.Finished;
 
-		public static bool isInitialized { get; private set; }
-
 		/// <summary>
-		/// Each boot of the game is a new app process: the service starts over, every placement Ready again.
+		/// A new app process (Host.Reset): the service starts over, uninitialised, with no listeners, every placement
+		/// Ready again.
 		/// </summary>
-		public static void Initialize(string a_gameId, bool a_testMode)
+		internal static void Reset()
 		{
 			s_placements.Clear();
 			NextShowResult = ShowResult.Finished;
-			isInitialized = true;
+			s_initialized = false;
+			onPlacementContentReady = null;
+			onPlacementContentStateChange = null;
+		}
+
+		public static void Initialize(string a_gameId, bool a_testMode)
+		{
+			s_initialized = true;
 			Debug.Log("Monetization: initialised for game " + a_gameId + (a_testMode ? " (test mode)" : ""));
 		}
 
 		public static bool IsReady(string a_placementId)
 		{
-			return isInitialized && GetPlacementContent(a_placementId).ready;
+			return s_initialized && GetPlacementContent(a_placementId).ready;
 		}
 
 		public static PlacementContent GetPlacementContent(string a_placementId)

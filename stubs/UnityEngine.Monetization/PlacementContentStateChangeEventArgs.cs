@@ -8,14 +8,11 @@ namespace UnityEngine.Monetization
 		public PlacementContentStateChangeEventArgs(string a_placementId, PlacementContent a_placementContent, PlacementContentState a_previousState, PlacementContentState a_newState)
 		{
 			placementId = a_placementId;
-			placementContent = a_placementContent;
 			previousState = a_previousState;
 			newState = a_newState;
 		}
 
 		public string placementId { get; private set; }
-
-		public PlacementContent placementContent { get; private set; }
 
 		public PlacementContentState previousState { get; private set; }
 

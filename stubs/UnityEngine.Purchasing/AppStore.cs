@@ -1,5 +1,5 @@
-// Stand-in for the app store's in-app purchasing (no store is here): it knows only the products the host gives it (none
-// otherwise) and answers every purchase unpaid, unless the host (a test) sets Pays.
+// Stand-in for the app store's in-app purchasing (no store is here): it knows only the products a test gives it (none
+// otherwise) and answers every purchase unpaid, unless a test sets Pays.
 using System;
 using System.Collections.Generic;
 
@@ -26,12 +26,12 @@ namespace UnityEngine.Purchasing
 		public static readonly Dictionary<string, StoreProduct> Products = new Dictionary<string, StoreProduct>();
 
 		/// <summary>
-		/// Set by the host only: purchases are then paid.
+		/// Set by a test only: purchases are then paid.
 		/// </summary>
 		public static bool Pays;
 
 		/// <summary>
-		/// The game's listener for product data: called now if the store has any, and each time the host adds one.
+		/// The game's listener for product data: called now if the store has any, and each time a test adds one.
 		/// </summary>
 		public static void Initialize(Action a_onProductsReceived)
 		{

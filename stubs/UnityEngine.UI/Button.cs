@@ -18,16 +18,6 @@ namespace UnityEngine.UI
 				m_listeners.Add(a_listener);
 			}
 
-			public void RemoveListener(Action a_listener)
-			{
-				m_listeners.Remove(a_listener);
-			}
-
-			public void RemoveAllListeners()
-			{
-				m_listeners.Clear();
-			}
-
 			public void Invoke()
 			{
 				// Over a copy, so a listener may add or remove listeners during the press.
@@ -38,6 +28,6 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+		public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 	}
 }

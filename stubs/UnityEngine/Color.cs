@@ -19,10 +19,6 @@ namespace UnityEngine
 			a = a_a;
 		}
 
-		public Color(float a_r, float a_g, float a_b) : this(a_r, a_g, a_b, 1f)
-		{
-		}
-
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 	}
 }

@@ -49,11 +49,6 @@ namespace UnityEngine
 			m_triangles[a_subMesh] = (int[])a_triangles.Clone();
 		}
 
-		public int[] GetTriangles(int a_subMesh)
-		{
-			return (int[])m_triangles[a_subMesh].Clone();
-		}
-
 		/// <summary>
 		/// Empties the vertex data and every sub-mesh's triangles.
 		/// </summary>

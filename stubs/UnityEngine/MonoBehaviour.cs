@@ -23,15 +23,5 @@ namespace UnityEngine
 			}
 			return Host.StartCoroutine(this, a_routine);
 		}
-
-		public void StopCoroutine(Coroutine a_routine)
-		{
-			Host.StopCoroutine(a_routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Host.StopCoroutines(this);
-		}
 	}
 }

@@ -110,11 +110,6 @@ namespace UnityEngine
 			return !(a_left == a_right);
 		}
 
-		public static implicit operator bool(Object a_object)
-		{
-			return a_object != null;
-		}
-
 		public override bool Equals(object a_other)
 		{
 			return ReferenceEquals(this, a_other);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's ParticleSystem (the engine is not here): no particles; it records whether it plays.
+// Stand-in for the Unity engine's ParticleSystem (the engine is not here): a blank component; there are no particles.
 namespace UnityEngine
 {
 	/// <summary>
@@ -6,16 +6,5 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-
-		public void Play()
-		{
-			isPlaying = true;
-		}
-
-		public void Stop()
-		{
-			isPlaying = false;
-		}
 	}
 }

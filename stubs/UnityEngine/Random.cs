@@ -1,14 +1,9 @@
-// Stand-in for the Unity engine's Random (the engine is not here): pseudo-random numbers, seedable with InitState.
+// Stand-in for the Unity engine's Random (the engine is not here): pseudo-random numbers.
 namespace UnityEngine
 {
 	public static class Random
 	{
-		private static System.Random s_random = new System.Random();
-
-		public static void InitState(int a_seed)
-		{
-			s_random = new System.Random(a_seed);
-		}
+		private static readonly System.Random s_random = new System.Random();
 
 		/// <summary>
 		/// From a_minInclusive up to but not including a_maxExclusive; a_minInclusive when the range is empty.

@@ -64,7 +64,7 @@ namespace UnityEngine
 		/// <summary>
 		/// Keeps the world position, rotation and scale, as Unity's SetParent does by default.
 		/// </summary>
-		public void SetParent(Transform a_parent)
+		private void SetParent(Transform a_parent)
 		{
 			Vector3 t_position = position;
 			Quaternion t_rotation = rotation;
