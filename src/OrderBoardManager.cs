@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
+using I2.Loc;
+using IxvoVia.DeepLinking;
 using UnityEngine;
 
 /// <summary>
 /// The work order board: one slot per board work order, the selected slot, slot timers and completed orders. A slot
 /// holds its work order (WorkOrderUIDataItem) or, after the order is done above level 1 or destroyed, a timer
 /// (TimerSlotUIDataItem) that UPDATE_TIMERS counts down; when it ends, WORK_ORDER_TIMER_FINISHED is sent with the slot
-/// index and the slot offers the order again.
+/// index and the slot offers the order again. A slot's timer schedules a notification for its end, cancelled when the
+/// timer finishes.
 /// </summary>
 public class OrderBoardManager : MonoBehaviour
 {
@@ -18,6 +21,18 @@ public class OrderBoardManager : MonoBehaviour
 
 	[SerializeField]
 	private int m_slotTimerSeconds = 600;
+
+	[SerializeField]
+	private LocalizedString m_timerNotificationTitle;
+
+	[SerializeField]
+	private LocalizedString m_timerNotificationBody;
+
+	/// <summary>
+	/// A slot's timer notification has this ID plus the slot's index.
+	/// </summary>
+	[SerializeField]
+	private int m_timerNotificationID = 100;
 
 	private List<ISlotable> m_slots = new List<ISlotable>();
 	private MessageService m_messageService;
@@ -56,6 +71,7 @@ public class OrderBoardManager : MonoBehaviour
 		}
 
 		m_slots[a_slotIndex] = new WorkOrderUIDataItem { WorkOrderID = t_timer.WorkOrderID };
+		NotificationManager.Instance.CancelNotification(m_timerNotificationID + a_slotIndex);
 		return true;
 	}
 
@@ -160,6 +176,8 @@ public class OrderBoardManager : MonoBehaviour
 			SecondsLeft = m_slotTimerSeconds
 		};
 		m_gamePlayerService.Data.SlotData[a_slotIndex].ClearSpecialPackage();
+		new OrderBoardNotifications().StartLocalNotification(m_timerNotificationTitle, m_timerNotificationBody, DateTime.Now.AddSeconds(m_slotTimerSeconds),
+			string.Empty, m_timerNotificationID + a_slotIndex);
 	}
 
 	private void UpdateTimersHandler(params object[] a_data)

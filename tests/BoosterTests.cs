@@ -175,6 +175,7 @@ public class BoosterTests
 		Host.Run(3.5f);
 		BoosterHUDButton t_button = Host.Find<BoosterHUDButton>();
 		Assert.Equal(GameState.GAME_PLAY, TestGame.State);
+		Assert.False(Panel.gameObject.activeSelf);
 		Assert.Equal(t_type, t_button.BoosterType);
 
 		Items.PurchaseItem(ItemID(t_type), null, 1, true, true, false, Origin.NONE);

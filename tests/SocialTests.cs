@@ -198,9 +198,9 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void BootSchedulesEachReminderInAcceptableHours()
+	public void BootSchedulesEachReminderInAcceptableHoursAndASlotTimerItsNotification()
 	{
-		TestGame.NewPlayer();
+		ToBoard();
 
 		foreach (NotificationID t_id in Enum.GetValues(typeof(NotificationID)))
 		{
@@ -210,6 +210,14 @@ public class SocialTests
 			Assert.InRange((t_reminder.FireTime.Date - DateTime.Today).Days, (int)t_id, (int)t_id + 1);
 		}
 		Assert.Equal(3, LocalNotificationDevice.Pending.Values.Select((LocalNotificationDevice.Notification t_reminder) => t_reminder.Body).Distinct().Count());
+
+		OrderBoardManager t_board = Host.Find<OrderBoardManager>();
+		t_board.WorkOrderCompletedViaRun = t_board.GetSlotItemByIndex(1);
+		TestGame.Send("SET_WORK_ORDER_TO_TIMER");
+		Assert.Equal("Notifications/OrderReadyTitle", LocalNotificationDevice.Pending[101].Title);
+		Assert.True(LocalNotificationDevice.Pending[101].FireTime > DateTime.Now.AddSeconds(590));
+		TestGame.Send(AppMessages.UPDATE_TIMERS, DateTime.UtcNow.AddSeconds(600));
+		Assert.False(LocalNotificationDevice.Pending.ContainsKey(101));
 
 		DateTime t_day = DateTime.Today.AddDays(1);
 		foreach ((double t_hour, double t_firesAt) in new[] { (23, 33), (3, 9), (12.5, 12.5) })

@@ -123,6 +123,9 @@ public class UpgradeTests
 		ServiceLocator.GetService<GamePlayerService>().SetPlayerLevel(2);
 		Enter(GameState.MENU_VEHICLE_COSMETICS);
 		Assert.True(Tile("wheel_common_2").IsOwned);
+
+		Host.Find<CosmeticTabs>().OnTabPressed(CosmeticType.TRAIL);
+		Assert.Empty(Host.Find<CosmeticsPanel>().CosmeticUIItems);
 	}
 
 	[Fact]
