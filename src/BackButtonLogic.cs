@@ -46,7 +46,7 @@ public class BackButtonLogic : MonoBehaviour
 
     private void OnDisable()
     {
-        GCBackButtonMessenger.DeRegisterListener(new Action(this.OnBackPressed));
+        GCBackButtonMessenger.DeRegisterListener(null);
         PopUpManager.Instance.PopUpClosed -= this.RegisterBackButton;
     }
 

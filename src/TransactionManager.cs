@@ -133,6 +133,7 @@ public class TransactionManager : MonoBehaviour
 		string itemID = this.m_gameConfigService.GameConfig.BoosterTokenConsumable.m_itemID;
 		BoosterTokenConsumable item = this.m_gameConfigService.GameItemConfig.GetItem<BoosterTokenConsumable>(itemID);
 		this.m_gameConfigService.GameItemConfig.PurchaseConsumableItem(item, null, a_amount, true, false);
+		this.OnHandlingTokenTransaction();
 	}
 
 	public void PurchaseAllCosmetics(CosmeticType a_cosmeticTypeFilter, Rarity a_rarityFilter)

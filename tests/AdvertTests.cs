@@ -37,11 +37,11 @@ public class AdvertTests
 		TestGame.NewPlayer();
 		List<object[]> t_notAvailable = TestGame.Record("SHOW_ADVERT_NOT_AVAILIABLE_SCREEN");
 		List<object[]> t_hidden = TestGame.Record("HIDE_ADVERT_LOADING_SCREEN");
-		Monetization.SetPlacementState(AdvertZones.ADD_BOOSTER, PlacementContentState.Waiting);
+		Monetization.SetPlacementState(AdvertZones.RUN_REFRESH_REQUEST, PlacementContentState.Waiting);
 
 		WatchAdForBooster(new CraftableBoosterDataItem());
 		Assert.Empty(t_notAvailable);
-		Monetization.SetPlacementState(AdvertZones.ADD_BOOSTER, PlacementContentState.NoFill);
+		Monetization.SetPlacementState(AdvertZones.RUN_REFRESH_REQUEST, PlacementContentState.NoFill);
 		Host.Run(0.2f);
 
 		Assert.Equal(new object[] { "Adverts/NoAdvertSorry", "Adverts/AdvertNotAvailable" }, Assert.Single(t_notAvailable));

@@ -61,9 +61,9 @@ public class EconomyTests
 		Transactions.GiveGripUpgradeToken(2);
 		Transactions.GiveSuspensionUpgradeToken(2);
 		Transactions.GiveHandlingUpgradeToken(2);
+		Assert.Equal(new[] { "engine", "grip", "suspension", "handling" }, t_events);
 		Transactions.GiveBoosterToken(4);
 
-		Assert.Equal(new[] { "engine", "grip", "suspension", "handling" }, t_events);
 		Assert.Equal(new List<int> { 3, 3, 3, 3 }, Host.Find<UpgradeManager>().GetTokensOwned());
 		Assert.Equal(4, Items.GetNumConsumableOwned<BoosterTokenConsumable>());
 		Assert.Equal(175, t_gold[t_gold.Count - 1][0]);

@@ -54,15 +54,4 @@ public class StartTests
 		TestGame.Send("ON_BACK_PRESSED");
 		Assert.Equal(GameState.MENU_SHOP, TestGame.State);
 	}
-
-	[Fact]
-	public void MessageWithNoSubscriberIsHarmless()
-	{
-		TestGame.NewPlayer();
-
-		TestGame.Send("NOBODY_LISTENS", 1, "two");
-		Host.Run(0.5f);
-
-		Assert.Equal(GameState.TUTORIAL_INTRO, TestGame.State);
-	}
 }

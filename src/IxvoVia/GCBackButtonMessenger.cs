@@ -19,11 +19,11 @@ namespace IxvoVia
 		}
 
 		/// <summary>
-		/// Removes a_listener if it is the registered one.
+		/// Removes a_listener if it is the registered one; null removes whichever is registered.
 		/// </summary>
 		public static void DeRegisterListener(Action a_listener)
 		{
-			if (s_listener == a_listener)
+			if (a_listener == null || s_listener == a_listener)
 			{
 				s_listener = null;
 			}
