@@ -1,7 +1,7 @@
 /// <summary>
 /// Grants a claimed VIP reward (a_data[0], its VipRewardUIDataItem.RewardItem) once: the reward item
 /// becomes owned, a toolbox reward is opened (ON_OPEN_LOOT_BOX_PRESSED from Origin.VIP) and the map is
-/// refreshed. A reward already owned is not granted again.
+/// refreshed. Nothing is granted without the VIP pass, below the reward's level, or when the reward is already owned.
 /// </summary>
 public class ClaimVipRewardCommand : AbstractCommand
 {
@@ -19,7 +19,7 @@ public class ClaimVipRewardCommand : AbstractCommand
 	protected override void Execute(object[] a_data)
 	{
 		VipRewardNonConsumable t_reward = ((VipRewardUIDataItem.RewardItem)a_data[0]).Reward;
-		if (m_gameConfigService.GameItemConfig.IsItemOwned(t_reward.ItemID))
+		if (!m_vipRewardUIItemBuilder.IsVipOwned() || t_reward.Level > m_gamePlayerService.GetPlayerLevel() || m_gameConfigService.GameItemConfig.IsItemOwned(t_reward.ItemID))
 		{
 			return;
 		}

@@ -179,9 +179,11 @@ public class UpgradeTests
 	{
 		TestGame.NewPlayer();
 		ServiceLocator.GetService<GamePlayerService>().SetPlayerLevel(2);
+		List<object[]> t_boxes = TestGame.Record(AppMessages.ON_OPEN_LOOT_BOX_PRESSED);
+		TestGame.Send(AppMessages.REWARD_CLAIMED, new VipRewardUIDataItem.RewardItem { Reward = Items.GetItem<VipRewardNonConsumable>("vip_reward_toolbox") });
+		Assert.Empty(t_boxes);
 		AppStore.Pays = true;
 		Items.PurchaseNonConsumableItem((GCNonConsumableGameItem)Items.GetItemData("vip_pass"));
-		List<object[]> t_boxes = TestGame.Record(AppMessages.ON_OPEN_LOOT_BOX_PRESSED);
 
 		TestGame.Send(AppMessages.VIP_STATE, Origin.NONE);
 
@@ -196,6 +198,7 @@ public class UpgradeTests
 		t_panel.OnClaimPressed(t_panel.MapSections[0].Rewards[0]);
 		t_panel.OnClaimPressed(t_panel.MapSections[0].Rewards[0]);
 		t_panel.OnClaimPressed(t_panel.MapSections[1].Rewards[0]);
+		t_panel.OnClaimPressed(t_panel.MapSections[2].Rewards[0]);
 
 		Assert.Equal(new object[] { LootBoxType.MECHANICS_TOOLBOX, Origin.VIP }, Assert.Single(t_boxes));
 		Assert.False(t_panel.MapSections[1].Rewards[0].CanClaim);
