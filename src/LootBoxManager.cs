@@ -98,17 +98,17 @@ public class LootBoxManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Grants the kept item once: the extra loot's amount when it is the extra item, else one.
+	/// Grants the kept item only when it is the extra item, with the extra loot's amount, then forgets the extra item.
 	/// </summary>
 	public void UnlockItem()
 	{
-		if (m_itemToUnlock == null)
+		if (m_extraLoot == null || m_extraLoot.Item != m_itemToUnlock)
 		{
 			return;
 		}
-		Grant(new LootResult(m_itemToUnlock, m_extraLoot != null && m_extraLoot.Item == m_itemToUnlock ? m_extraLoot.Amount : 1));
+		Grant(m_extraLoot);
 		m_gameConfigService.GameItemConfig.Save(true);
-		m_itemToUnlock = null;
+		m_extraLoot = null;
 	}
 
 	private GCGameItemBase GetItem(LootTableDataAsset.LootTableItem a_drop)

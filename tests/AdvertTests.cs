@@ -101,7 +101,7 @@ public class AdvertTests
 	}
 
 	[Fact]
-	public void LootAdvertUnlocksTheItem()
+	public void LootAdvertUnlocksNoItemButTheExtraLootItem()
 	{
 		TestGame.NewPlayer();
 		GameItemsConfig t_items = ServiceLocator.GetService<GameConfigService>().GameItemConfig;
@@ -112,7 +112,7 @@ public class AdvertTests
 		Host.Frame();
 
 		Assert.Single(t_complete);
-		Assert.Equal(t_gems + 1, t_items.GetNumConsumableOwned<GemConsumable>());
+		Assert.Equal(t_gems, t_items.GetNumConsumableOwned<GemConsumable>());
 	}
 
 	[Fact]

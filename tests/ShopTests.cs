@@ -219,8 +219,10 @@ public class ShopTests
 
 		TestGame.Send(AppMessages.ON_LOOT_BOX_WATCH_AD_PRESSED, t_extra.GameItem);
 		Host.Run(1f);
+		TestGame.Send(AppMessages.ON_LOOT_BOX_WATCH_AD_PRESSED, t_extra.GameItem);
+		Host.Run(1f);
 
-		Assert.Single(t_done);
+		Assert.Equal(2, t_done.Count);
 		Assert.Equal(t_tokens + t_extra.Amount, Tokens);
 	}
 
