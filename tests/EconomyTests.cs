@@ -115,11 +115,13 @@ public class EconomyTests
 	}
 
 	[Fact]
-	public void StoreRefusesAnIAPPurchase()
+	public void StoreRefusesAnUnpaidIAPPurchaseAndOneOfAProductItHasNot()
 	{
 		TestGame.NewPlayer();
 		bool? t_result = null;
 
+		Items.PurchaseItem("gems_pack_small", (bool a_success) => t_result = a_success, 1, true, true, false, Origin.SHOP);
+		AppStore.Pays = true;
 		Items.PurchaseItem("gems_pack_small", (bool a_success) => t_result = a_success, 1, true, true, false, Origin.SHOP);
 
 		Assert.False(t_result);
@@ -132,6 +134,7 @@ public class EconomyTests
 	public void PaidIAPPurchaseGrantsItsContentsAndRemovesAds()
 	{
 		TestGame.NewPlayer();
+		AppStore.AddProduct(new StoreProduct { Id = "gems_pack_small", Price = 1.99f, PriceString = "1.99", CurrencyCode = "EUR" });
 		AppStore.Pays = true;
 		Items.PurchaseItem("gems_pack_small", null, 1, true, true, false, Origin.SHOP);
 

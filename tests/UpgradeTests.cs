@@ -182,6 +182,7 @@ public class UpgradeTests
 		List<object[]> t_boxes = TestGame.Record(AppMessages.ON_OPEN_LOOT_BOX_PRESSED);
 		TestGame.Send(AppMessages.REWARD_CLAIMED, new VipRewardUIDataItem.RewardItem { Reward = Items.GetItem<VipRewardNonConsumable>("vip_reward_toolbox") });
 		Assert.Empty(t_boxes);
+		AppStore.AddProduct(new StoreProduct { Id = "vip_pass", Price = 4.99f, PriceString = "4.99", CurrencyCode = "EUR" });
 		AppStore.Pays = true;
 		Items.PurchaseNonConsumableItem((GCNonConsumableGameItem)Items.GetItemData("vip_pass"));
 

@@ -1,5 +1,5 @@
 // Stand-in for the app store's in-app purchasing (no store is here): it knows only the products a test gives it (none
-// otherwise) and answers every purchase unpaid, unless a test sets Pays.
+// otherwise) and answers every purchase unpaid, unless a test sets Pays and it has the product.
 using System;
 using System.Collections.Generic;
 
@@ -26,7 +26,7 @@ namespace UnityEngine.Purchasing
 		public static readonly Dictionary<string, StoreProduct> Products = new Dictionary<string, StoreProduct>();
 
 		/// <summary>
-		/// Set by a test only: purchases are then paid.
+		/// Set by a test only: purchases of the store's products are then paid.
 		/// </summary>
 		public static bool Pays;
 
@@ -64,8 +64,9 @@ namespace UnityEngine.Purchasing
 
 		public static void Purchase(string a_productId, Action<bool> a_onResult)
 		{
-			Debug.Log("AppStore: purchase of " + a_productId + (Pays ? " paid" : " not paid"));
-			a_onResult(Pays);
+			bool t_paid = Pays && Products.ContainsKey(a_productId);
+			Debug.Log("AppStore: purchase of " + a_productId + (t_paid ? " paid" : " not paid"));
+			a_onResult(t_paid);
 		}
 	}
 }
