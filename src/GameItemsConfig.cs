@@ -70,7 +70,7 @@ public class GameItemsConfig
 
 	/// <summary>
 	/// Reads the catalogue from the data file GameItemsConfig and the owned counts of the last Save, and asks the store
-	/// for product data.
+	/// for product data and for the purchases it restores.
 	/// </summary>
 	public GameItemsConfig()
 	{
@@ -83,7 +83,7 @@ public class GameItemsConfig
 				this.m_owned[t_item.m_itemID] = t_item.m_count;
 			}
 		}
-		AppStore.Initialize(() => this.OnIAPProductDataReceived?.Invoke());
+		AppStore.Initialize(() => this.OnIAPProductDataReceived?.Invoke(), this.OnPurchaseRestored);
 	}
 
 	public List<GCGameItemBase> GameItemsDataList
@@ -258,6 +258,21 @@ public class GameItemsConfig
 		if (t_consumable != null)
 		{
 			this.OnConsumableGameItemActioned?.Invoke(t_consumable, a_amount, a_parentItem);
+		}
+	}
+
+	/// <summary>
+	/// A purchase the store hands back on a restore: a non-consumable not owned yet is granted and saved as a paid one;
+	/// consumables, and bundles of them, are not restored.
+	/// </summary>
+	private void OnPurchaseRestored(string a_productId)
+	{
+		GCGameItemBase t_item = this.GetItemData(a_productId);
+		if (t_item is GCNonConsumableGameItem && !(t_item is GCBundleGameItem) && !this.IsItemOwned(a_productId))
+		{
+			this.Grant(t_item, 1, t_item);
+			this.Save(true);
+			this.OnIAPGameItemPurchased?.Invoke(t_item, 1, string.Empty, Origin.NONE);
 		}
 	}
 

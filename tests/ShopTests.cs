@@ -227,7 +227,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void RestorePurchasesAsksTheStoreAndGrantsNothing()
+	public void RestorePurchasesGivesBackOnceTheNonConsumablesTheStoreWasPaidFor()
 	{
 		TestGame.NewPlayer();
 		List<object[]> t_popup = TestGame.Record("TOGGLE_RESTORE_PURCHASES_POPUP");
@@ -238,5 +238,21 @@ public class ShopTests
 		Assert.Equal(1, AppStore.Restores);
 		Assert.False(Items.IsItemOwned("vip_pass"));
 		Assert.Equal(150, Gold);
+
+		AppStore.AddProduct(new StoreProduct { Id = "vip_pass", Price = 4.99f, PriceString = "4.99", CurrencyCode = "EUR" });
+		AppStore.AddProduct(new StoreProduct { Id = "gems_pack_small", Price = 1.99f, PriceString = "1.99", CurrencyCode = "EUR" });
+		AppStore.Pays = true;
+		Buy("vip_pass", Origin.VIP_PASS);
+		Buy("gems_pack_small");
+		TestGame.NewInstall();
+		List<object[]> t_wallet = TestGame.Record(AppMessages.UPDATE_WALLET);
+		TestGame.Send("ON_RESTORE_PURCHASE", true);
+		TestGame.Send("ON_RESTORE_PURCHASE", true);
+		Assert.Single(t_wallet);
+		TestGame.Restart();
+
+		Assert.True(Items.IsItemOwned("vip_pass"));
+		Assert.True(Items.IsItemOwned("remove_ads"));
+		Assert.Equal(10, Gems);
 	}
 }

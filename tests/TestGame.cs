@@ -10,7 +10,9 @@ using UnityEngine.Purchasing;
 /// <list type="bullet">
 /// <item><c>NewPlayer()</c>: deletes the save folder's files (saves and PlayerPrefs), resets the stand-ins' test controls
 /// and records (the store unpaid with no products, the debug overrides off, no notification, share, restore or sign-in),
-/// then boots both scenes.</item>
+/// and the store's account, then boots both scenes.</item>
+/// <item><c>NewInstall()</c>: deletes the save folder's files and boots both scenes; the stand-ins, the store's account
+/// with them, stay as they are (the player installs the game again).</item>
 /// <item><c>Restart()</c>: boots both scenes again on the same save folder (the player opens the game again).</item>
 /// <item><c>Record(message)</c>: the data of every later send of that message, one entry per send, in order; it
 /// goes on recording through Restart (so the start's own sends can be recorded), until the next NewPlayer.</item>
@@ -32,19 +34,25 @@ public static class TestGame
 
 	public static void NewPlayer()
 	{
-		foreach (string t_file in Directory.GetFiles(SaveFolder, "*", SearchOption.AllDirectories))
-		{
-			File.Delete(t_file);
-		}
 		s_recorders.Clear();
 		AppStore.Pays = false;
 		AppStore.Products.Clear();
 		AppStore.Restores = 0;
+		AppStore.NewAccount();
 		SROptions.Current.LootboxTimeOverride = -1;
 		SROptions.Current.WorkOrderOverride = -1;
 		LocalNotificationDevice.Pending.Clear();
 		NativeShare.Shared.Clear();
 		SignInService.Attempts.Clear();
+		NewInstall();
+	}
+
+	public static void NewInstall()
+	{
+		foreach (string t_file in Directory.GetFiles(SaveFolder, "*", SearchOption.AllDirectories))
+		{
+			File.Delete(t_file);
+		}
 		Restart();
 	}
 

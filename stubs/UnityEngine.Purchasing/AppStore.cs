@@ -1,5 +1,6 @@
 // Stand-in for the app store's in-app purchasing (no store is here): it knows only the products a test gives it (none
-// otherwise) and answers every purchase unpaid, unless a test sets Pays and it has the product.
+// otherwise) and answers every purchase unpaid, unless a test sets Pays and it has the product. Like the store account, it
+// remembers what it was paid for across installs, and a restore hands that back.
 using System;
 using System.Collections.Generic;
 
@@ -19,6 +20,8 @@ namespace UnityEngine.Purchasing
 	public static class AppStore
 	{
 		private static Action s_onProductsReceived;
+		private static Action<string> s_onRestored;
+		private static readonly HashSet<string> s_paidFor = new HashSet<string>();
 
 		/// <summary>
 		/// The product data the store has answered, by product id.
@@ -31,11 +34,13 @@ namespace UnityEngine.Purchasing
 		public static bool Pays;
 
 		/// <summary>
-		/// The game's listener for product data: called now if the store has any, and each time a test adds one.
+		/// The game's listeners: for product data, called now if the store has any and each time a test adds one; for
+		/// each product id a restore hands back.
 		/// </summary>
-		public static void Initialize(Action a_onProductsReceived)
+		public static void Initialize(Action a_onProductsReceived, Action<string> a_onRestored)
 		{
 			s_onProductsReceived = a_onProductsReceived;
+			s_onRestored = a_onRestored;
 			if (Products.Count > 0)
 			{
 				a_onProductsReceived();
@@ -54,18 +59,34 @@ namespace UnityEngine.Purchasing
 		public static int Restores;
 
 		/// <summary>
-		/// Asks the store to hand back the purchases of earlier installs: it keeps none, so nothing is restored.
+		/// Hands back, one by one, each product id that the store was paid for on this or an earlier install.
 		/// </summary>
 		public static void RestorePurchases()
 		{
 			Restores++;
-			Debug.Log("AppStore: restore purchases, none to restore");
+			Debug.Log("AppStore: restore purchases, " + s_paidFor.Count + " to restore");
+			foreach (string t_productId in s_paidFor)
+			{
+				s_onRestored(t_productId);
+			}
+		}
+
+		/// <summary>
+		/// Set by a test only: a new store account, which was never paid.
+		/// </summary>
+		public static void NewAccount()
+		{
+			s_paidFor.Clear();
 		}
 
 		public static void Purchase(string a_productId, Action<bool> a_onResult)
 		{
 			bool t_paid = Pays && Products.ContainsKey(a_productId);
 			Debug.Log("AppStore: purchase of " + a_productId + (t_paid ? " paid" : " not paid"));
+			if (t_paid)
+			{
+				s_paidFor.Add(a_productId);
+			}
 			a_onResult(t_paid);
 		}
 	}
