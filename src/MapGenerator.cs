@@ -501,8 +501,6 @@ public class MapGenerator : MonoBehaviour
     /// </summary>
     public void SetControlPoint(int controlPointIndex, Vector2 point)
     {
-        prefabPool.AdjustAllPrefabClonesOutside();
-
         if (controlPointIndex == 0)
         {
             MoveGameObject(point);
@@ -530,6 +528,8 @@ public class MapGenerator : MonoBehaviour
                 UpdateChunk(fixedCurveIndex);
             }
         }
+
+        prefabPool.AdjustAllPrefabClonesOutside();
     }
 
     /// <summary>
@@ -540,6 +540,7 @@ public class MapGenerator : MonoBehaviour
         spline.SetControlPointMode(controlPointModeIndex, controlPointMode);
         int curveIndex = spline.GetCurveIndex(spline.GetEnforcedControlPointIndex(controlPointModeIndex));
         UpdateChunk(curveIndex);
+        prefabPool.AdjustAllPrefabClonesOutside();
     }
 
     public int GetChunksCount()
@@ -749,6 +750,7 @@ public class MapGenerator : MonoBehaviour
             {
                 if (i >= chunkIndex) UpdateChunk(i);
             }
+            prefabPool.AdjustAllPrefabClonesOutside();
             UpdateStartEndPointPositions();
         }
     }

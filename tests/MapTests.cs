@@ -41,6 +41,26 @@ public class MapTests
 		return t_line;
 	}
 
+	/// <summary>
+	/// Every clone of prefab 0 sits at the height of the road line under its x, plus its offset.
+	/// </summary>
+	private static void ClonesOnRoad(MapGenerator a_map)
+	{
+		List<Vector3> t_line = new List<Vector3>();
+		for (int i = 0; i < a_map.GetChunksCount(); i++)
+		{
+			t_line.AddRange(RoadLine(a_map, i));
+		}
+		for (int i = 0; i < a_map.GetPrefabClonesCount(0); i++)
+		{
+			Vector3 t_clone = a_map.GetPrefabCloneLocalPosition(0, i);
+			int t_next = System.Math.Max(t_line.FindIndex((Vector3 t_point) => t_point.x >= t_clone.x), 1);
+			Vector3 t_from = t_line[t_next - 1];
+			float t_road = t_from.y + (t_line[t_next].y - t_from.y) * (t_clone.x - t_from.x) / (t_line[t_next].x - t_from.x);
+			Assert.Equal(t_road + a_map.GetPrefabCloneOffset(0, i), t_clone.y, 3);
+		}
+	}
+
 	[Fact]
 	public void LoadBuildsTheTerrainMarkersClonesAndObstaclesFromTheMapData()
 	{
@@ -92,6 +112,7 @@ public class MapTests
 		Assert.Equal(10f, t_map.ObstacleGenerator.ActiveObstacles[0].transform.localPosition.x, 3);
 
 		t_map.DeleteChunk(1);
+		ClonesOnRoad(t_map);
 		Assert.Equal(2, t_map.GetChunksCount());
 		Near(new Vector3(9, -1, 0), t_map.GetControlPoint(6));
 		Assert.Equal(1, t_map.GetPrefabClonesCount(0));
@@ -103,6 +124,7 @@ public class MapTests
 		Near(new Vector3(12, -1, 0), t_map.GetControlPoint(9));
 
 		t_map.SetControlPointMode(3, ControlPointMode.MIRRORED);
+		ClonesOnRoad(t_map);
 		Near(new Vector3(4, 0, 0), t_map.GetControlPoint(4));
 		t_map.SetControlPoint(2, new Vector2(2, 1));
 		Near(new Vector3(4, -1, 0), t_map.GetControlPoint(4));
@@ -110,6 +132,7 @@ public class MapTests
 		t_map.SetControlPoint(2, new Vector2(1, 0));
 		Near(new Vector3(3 + 1.4142f, 0, 0), t_map.GetControlPoint(4));
 		t_map.SetControlPoint(3, new Vector2(20, 0));
+		ClonesOnRoad(t_map);
 		Near(new Vector3(7, 0, 0), t_map.GetControlPoint(3));
 		Near(new Vector3(5, 0, 0), t_map.GetControlPoint(2));
 		Near(new Vector3(7, 0, 0), RoadLine(t_map, 1)[0]);
@@ -134,6 +157,7 @@ public class MapTests
 			t_vertices.Add(t_map.GetChunkMeshFilter(i).mesh.vertices);
 		}
 		Vector3 t_clone = t_map.GetPrefabCloneLocalPosition(0, 1);
+		ClonesOnRoad(t_map);
 		t_map.Save();
 		Assert.Equal(10, t_map.SplineData.controlPoints.Count);
 		Assert.Equal(ControlPointMode.ALIGNED, t_map.SplineData.controlPointModes[1]);
@@ -146,6 +170,7 @@ public class MapTests
 			Assert.Equal(t_vertices[i], t_map.GetChunkMeshFilter(i).mesh.vertices);
 		}
 		Near(t_clone, t_map.GetPrefabCloneLocalPosition(0, 1));
+		ClonesOnRoad(t_map);
 		Near(new Vector3(4, 3, 0), t_map.ObstacleGenerator.ActiveObstacles[0].transform.localPosition);
 	}
 
