@@ -174,6 +174,28 @@ public class MapTests
 		Near(new Vector3(4, 3, 0), t_map.ObstacleGenerator.ActiveObstacles[0].transform.localPosition);
 	}
 
+	/// <summary>
+	/// Each face of the platform has two triangles wound to face out, and its normals face out too.
+	/// </summary>
+	private static void FacesOut(ProceduralPlatform a_platform)
+	{
+		MeshFilter[] t_faces = { a_platform.TopSurface, a_platform.FrontSurface, a_platform.LeftSurface, a_platform.RightSurface, a_platform.BottomSurface };
+		Vector3[] t_outs = { Vector3.up, Vector3.back, Vector3.left, Vector3.right, Vector3.down };
+		for (int i = 0; i < t_faces.Length; i++)
+		{
+			Vector3[] t_vertices = t_faces[i].mesh.vertices;
+			int[] t_triangles = t_faces[i].mesh.GetTriangles(0);
+			Assert.Equal(6, t_triangles.Length);
+			for (int j = 0; j < t_triangles.Length; j += 3)
+			{
+				Vector3 t_a = t_vertices[t_triangles[j + 1]] - t_vertices[t_triangles[j]];
+				Vector3 t_b = t_vertices[t_triangles[j + 2]] - t_vertices[t_triangles[j]];
+				Near(t_outs[i], new Vector3(t_a.y * t_b.z - t_a.z * t_b.y, t_a.z * t_b.x - t_a.x * t_b.z, t_a.x * t_b.y - t_a.y * t_b.x).normalized);
+			}
+			Assert.Equal(new[] { t_outs[i], t_outs[i], t_outs[i], t_outs[i] }, t_faces[i].mesh.normals);
+		}
+	}
+
 	[Fact]
 	public void PlatformBuildsInsetQuadsOutlinesAndSpritesPerEnvironment()
 	{
@@ -183,6 +205,7 @@ public class MapTests
 		ProceduralPlatform t_platform = (ProceduralPlatform)Host.Load(typeof(ProceduralPlatform))[0];
 
 		t_platform.UpdatePlatform(6, 2, null);
+		FacesOut(t_platform);
 
 		Assert.Equal(new Vector2(6, 2), t_platform.GetComponent<CapsuleCollider2D>().size);
 		Near(new Vector3(-2.9f, 1, 0.9f), t_platform.TopSurface.mesh.vertices[0]);
@@ -198,8 +221,9 @@ public class MapTests
 
 		EnvironmentData t_jungle = ScriptableObject.CreateInstance<EnvironmentData>();
 		t_jungle.PlatformMaterial = new Material();
-		t_platform.UpdatePlatform(6, 2, t_jungle);
-		Near(new Vector3(-2.8f, 1, 0.8f), t_platform.TopSurface.mesh.vertices[0]);
+		t_platform.UpdatePlatform(4, 3, t_jungle);
+		Near(new Vector3(-1.8f, 1.5f, 0.8f), t_platform.TopSurface.mesh.vertices[0]);
+		FacesOut(t_platform);
 		Assert.Same(t_jungle.PlatformMaterial, t_platform.TopSurface.GetComponent<MeshRenderer>().material);
 		Assert.Equal(0, t_platform.SpriteParent.childCount);
 

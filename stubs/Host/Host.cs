@@ -356,7 +356,7 @@ namespace StandInHost
 				return GetShared(t_named);
 			}
 			string t_path = Path.Combine(DataFolder, a_name + ".json");
-			if ((a_type == typeof(GameObject) || typeof(ScriptableObject).IsAssignableFrom(a_type) && !a_type.IsAbstract) && File.Exists(t_path))
+			if ((a_type == typeof(GameObject) || a_type == typeof(Mesh) || typeof(ScriptableObject).IsAssignableFrom(a_type) && !a_type.IsAbstract) && File.Exists(t_path))
 			{
 				return GetNamed(a_name, a_type, t_path);
 			}
@@ -364,9 +364,9 @@ namespace StandInHost
 		}
 
 		/// <summary>
-		/// A named asset with its own data file, made once: a data asset filled from it, or a prefab, whose file lists
-		/// its game components ({"components": ["TypeName", ...]}); a prefab's components get no Unity messages (its
-		/// copies from Instantiate do).
+		/// A named asset with its own data file, made once: a data asset or mesh filled from it, or a prefab, whose file
+		/// lists its game components ({"components": ["TypeName", ...]}); a prefab's components get no Unity messages
+		/// (its copies from Instantiate do).
 		/// </summary>
 		private static Object GetNamed(string a_name, Type a_type, string a_path)
 		{
@@ -386,7 +386,7 @@ namespace StandInHost
 				s_prefab = null;
 				return t_prefab;
 			}
-			ScriptableObject t_asset = ScriptableObject.CreateInstance(a_type);
+			Object t_asset = a_type == typeof(Mesh) ? new Mesh() : ScriptableObject.CreateInstance(a_type);
 			t_asset.name = a_name;
 			s_named[a_name] = t_asset;
 			JsonUtility.FromJsonOverwrite(File.ReadAllText(a_path), t_asset);

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Mesh (the engine is not here): holds the vertices, normals, UVs and sub-mesh triangles
-// set on it; as in Unity, the arrays are copied in and out. Nothing draws it, and no bounds are kept (nothing reads them).
+// set on it or read from a mesh asset's data; as in Unity, the arrays are copied in and out. Nothing draws it, and no
+// bounds are kept (nothing reads them).
 namespace UnityEngine
 {
 	/// <summary>
@@ -7,10 +8,10 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class Mesh : Object
 	{
-		private Vector3[] m_vertices = new Vector3[0];
-		private Vector3[] m_normals = new Vector3[0];
-		private Vector2[] m_uv = new Vector2[0];
-		private int[][] m_triangles = { new int[0] };
+		[SerializeField] private Vector3[] m_vertices = new Vector3[0];
+		[SerializeField] private Vector3[] m_normals = new Vector3[0];
+		[SerializeField] private Vector2[] m_uv = new Vector2[0];
+		[SerializeField] private int[][] m_triangles = { new int[0] };
 
 		public Vector3[] vertices
 		{
@@ -47,6 +48,11 @@ namespace UnityEngine
 		public void SetTriangles(int[] a_triangles, int a_subMesh)
 		{
 			m_triangles[a_subMesh] = (int[])a_triangles.Clone();
+		}
+
+		public int[] GetTriangles(int a_subMesh)
+		{
+			return (int[])m_triangles[a_subMesh].Clone();
 		}
 
 		/// <summary>
