@@ -4,7 +4,8 @@ namespace DorviRo.RectanglePacking {
     /// <summary>
     /// Packs rectangles into a fixed area without overlap, tallest first. Each placed rectangle takes the
     /// smallest free area it fits in (with padding to its right and below), and what is left of that area
-    /// is split into the strip beside it and the strip below it.
+    /// is split into the strip beside it and the strip below it. The area is grown by the padding, so
+    /// a rectangle may still reach its right and bottom edges.
     /// </summary>
     public class RectanglePacker {
         private int padding;
@@ -14,7 +15,7 @@ namespace DorviRo.RectanglePacking {
 
         public RectanglePacker(int width, int height, int padding = 0) {
             this.padding = padding;
-            freeAreas.Add(new IntegerRectangle(0, 0, width, height));
+            freeAreas.Add(new IntegerRectangle(0, 0, width + padding, height + padding));
         }
 
         public void InsertRectangle(int width, int height, int id) {
@@ -31,7 +32,7 @@ namespace DorviRo.RectanglePacking {
                 SortableSize size = toInsert.Pop();
                 IntegerRectangle area = null;
                 foreach (IntegerRectangle free in freeAreas) {
-                    if (free.width >= size.width && free.height >= size.height && (area == null || free.width * free.height < area.width * area.height)) {
+                    if (free.width >= size.width + padding && free.height >= size.height + padding && (area == null || free.width * free.height < area.width * area.height)) {
                         area = free;
                     }
                 }
