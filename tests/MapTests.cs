@@ -1,12 +1,13 @@
 using System.Collections.Generic;
 using System.IO;
+using DorviRo.RectanglePacking;
 using StandInHost;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The procedural map (MapGenerator from the map data: terrain, markers, clones, obstacles, editing) and the
-/// procedural platform.
+/// procedural platform, and the atlas packer.
 /// </summary>
 public class MapTests
 {
@@ -235,5 +236,28 @@ public class MapTests
 		Host.SendMessage(t_platform, "OnCollisionEnter2D", new Collision2D(t_wheel));
 		System.Console.SetOut(t_console);
 		Assert.DoesNotContain("[Audio]", t_log.ToString());
+	}
+
+	[Fact]
+	public void AtlasPackerKeepsThePaddingBetweenEveryPairAndLeavesOutWhatCannotFit()
+	{
+		RectanglePacker t_packer = new RectanglePacker(20, 20, 3);
+		int[][] t_sizes = { new[] { 2, 6 }, new[] { 2, 2 }, new[] { 6, 2 }, new[] { 6, 2 }, new[] { 2, 4 }, new[] { 6, 2 }, new[] { 21, 1 } };
+		for (int i = 0; i < t_sizes.Length; i++)
+		{
+			t_packer.InsertRectangle(t_sizes[i][0], t_sizes[i][1], i);
+		}
+
+		Assert.Equal(6, t_packer.PackRectangles());
+		for (int i = 0; i < 6; i++)
+		{
+			IntegerRectangle t_a = t_packer.GetRectangle(i);
+			Assert.True(t_a.id != 6 && t_a.right <= 20 && t_a.bottom <= 20);
+			for (int j = i + 1; j < 6; j++)
+			{
+				IntegerRectangle t_b = t_packer.GetRectangle(j);
+				Assert.True(t_a.right + 3 <= t_b.x || t_b.right + 3 <= t_a.x || t_a.bottom + 3 <= t_b.y || t_b.bottom + 3 <= t_a.y, t_a.id + " and " + t_b.id + " closer than 3");
+			}
+		}
 	}
 }
