@@ -346,7 +346,8 @@ namespace StandInHost
 
 		/// <summary>
 		/// The object a JSON string names for a field of type a_type: the shared instance when it names a ScriptableObject
-		/// or game component type that fits, else a blank placeholder of a_type with that name.
+		/// or game component type that fits, else a blank placeholder of a_type with that name (a game component's fields
+		/// filled as in Load).
 		/// </summary>
 		internal static Object Resolve(string a_name, Type a_type)
 		{
@@ -360,7 +361,12 @@ namespace StandInHost
 			{
 				return GetNamed(a_name, a_type, t_path);
 			}
-			return Blank(a_type, a_name, null);
+			Object t_blank = Blank(a_type, a_name, null);
+			if (t_blank is Component && IsShared(a_type))
+			{
+				Fill(t_blank);
+			}
+			return t_blank;
 		}
 
 		/// <summary>
