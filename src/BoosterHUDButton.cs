@@ -10,6 +10,11 @@ public class BoosterHUDButton : MonoBehaviour
 {
     public BoosterType BoosterType { get; private set; }
 
+    public Button Button
+    {
+        get { return m_button; }
+    }
+
     [SerializeField]
     private Image m_circleFill;
 

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The HUD's booster buttons: SHOW_HUD_BOOSTERS gives each button one of the run's boosters (a button left over is
 /// hidden), START_BOOSTER_BUTTON_FILL presses the button of that booster and starts its ring, and each frame moves the
-/// rings on.
+/// rings on. A button's click sends ON_LAUNCH_BOOSTER_PRESSED with its booster.
 /// </summary>
 public class BoosterHUDMediator : MonoBehaviour
 {
@@ -17,6 +17,7 @@ public class BoosterHUDMediator : MonoBehaviour
 
 		t_messageService.Subscribe("SHOW_HUD_BOOSTERS", ShowBoostersHandler);
 		t_messageService.Subscribe("START_BOOSTER_BUTTON_FILL", StartButtonFillHandler);
+		m_boosterButtons.ForEach((BoosterHUDButton t_button) => t_button.Button.onClick.AddListener(() => t_messageService.Send(AppMessages.ON_LAUNCH_BOOSTER_PRESSED, t_button.BoosterType)));
 	}
 
 	private void Update()

@@ -162,38 +162,34 @@ public class BoosterTests
 	}
 
 	[Fact]
-	public void LaunchSpendsTheBoosterAndFillsItsHudButton()
+	public void HudButtonsLaunchTheRunsBoosters()
 	{
-		ToMachine(3);
-		List<object[]> t_requests = TestGame.Record("CRAFT_POWER_UP_PURCHASE_REQUEST");
+		ToMachine(3, BoosterType.STACK_FREEZE, BoosterType.MONSTER_MINI);
 		List<object[]> t_fills = TestGame.Record("START_BOOSTER_BUTTON_FILL");
-		Panel.OnGemPressed();
-		BoosterType t_type = Crafted(t_requests);
 		Panel.OnGoPressed();
 		TestGame.Send(AppMessages.LOADING_CLOSE_FINISHED);
 		TestGame.Send(AppMessages.LOADING_OPEN_FINISHED);
 		Host.Run(3.5f);
-		BoosterHUDButton t_button = Host.Find<BoosterHUDButton>();
+		List<BoosterHUDButton> t_buttons = Field<List<BoosterHUDButton>>(Host.Find<BoosterHUDMediator>(), "m_boosterButtons");
 		Assert.Equal(GameState.GAME_PLAY, TestGame.State);
 		Assert.False(Panel.gameObject.activeSelf);
-		Assert.Equal(t_type, t_button.BoosterType);
+		Assert.Equal(new[] { BoosterType.STACK_FREEZE, BoosterType.MONSTER_MINI }, new[] { t_buttons[0].BoosterType, t_buttons[1].BoosterType });
+		Assert.False(t_buttons[2].gameObject.activeSelf);
 
-		Items.PurchaseItem(ItemID(t_type), null, 1, true, true, false, Origin.NONE);
+		Items.PurchaseItem(ItemID(BoosterType.STACK_FREEZE), null, 1, true, true, false, Origin.NONE);
+		t_buttons[0].Button.onClick.Invoke();
+		t_buttons[1].Button.onClick.Invoke();
 
-		TestGame.Send(AppMessages.ON_LAUNCH_BOOSTER_PRESSED, t_type);
-
-		Assert.True(Items.IsItemOwned(ItemID(t_type)));
-		TestGame.Send(AppMessages.ON_LAUNCH_BOOSTER_PRESSED, t_type);
-		Assert.False(Items.IsItemOwned(ItemID(t_type)));
-		Assert.Equal(new object[] { 8f, t_type }, t_fills[0]);
-		Assert.True(Field<GameObject>(t_button, "m_pressed").activeSelf);
-		Host.Run(4f);
-		Assert.InRange(Field<Image>(t_button, "m_circleFill").fillAmount, 0.45f, 0.55f);
-		Host.Run(4.5f);
-		Assert.True(Field<GameObject>(t_button, "m_finished").activeSelf);
-
-		TestGame.Send(AppMessages.ON_LAUNCH_BOOSTER_PRESSED, BoosterType.TURBO_BOOST);
+		Assert.True(Items.IsItemOwned(ItemID(BoosterType.STACK_FREEZE)));
+		Assert.False(Items.IsItemOwned(ItemID(BoosterType.MONSTER_MINI)));
+		Assert.Equal(new object[] { 8f, BoosterType.MONSTER_MINI }, t_fills[1]);
+		Assert.True(Field<GameObject>(t_buttons[1], "m_pressed").activeSelf);
+		t_buttons[1].Button.onClick.Invoke();
 		Assert.Equal(2, t_fills.Count);
+		Host.Run(4f);
+		Assert.InRange(Field<Image>(t_buttons[1], "m_circleFill").fillAmount, 0.45f, 0.55f);
+		Host.Run(4.5f);
+		Assert.True(Field<GameObject>(t_buttons[1], "m_finished").activeSelf);
 	}
 
 	[Fact]
