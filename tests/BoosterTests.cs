@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using IxvoVia;
+using IxvoVia.PopupManager;
 using StandInHost;
 using UnityEngine;
 using UnityEngine.UI;
@@ -162,7 +164,7 @@ public class BoosterTests
 	}
 
 	[Fact]
-	public void HudButtonsLaunchTheRunsBoosters()
+	public void HudButtonsLaunchTheRunsBoostersAndHoldTheirRingsInAPause()
 	{
 		ToMachine(3, BoosterType.STACK_FREEZE, BoosterType.MONSTER_MINI);
 		List<object[]> t_fills = TestGame.Record("START_BOOSTER_BUTTON_FILL");
@@ -187,8 +189,21 @@ public class BoosterTests
 		t_buttons[1].Button.onClick.Invoke();
 		Assert.Equal(2, t_fills.Count);
 		Host.Run(4f);
-		Assert.InRange(Field<Image>(t_buttons[1], "m_circleFill").fillAmount, 0.45f, 0.55f);
-		Host.Run(4.5f);
+		Image t_ring = Field<Image>(t_buttons[1], "m_circleFill");
+		float t_held = t_ring.fillAmount;
+		Assert.InRange(t_held, 0.45f, 0.55f);
+
+		for (PopUpConfig t_tip = PopUpManager.Instance.TopPopUp; t_tip != null; t_tip = PopUpManager.Instance.TopPopUp)
+		{
+			PopUpManager.Instance.PressButton(t_tip, t_tip.m_secondButton);
+		}
+		GCBackButtonMessenger.BackButtonPressed();
+		Host.Run(3f);
+		Assert.Equal(t_held, t_ring.fillAmount);
+		GCBackButtonMessenger.BackButtonPressed();
+		Host.Run(2f);
+		Assert.InRange(t_ring.fillAmount, 0.2f, 0.3f);
+		Host.Run(2.5f);
 		Assert.True(Field<GameObject>(t_buttons[1], "m_finished").activeSelf);
 	}
 
