@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Shows and hides the booster machine panel on bus messages and hands its presses on: a purchase button to
-/// BoosterMachineManager.CraftPowerUp, Go as ON_GO_POWERUP_PRESSED. The panel starts hidden.
+/// BoosterMachineManager.CraftPowerUp, Go as ON_GO_POWERUP_PRESSED. SET_BOOSTER_NAME_TEXT names the delivered booster.
+/// The panel starts hidden.
 /// </summary>
 public class BoosterMachineMediator : MonoBehaviour
 {
@@ -24,6 +25,7 @@ public class BoosterMachineMediator : MonoBehaviour
 
 		m_messageService.Subscribe("SHOW_BOOSTER_MACHINE_PANEL", ShowPanelHandler);
 		m_messageService.Subscribe("HIDE_BOOSTER_MACHINE_PANEL", HidePanelHandler);
+		m_messageService.Subscribe("SET_BOOSTER_NAME_TEXT", SetBoosterNameHandler);
 	}
 
 	private void OnEnable()
@@ -54,6 +56,11 @@ public class BoosterMachineMediator : MonoBehaviour
 	private void HidePanelHandler(params object[] a_data)
 	{
 		HidePanel();
+	}
+
+	private void SetBoosterNameHandler(params object[] a_data)
+	{
+		m_boosterMachinePanel.SetBoosterNameText((BoosterType)a_data[0]);
 	}
 
 	private void HidePanel()

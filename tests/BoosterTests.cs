@@ -4,6 +4,7 @@ using System.Reflection;
 using IxvoVia;
 using IxvoVia.PopupManager;
 using StandInHost;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -67,6 +68,7 @@ public class BoosterTests
 		Panel.OnGemPressed();
 
 		Assert.Equal(BoosterType.STACK_FREEZE, Crafted(t_requests));
+		Assert.Equal("Boosters/FreezeStack", Field<TextMeshProUGUI>(Panel, "m_boosterName").text);
 		Assert.True(Items.IsItemOwned(ItemID(BoosterType.STACK_FREEZE)));
 		Assert.Same(Panel.unlockedPowerUpIcon.sprite, Panel.BoostersImage[1].sprite);
 	}
