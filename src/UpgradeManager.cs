@@ -68,6 +68,10 @@ public class UpgradeManager : MonoBehaviour
             int nextLevel = m_gamePlayerService.Data.PlayerLevel + 1;
             levelReward = m_levelupRewardData.GetLevelReward(nextLevel);
         }
+        if (levelReward == null)
+        {
+            return false;
+        }
 
         bool upgradeIsReady = true;
         if (levelReward.TokenCostPerType > m_gameItemConfig.GetNumConsumableOwned<TokenEngineConsumable>())

@@ -225,6 +225,25 @@ public class RunTests
 	}
 
 	[Fact]
+	public void AtTheTopLevelARunCompletesWithNoNextLevelCosts()
+	{
+		ToBoard(6);
+		int t_gold = Gold();
+		ToPlay(1);
+		CrossFinishLine();
+		Host.Run(2f);
+
+		Assert.Equal(GameState.MENU_SUMMARY, TestGame.State);
+		DeliverySuccessPanel t_panel = Host.Find<DeliverySuccessPanel>();
+		Assert.True(t_panel.gameObject.activeSelf);
+		Assert.Equal("0", Field<TextMeshProUGUI>(Field<UpgradeProgressDisplay>(t_panel, "m_upgradeProgressDisplay"), "m_goldBarText").text);
+		Assert.IsType<TimerSlotUIDataItem>(Host.Find<OrderBoardManager>().GetSlotItemByIndex(1));
+		TestGame.Restart();
+		Assert.Equal(5, ServiceLocator.GetService<GamePlayerService>().Data.TotalPackagesDelivered);
+		Assert.Equal(t_gold + 80 + 5 * 8, Gold());
+	}
+
+	[Fact]
 	public void TheRunTimerRunningOutFailsTheRun()
 	{
 		ToBoard();
