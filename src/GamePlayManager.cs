@@ -91,11 +91,11 @@ public class GamePlayManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A completed run is over too, so the finish line crossed again changes nothing.
+	/// A completed run or tutorial run is over too, so the finish line crossed again changes nothing.
 	/// </summary>
 	private void StateChangeHandler(GameState a_state)
 	{
-		if (a_state == GameState.GAME_COMPLETE)
+		if (a_state == GameState.GAME_COMPLETE || a_state == GameState.TUTORIAL_COMPLETE)
 		{
 			IsGameOverTriggered = true;
 		}

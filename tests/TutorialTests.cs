@@ -77,6 +77,7 @@ public class TutorialTests
 		Assert.Null(PopUpManager.Instance.TopPopUp);
 
 		CrossFinishLine();
+		CrossFinishLine();
 		Assert.Equal(GameState.TUTORIAL_COMPLETE, TestGame.State);
 		Host.Run(2f);
 		Assert.Equal(GameState.TUTORIAL_OUTRO, TestGame.State);
