@@ -1,5 +1,6 @@
 /// <summary>
-/// Back to the order board (ON_CHANGE_WORKORDER_SELECT_STATE, sent by the back button and the VIP pass's skip).
+/// Back to the order board (ON_CHANGE_WORKORDER_SELECT_STATE, sent by the back button and the VIP pass's skip), closing
+/// the VIP map.
 /// </summary>
 public class ChangeWorkOrderSelectStateCommand : AbstractCommand
 {
@@ -12,6 +13,7 @@ public class ChangeWorkOrderSelectStateCommand : AbstractCommand
 
 	protected override void Execute(object[] a_data)
 	{
+		m_messageService.Send("HIDE_VIP_PANEL");
 		m_gameStateMachine.ChangeState(GameState.MENU_WORKORDER_SELECT);
 	}
 }

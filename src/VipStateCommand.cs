@@ -1,7 +1,8 @@
 /// <summary>
 /// Opens the VIP reward map (a_data[0] is the Origin): the vehicle screen and the pass panel close, the
 /// map gets the rewards for the player's level (SET_VIP_REWARD_PANEL_DATA) and is shown (SHOW_VIP_PANEL,
-/// with whether the pass is owned and whether a level-up led here), and the state becomes VIP.
+/// with whether the pass is owned and whether a level-up led here), the top bar offers back to the board, and
+/// the state becomes VIP.
 /// </summary>
 public class VipStateCommand : AbstractCommand
 {
@@ -24,6 +25,7 @@ public class VipStateCommand : AbstractCommand
 		m_messageService.Send("HIDE_VIP_PASS_PANEL");
 		m_messageService.Send("SET_VIP_REWARD_PANEL_DATA", m_vipRewardUIItemBuilder.GetVipRewardUIDataContainer(m_gamePlayerService.GetPlayerLevel()));
 		m_messageService.Send("SHOW_VIP_PANEL", m_vipRewardUIItemBuilder.IsVipOwned(), t_origin == Origin.UPGRADES_SCREEN);
+		m_messageService.Send("SET_TOP_CONTAINER", SettingsBackState.HOME, ComponentState.ON, ComponentState.ON);
 		m_gameStateMachine.ChangeState(GameState.VIP);
 	}
 }

@@ -76,6 +76,11 @@ public class UpgradeTests
 		Assert.True(Host.Find<TutorialManager>().IsComplete(TutorialStep.LEVEL_UP));
 		Assert.Equal("3", Field<TextMeshProUGUI>(t_panel, "m_levelText").text);
 		Assert.False(Field<Button>(t_panel, "m_purchaseButton").interactable);
+		Host.Find<LevelUpPanel>().OnClosePressed();
+		Assert.Equal(GameState.VIP, TestGame.State);
+		Host.Find<VipPanelDisplay>().OnHomePressed();
+		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
+		Assert.False(Host.Find<VipPanelDisplay>().gameObject.activeSelf);
 
 		TestGame.Restart();
 		Assert.Equal(2, ServiceLocator.GetService<GamePlayerService>().GetPlayerLevel());
@@ -204,6 +209,19 @@ public class UpgradeTests
 		Assert.Equal(new object[] { LootBoxType.MECHANICS_TOOLBOX, Origin.VIP }, Assert.Single(t_boxes));
 		Assert.False(t_panel.MapSections[1].Rewards[0].CanClaim);
 		Assert.Equal("depot_gold", Host.Find<VipRewardUIItemBuilder>().GetCurrentDepotImageName());
+	}
+
+	[Fact]
+	public void VipHomeReturnsToTheBoardWithTheMapHidden()
+	{
+		TestGame.NewPlayer();
+		Host.Find<TopContainer>().OnVipPressed();
+		Assert.True(Host.Find<VipPanelDisplay>().gameObject.activeSelf);
+
+		Host.Find<VipPanelDisplay>().OnHomePressed();
+
+		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
+		Assert.False(Host.Find<VipPanelDisplay>().gameObject.activeSelf);
 	}
 
 	[Fact]
