@@ -50,4 +50,5 @@ public static class AppMessages
 	public const string VIP_PASS_STATE = "VIP_PASS_STATE";
 	public const string VIP_STATE = "VIP_STATE";
 	public const string WORK_ORDER_TIMER_FINISHED = "WORK_ORDER_TIMER_FINISHED";
+	public const string ON_RETRY_RUN_PRESSED = "ON_RETRY_RUN_PRESSED";
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// Back to the order board (ON_CHANGE_WORKORDER_SELECT_STATE, sent by the back button and the VIP pass's skip), closing
-/// the VIP map.
+/// Back to the order board (ON_CHANGE_WORKORDER_SELECT_STATE, sent by the back button, the VIP pass's skip and the
+/// game-over panels' No), closing the VIP map and the game-over panel.
 /// </summary>
 public class ChangeWorkOrderSelectStateCommand : AbstractCommand
 {
@@ -14,6 +14,7 @@ public class ChangeWorkOrderSelectStateCommand : AbstractCommand
 	protected override void Execute(object[] a_data)
 	{
 		m_messageService.Send("HIDE_VIP_PANEL");
+		m_messageService.Send("HIDE_GAME_OVER_PANEL");
 		m_gameStateMachine.ChangeState(GameState.MENU_WORKORDER_SELECT);
 	}
 }

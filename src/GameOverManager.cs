@@ -6,7 +6,8 @@ using UnityEngine.UI;
 /// Game over screen of a failed run. SHOW_GAME_OVER_PANEL (used boosters, gem cost to save them, booster machine
 /// available, equipped boosters) shows the save-powerups panel when boosters were used, else the retry panel, and the
 /// advert button, which hides itself when its timer runs out; its press sends ON_REFRESH_RUN_WATCH_AD_PRESSED.
-/// HIDE_GAME_OVER_PANEL hides them all; they start hidden.
+/// Retry hides them and sends ON_RETRY_RUN_PRESSED (booster machine available); No sends
+/// ON_CHANGE_WORKORDER_SELECT_STATE. HIDE_GAME_OVER_PANEL hides them all; they start hidden.
 /// </summary>
 public class GameOverManager : MonoBehaviour
 {
@@ -27,6 +28,7 @@ public class GameOverManager : MonoBehaviour
 
 	private MessageService m_messageService;
 	private GameOverAd m_gameOverAd;
+	private bool m_isBoosterMachineAvailable;
 
 	private void Awake()
 	{
@@ -35,6 +37,9 @@ public class GameOverManager : MonoBehaviour
 		m_messageService.Subscribe("SHOW_GAME_OVER_PANEL", ShowPanelHandler);
 		m_messageService.Subscribe("HIDE_GAME_OVER_PANEL", HidePanelHandler);
 		m_adButton.onClick.AddListener(OnAdPressed);
+		m_retryPanel.YesPressed += OnYesPressed;
+		m_retryPanel.NoPressed += OnNoPressed;
+		m_savePowerupsPanel.NoPressed += OnNoPressed;
 	}
 
 	private void Start()
@@ -54,6 +59,7 @@ public class GameOverManager : MonoBehaviour
 	{
 		List<BoosterUIDataItem> t_usedBoosters = (List<BoosterUIDataItem>)a_data[0];
 		bool t_isSaveOffered = t_usedBoosters.Count > 0;
+		m_isBoosterMachineAvailable = (bool)a_data[2];
 
 		m_savePowerupsPanel.gameObject.SetActive(t_isSaveOffered);
 		m_retryPanel.gameObject.SetActive(!t_isSaveOffered);
@@ -89,5 +95,16 @@ public class GameOverManager : MonoBehaviour
 	private void OnAdPressed()
 	{
 		m_messageService.Send(AppMessages.ON_REFRESH_RUN_WATCH_AD_PRESSED);
+	}
+
+	private void OnYesPressed()
+	{
+		HidePanels();
+		m_messageService.Send(AppMessages.ON_RETRY_RUN_PRESSED, m_isBoosterMachineAvailable);
+	}
+
+	private void OnNoPressed()
+	{
+		m_messageService.Send(AppMessages.ON_CHANGE_WORKORDER_SELECT_STATE);
 	}
 }

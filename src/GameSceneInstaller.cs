@@ -107,5 +107,6 @@ public class GameSceneInstaller : MonoBehaviour
 		new VipStateCommand(AppMessages.VIP_STATE, t_container);
 		new VipPassStateCommand(AppMessages.VIP_PASS_STATE, t_container);
 		new ClaimVipRewardCommand(AppMessages.REWARD_CLAIMED, t_container);
+		new RetryRunCommand(AppMessages.ON_RETRY_RUN_PRESSED, t_container);
 	}
 }

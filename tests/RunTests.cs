@@ -177,6 +177,36 @@ public class RunTests
 	}
 
 	[Fact]
+	public void GameOverYesPlaysTheSameOrderAgainAndNoOrBackReturnsToTheBoard()
+	{
+		ToBoard();
+		ToPlay(0);
+		HitRoad(4);
+		GameOverRetryPanel t_retry = Host.Find<GameOverRetryPanel>();
+
+		t_retry.OnYesPress();
+
+		Assert.Equal(GameState.LOAD, TestGame.State);
+		Assert.False(t_retry.gameObject.activeSelf);
+		TestGame.Send(AppMessages.LOADING_CLOSE_FINISHED);
+		TestGame.Send(AppMessages.LOADING_OPEN_FINISHED);
+		Host.Run(3.5f);
+		Assert.Equal(GameState.GAME_PLAY, TestGame.State);
+		Assert.Equal(1, Host.Find<GamePlayManager>().GetActiveWorkOrder().ID);
+		HitRoad(4);
+		Assert.Equal(GameState.GAME_FAIL, TestGame.State);
+		t_retry.OnNoPress();
+		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
+		Assert.False(t_retry.gameObject.activeSelf);
+
+		ToPlay(0);
+		HitRoad(4);
+		IxvoVia.GCBackButtonMessenger.BackButtonPressed();
+		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
+		Assert.False(t_retry.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void PauseHoldsTheRunTimerAndTheMapUntilResumed()
 	{
 		ToBoard();
