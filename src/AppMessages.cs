@@ -51,4 +51,6 @@ public static class AppMessages
 	public const string VIP_STATE = "VIP_STATE";
 	public const string WORK_ORDER_TIMER_FINISHED = "WORK_ORDER_TIMER_FINISHED";
 	public const string ON_RETRY_RUN_PRESSED = "ON_RETRY_RUN_PRESSED";
+	public const string ON_SAVE_POWERUPS_GEM_PRESSED = "ON_SAVE_POWERUPS_GEM_PRESSED";
+	public const string ON_SAVE_POWERUPS_WATCH_AD_PRESSED = "ON_SAVE_POWERUPS_WATCH_AD_PRESSED";
 }

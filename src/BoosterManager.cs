@@ -97,6 +97,15 @@ public class BoosterManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Gives back one of each booster launched since SetBoostersInactive; they then count as unused.
+	/// </summary>
+	public void ReturnUsedBoosters()
+	{
+		m_activeBoosters.ForEach((BoosterType t_type) => m_gameConfigService.GameItemConfig.PurchaseItem(GetBoosterItem(t_type), null, 1, true, true, false, Origin.PURCHASE_BOOSTER));
+		SetBoostersInactive();
+	}
+
+	/// <summary>
 	/// The run's boosters become the machine's items now owned, the crafted ones included.
 	/// </summary>
 	public void UpdateBoosterMachineUIItems()

@@ -7,7 +7,8 @@ using UnityEngine.UI;
 /// available, equipped boosters) shows the save-powerups panel when boosters were used, else the retry panel, and the
 /// advert button, which hides itself when its timer runs out; its press sends ON_REFRESH_RUN_WATCH_AD_PRESSED.
 /// Retry hides them and sends ON_RETRY_RUN_PRESSED (booster machine available); No sends
-/// ON_CHANGE_WORKORDER_SELECT_STATE. HIDE_GAME_OVER_PANEL hides them all; they start hidden.
+/// ON_CHANGE_WORKORDER_SELECT_STATE; the save-powerups panel's gem and advert buttons send ON_SAVE_POWERUPS_GEM_PRESSED
+/// (gem cost) and ON_SAVE_POWERUPS_WATCH_AD_PRESSED. HIDE_GAME_OVER_PANEL hides them all; they start hidden.
 /// </summary>
 public class GameOverManager : MonoBehaviour
 {
@@ -28,6 +29,7 @@ public class GameOverManager : MonoBehaviour
 
 	private MessageService m_messageService;
 	private GameOverAd m_gameOverAd;
+	private int m_gemCost;
 	private bool m_isBoosterMachineAvailable;
 
 	private void Awake()
@@ -40,6 +42,8 @@ public class GameOverManager : MonoBehaviour
 		m_retryPanel.YesPressed += OnYesPressed;
 		m_retryPanel.NoPressed += OnNoPressed;
 		m_savePowerupsPanel.NoPressed += OnNoPressed;
+		m_savePowerupsPanel.GemPressed += OnGemPressed;
+		m_savePowerupsPanel.AdPressed += OnSavePowerupsAdPressed;
 	}
 
 	private void Start()
@@ -59,6 +63,7 @@ public class GameOverManager : MonoBehaviour
 	{
 		List<BoosterUIDataItem> t_usedBoosters = (List<BoosterUIDataItem>)a_data[0];
 		bool t_isSaveOffered = t_usedBoosters.Count > 0;
+		m_gemCost = (int)a_data[1];
 		m_isBoosterMachineAvailable = (bool)a_data[2];
 
 		m_savePowerupsPanel.gameObject.SetActive(t_isSaveOffered);
@@ -106,5 +111,15 @@ public class GameOverManager : MonoBehaviour
 	private void OnNoPressed()
 	{
 		m_messageService.Send(AppMessages.ON_CHANGE_WORKORDER_SELECT_STATE);
+	}
+
+	private void OnGemPressed()
+	{
+		m_messageService.Send(AppMessages.ON_SAVE_POWERUPS_GEM_PRESSED, m_gemCost);
+	}
+
+	private void OnSavePowerupsAdPressed()
+	{
+		m_messageService.Send(AppMessages.ON_SAVE_POWERUPS_WATCH_AD_PRESSED);
 	}
 }

@@ -108,5 +108,7 @@ public class GameSceneInstaller : MonoBehaviour
 		new VipPassStateCommand(AppMessages.VIP_PASS_STATE, t_container);
 		new ClaimVipRewardCommand(AppMessages.REWARD_CLAIMED, t_container);
 		new RetryRunCommand(AppMessages.ON_RETRY_RUN_PRESSED, t_container);
+		new SavePowerupsWithGemsCommand(AppMessages.ON_SAVE_POWERUPS_GEM_PRESSED, t_container);
+		new SavePowerupsWatchAdCommand(AppMessages.ON_SAVE_POWERUPS_WATCH_AD_PRESSED, t_container);
 	}
 }

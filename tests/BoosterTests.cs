@@ -6,6 +6,7 @@ using IxvoVia.PopupManager;
 using StandInHost;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Monetization;
 using UnityEngine.UI;
 using Xunit;
 
@@ -49,6 +50,19 @@ public class BoosterTests
 		}
 		TestGame.Restart();
 		TestGame.Send(AppMessages.ON_PLAY_RUN_PRESSED, 0);
+	}
+
+	/// <summary>
+	/// From the booster machine: Go, the run starts, the booster is launched and the run fails.
+	/// </summary>
+	private static void LaunchAndFail(BoosterType a_type)
+	{
+		Panel.OnGoPressed();
+		TestGame.Send(AppMessages.LOADING_CLOSE_FINISHED);
+		TestGame.Send(AppMessages.LOADING_OPEN_FINISHED);
+		Host.Run(3.5f);
+		TestGame.Send(AppMessages.ON_LAUNCH_BOOSTER_PRESSED, a_type);
+		TestGame.Send("ON_ENTER_FAIL_ZONE");
 	}
 
 	private static BoosterType Crafted(List<object[]> a_requests, int a_index = 0)
@@ -207,6 +221,44 @@ public class BoosterTests
 		Assert.InRange(t_ring.fillAmount, 0.2f, 0.3f);
 		Host.Run(2.5f);
 		Assert.True(Field<GameObject>(t_buttons[1], "m_finished").activeSelf);
+	}
+
+	[Fact]
+	public void GameOverGivesTheUsedBoosterBackForGemsOrAWatchedAdvert()
+	{
+		ToMachine(3);
+		List<object[]> t_requests = TestGame.Record("CRAFT_POWER_UP_PURCHASE_REQUEST");
+		List<object[]> t_insufficient = TestGame.Record("PLAYER_HAS_INSUFFICIENT_GEMS");
+		Panel.OnGemPressed();
+		BoosterType t_type = Crafted(t_requests);
+		LaunchAndFail(t_type);
+		GameOverSavePowerupsPanel t_save = Host.Find<GameOverSavePowerupsPanel>();
+		GameOverRetryPanel t_retry = Host.Find<GameOverRetryPanel>();
+		Assert.True(t_save.gameObject.activeSelf);
+		Items.SpendAmountOfItem<GemConsumable>(Items.GetNumConsumableOwned<GemConsumable>() - 4, true);
+
+		t_save.OnGemPress();
+		Assert.Equal(new object[] { 5 }, Assert.Single(t_insufficient));
+		Assert.Equal(4, Items.GetNumConsumableOwned<GemConsumable>());
+		Assert.False(Items.IsItemOwned(ItemID(t_type)));
+		Host.Find<TransactionManager>().GiveGems(1);
+		t_save.OnGemPress();
+		Assert.Equal(0, Items.GetNumConsumableOwned<GemConsumable>());
+		Assert.True(Items.IsItemOwned(ItemID(t_type)));
+		Assert.False(t_save.gameObject.activeSelf);
+		Assert.True(t_retry.gameObject.activeSelf);
+
+		t_retry.OnYesPress();
+		Assert.Equal(GameState.MENU_BOOSTER_MACHINE, TestGame.State);
+		LaunchAndFail(t_type);
+		Monetization.NextShowResult = ShowResult.Skipped;
+		t_save.OnAdPress();
+		Host.Run(0.2f);
+		Assert.False(Items.IsItemOwned(ItemID(t_type)));
+		t_save.OnAdPress();
+		Host.Frame();
+		Assert.True(Items.IsItemOwned(ItemID(t_type)));
+		Assert.True(t_retry.gameObject.activeSelf);
 	}
 
 	[Fact]
