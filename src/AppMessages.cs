@@ -53,4 +53,5 @@ public static class AppMessages
 	public const string ON_RETRY_RUN_PRESSED = "ON_RETRY_RUN_PRESSED";
 	public const string ON_SAVE_POWERUPS_GEM_PRESSED = "ON_SAVE_POWERUPS_GEM_PRESSED";
 	public const string ON_SAVE_POWERUPS_WATCH_AD_PRESSED = "ON_SAVE_POWERUPS_WATCH_AD_PRESSED";
+	public const string SHOW_SHOP_PANEL = "SHOW_SHOP_PANEL";
 }

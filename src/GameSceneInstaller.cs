@@ -110,5 +110,7 @@ public class GameSceneInstaller : MonoBehaviour
 		new RetryRunCommand(AppMessages.ON_RETRY_RUN_PRESSED, t_container);
 		new SavePowerupsWithGemsCommand(AppMessages.ON_SAVE_POWERUPS_GEM_PRESSED, t_container);
 		new SavePowerupsWatchAdCommand(AppMessages.ON_SAVE_POWERUPS_WATCH_AD_PRESSED, t_container);
+		new ShopPressedCommand(AppMessages.ON_SHOP_PRESSED, t_container);
+		new ShopStateCommand("SHOP_STATE", t_container);
 	}
 }

@@ -412,12 +412,13 @@ public class ShopManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Starts the cooldown and schedules the free box notification for ChallengeTimeSeconds.
+	/// Needs m_lootBoxTimer to exist, so GetLootBoxTimer must have run first. Starts the cooldown
+	/// and schedules the free box notification for ChallengeTimeSeconds.
 	/// </summary>
 	private void OnLootboxAdComplete()
 	{
 		ShowLootBoxPanel(LootBoxType.FREE_BOX);
-		GetLootBoxTimer(ServiceLocator.GetService<GameBalanceService>(), ServiceLocator.GetService<GamePlayerService>()).StartTimer();
+		m_lootBoxTimer.StartTimer();
 		m_messageService.Send(AppMessages.SET_FREE_LOOT_NOTIFICATION, m_lootBoxTimer.ChallengeTimeSeconds);
 		ClearRewardedAdListeners();
 		SetAudioActive(true);

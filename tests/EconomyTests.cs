@@ -174,13 +174,16 @@ public class EconomyTests
 	}
 
 	[Fact]
-	public void TopBarIsShownSetAndItsButtonsSendTheirMessages()
+	public void TopBarIsShownSetAndItsButtonsOpenTheirScreens()
 	{
 		TestGame.NewPlayer();
+		Host.Find<TutorialManager>().SetComplete(TutorialStep.STORY_RUN);
+		Host.Find<TutorialManager>().SetComplete(TutorialStep.ORDER_BOARD_TIP_POPUP);
+		TestGame.Restart();
 		TopContainer t_topBar = Host.Find<TopContainer>();
-		List<object[]> t_shop = TestGame.Record(AppMessages.ON_SHOP_PRESSED);
+		ShopManager t_shop = Host.Find<ShopManager>();
+		List<object[]> t_shown = TestGame.Record(AppMessages.SHOW_SHOP_PANEL);
 		List<object[]> t_vip = TestGame.Record(AppMessages.VIP_STATE);
-		List<object[]> t_vehicle = TestGame.Record("ON_VEHICLE_PRESSED");
 
 		TestGame.Send("HIDE_TOP_CONTAINER");
 		Assert.False(t_topBar.gameObject.activeSelf);
@@ -192,14 +195,25 @@ public class EconomyTests
 		Assert.True(Field<GameObject>(t_topBar, "m_settingsButton").activeSelf);
 		Assert.False(Field<GameObject>(t_topBar, "m_backButton").activeSelf);
 
-		t_topBar.OnCoinsPressed();
 		t_topBar.OnGemsPressed();
+		Assert.Equal(GameState.MENU_SHOP, TestGame.State);
+		Assert.Equal((ShopState.GEMS, Origin.HUD_GEMS), (t_shop.ShopState, t_shop.Origin));
+		Assert.True(Field<GameObject>(t_topBar, "m_backButton").activeSelf);
+		TestGame.Send(AppMessages.ON_SHOP_PRESSED);
+		Assert.Equal(2, t_shown.Count);
+		t_topBar.OnCoinsPressed();
+		Assert.Equal(ShopState.COINS, t_shown[2][0]);
 		t_topBar.OnShopOffersPressed();
-		t_topBar.OnVipPressed();
-		t_topBar.OnCustomisePressed();
+		Assert.Equal(ShopState.OFFERS, t_shown[3][0]);
+		typeof(TutorialManager).GetMethod("OnShopPressed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Host.Find<TutorialManager>(), null);
+		Assert.Equal((ShopState.LOOT_BOXES, Origin.TUTORIAL), (t_shop.ShopState, t_shop.Origin));
+		t_topBar.OnBackPressed();
+		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
+		TestGame.Send(AppMessages.ON_SHOP_PRESSED);
+		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
+		Assert.Equal(5, t_shown.Count);
 
-		Assert.Equal(new object[] { ShopState.COINS, ShopState.GEMS, ShopState.OFFERS }, t_shop.ConvertAll((object[] t_data) => t_data[0]));
+		t_topBar.OnVipPressed();
 		Assert.Equal(Origin.NONE, t_vip[0][0]);
-		Assert.Equal(false, t_vehicle[0][0]);
 	}
 }

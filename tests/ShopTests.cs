@@ -31,17 +31,17 @@ public class ShopTests
 	}
 
 	/// <summary>
-	/// The entry of the item among the shop's tabs, as the shop screen would get it.
+	/// Opens the shop from the top bar, as the player does, and finds the item among the tabs sent to the shop screen.
 	/// </summary>
 	private static ShopUIDataItem ShopItem(string a_itemID)
 	{
-		ShopManager t_shop = Host.Find<ShopManager>();
-		LocalisationData t_texts = Host.Find<LocalisationData>();
-		List<ShopUIDataItem> t_items = t_shop.GetOfferItems(t_texts);
-		t_items.AddRange(t_shop.GetNonConsumableItems(t_texts));
-		t_items.AddRange(t_shop.GetGemItems(t_texts));
-		t_items.AddRange(t_shop.GetCoinItems(t_texts));
-		t_items.AddRange(t_shop.GetLootItems(t_texts, Host.Find<LootTableDataAsset>()));
+		List<object[]> t_shown = TestGame.Record(AppMessages.SHOW_SHOP_PANEL);
+		Host.Find<TopContainer>().OnShopOffersPressed();
+		List<ShopUIDataItem> t_items = new List<ShopUIDataItem>();
+		for (int i = 1; i <= 5; i++)
+		{
+			t_items.AddRange((List<ShopUIDataItem>)t_shown[0][i]);
+		}
 		return t_items.Find((ShopUIDataItem t_item) => t_item.GCGameItem.ItemID == a_itemID);
 	}
 

@@ -42,6 +42,7 @@ public class StartTests
 		TestGame.Restart();
 		GameStateMachine t_states = Host.Find<GameStateMachine>();
 		t_states.ChangeState(GameState.MENU_SHOP);
+		TestGame.Send("SET_TOP_CONTAINER", SettingsBackState.SETTINGS, ComponentState.ON, ComponentState.ON);
 		TestGame.Send("ON_BACK_PRESSED");
 		Assert.Equal(GameState.MENU_SHOP, TestGame.State);
 
