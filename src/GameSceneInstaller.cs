@@ -112,5 +112,8 @@ public class GameSceneInstaller : MonoBehaviour
 		new SavePowerupsWatchAdCommand(AppMessages.ON_SAVE_POWERUPS_WATCH_AD_PRESSED, t_container);
 		new ShopPressedCommand(AppMessages.ON_SHOP_PRESSED, t_container);
 		new ShopStateCommand("SHOP_STATE", t_container);
+		new VehiclePressedCommand("ON_VEHICLE_PRESSED", t_container);
+		new SettingsPressedCommand("ON_SETTINGS_PRESSED", t_container);
+		new LeaderboardPressedCommand("ON_LEADERBOARD_PRESSED", t_container);
 	}
 }

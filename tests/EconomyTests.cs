@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using IxvoVia;
 using StandInHost;
 using TMPro;
 using UnityEngine;
@@ -212,6 +213,19 @@ public class EconomyTests
 		TestGame.Send(AppMessages.ON_SHOP_PRESSED);
 		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
 		Assert.Equal(5, t_shown.Count);
+
+		t_topBar.OnVehiclePressed();
+		Assert.Equal(GameState.MENU_VEHICLE_UPGRADE, TestGame.State);
+		t_topBar.OnCustomisePressed();
+		Assert.Equal(GameState.MENU_VEHICLE_COSMETICS, TestGame.State);
+		t_topBar.OnSettingsPressed();
+		Assert.Equal(GameState.MENU_SETTINGS, TestGame.State);
+		GCBackButtonMessenger.BackButtonPressed();
+		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
+		t_topBar.OnLeaderboardPressed();
+		Assert.Equal(GameState.MENU_LEADERBOARD, TestGame.State);
+		t_topBar.OnBackPressed();
+		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
 
 		t_topBar.OnVipPressed();
 		Assert.Equal(Origin.NONE, t_vip[0][0]);
