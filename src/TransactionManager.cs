@@ -35,6 +35,7 @@ public class TransactionManager : MonoBehaviour
 	private void Start()
 	{
 		this.PurchaseTempLootItems();
+		this.UpdateWallet();
 	}
 
 	private void OnEnable()

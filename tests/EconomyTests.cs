@@ -160,7 +160,7 @@ public class EconomyTests
 	}
 
 	[Fact]
-	public void BalancesOwnedItemsAndLevelSurviveARestart()
+	public void BalancesOwnedItemsAndLevelSurviveARestartAndTheTopBarShowsThem()
 	{
 		TestGame.NewPlayer();
 		Transactions.GiveGems(7);
@@ -172,6 +172,10 @@ public class EconomyTests
 		Assert.Equal(17, Items.GetNumConsumableOwned<GemConsumable>());
 		Assert.True(Items.IsItemOwned("wheel_rare_1"));
 		Assert.Equal(3, ServiceLocator.GetService<GamePlayerService>().GetPlayerLevel());
+		TopContainer t_topBar = Host.Find<TopContainer>();
+		Assert.Equal("150", Field<TextMeshProUGUI>(t_topBar, "m_coinsText").text);
+		Assert.Equal("17", Field<TextMeshProUGUI>(t_topBar, "m_jewelsText").text);
+		Assert.Equal("3", Field<TextMeshProUGUI>(t_topBar, "m_xpText").text);
 	}
 
 	[Fact]
