@@ -1,5 +1,5 @@
 // Stand-in for the phone's local-notification service (there is no device here): scheduled notifications are kept by
-// ID until cancelled, and printed.
+// ID until cancelled, and printed; a tap on one (a test's call) opens the app's next start with its action.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -29,6 +29,30 @@ public static class LocalNotificationDevice
 	{
 		Pending[a_id] = new Notification { Title = a_title, Body = a_body, Action = a_action, FireTime = a_fireTime };
 		Debug.Log("LocalNotification: scheduled " + a_id + " at " + a_fireTime + ": \"" + a_title + "\" \"" + a_body + "\" (" + a_action + ")");
+	}
+
+	/// <summary>
+	/// The action of the tapped notification that opens the app's next start, or null for a plain start.
+	/// </summary>
+	public static string OpenedAction;
+
+	/// <summary>
+	/// A tap on a pending notification: it leaves the device, and the app opens with its action.
+	/// </summary>
+	public static void Tap(int a_id)
+	{
+		OpenedAction = Pending[a_id].Action;
+		Pending.Remove(a_id);
+	}
+
+	/// <summary>
+	/// What a start of the app is opened with; the next start is a plain one.
+	/// </summary>
+	public static string TakeOpenedAction()
+	{
+		string t_action = OpenedAction;
+		OpenedAction = null;
+		return t_action;
 	}
 
 	public static void Cancel(int a_id)

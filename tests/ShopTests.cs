@@ -144,6 +144,14 @@ public class ShopTests
 		Assert.InRange((LocalNotificationDevice.Pending[867].FireTime - DateTime.Now).TotalMinutes, 9, 10);
 		Pause(false);
 		Assert.False(LocalNotificationDevice.Pending.ContainsKey(867));
+
+		Host.Find<TutorialManager>().SetComplete(TutorialStep.STORY_RUN);
+		LocalNotificationDevice.Tap(912);
+		TestGame.Restart();
+		Assert.Equal(GameState.MENU_SHOP, TestGame.State);
+		Assert.Equal(ShopState.LOOT_BOXES, Host.Find<ShopManager>().ShopState);
+		TestGame.Restart();
+		Assert.Equal(GameState.MENU_WORKORDER_SELECT, TestGame.State);
 	}
 
 	[Fact]

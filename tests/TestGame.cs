@@ -9,8 +9,8 @@ using UnityEngine.Purchasing;
 /// first persistentDataPath it sees):
 /// <list type="bullet">
 /// <item><c>NewPlayer()</c>: deletes the save folder's files (saves and PlayerPrefs), resets the stand-ins' test controls
-/// and records (the store unpaid with no products, the debug overrides off, no notification, share, restore or sign-in),
-/// and the store's account, then boots both scenes.</item>
+/// and records (the store unpaid with no products, the debug overrides off, no notification or tapped one, share,
+/// restore or sign-in), and the store's account, then boots both scenes.</item>
 /// <item><c>NewInstall()</c>: deletes the save folder's files and boots both scenes; the stand-ins, the store's account
 /// with them, stay as they are (the player installs the game again).</item>
 /// <item><c>Restart()</c>: boots both scenes again on the same save folder (the player opens the game again).</item>
@@ -42,6 +42,7 @@ public static class TestGame
 		SROptions.Current.LootboxTimeOverride = -1;
 		SROptions.Current.WorkOrderOverride = -1;
 		LocalNotificationDevice.Pending.Clear();
+		LocalNotificationDevice.OpenedAction = null;
 		NativeShare.Shared.Clear();
 		SignInService.Attempts.Clear();
 		NewInstall();

@@ -9,9 +9,13 @@ namespace IxvoVia.DeepLinking
 	{
 		public static NotificationManager Instance { get; private set; }
 
+		/// <summary>
+		/// The action of a notification that opened the app is handed to the deep links.
+		/// </summary>
 		private void Awake()
 		{
 			Instance = this;
+			DeepLinkingManager.SetDeepLink(LocalNotificationDevice.TakeOpenedAction());
 		}
 
 		/// <summary>
