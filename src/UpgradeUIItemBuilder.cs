@@ -1,7 +1,7 @@
 using AssetBundleManagement;
 
 /// <summary>
-/// Builds the UpgradeUIDataItem of the next level-up.
+/// Builds the UpgradeUIDataItem of the next level-up; at the top level there is none, so it costs nothing and is not ready.
 /// </summary>
 public class UpgradeUIItemBuilder
 {
@@ -13,8 +13,8 @@ public class UpgradeUIItemBuilder
 		return new UpgradeUIDataItem
 		{
 			UnlockLevel = t_level,
-			GoldCost = t_reward.CoinCost,
-			TokenCostPerType = t_reward.TokenCostPerType,
+			GoldCost = t_reward == null ? 0 : t_reward.CoinCost,
+			TokenCostPerType = t_reward == null ? 0 : t_reward.TokenCostPerType,
 			TokensOwned = a_upgradeManager.GetTokensOwned(),
 			IsUpgradeReady = a_upgradeManager.IsUpgradeReady(t_reward),
 			ToolboxButtonSprite = GetBoxButtonSprite("button_toolbox", LootBoxType.MECHANICS_TOOLBOX, a_gameConfigService, a_sprites),

@@ -180,6 +180,25 @@ public class UpgradeTests
 	}
 
 	[Fact]
+	public void LevelUpToTheTopLevelLeavesTheUpgradeScreenWithNothingToBuy()
+	{
+		TestGame.NewPlayer();
+		ServiceLocator.GetService<GamePlayerService>().SetPlayerLevel(5);
+		TransactionManager t_transactions = Host.Find<TransactionManager>();
+		t_transactions.GiveGold(1600);
+		t_transactions.GiveEngineUpgradeToken(6);
+		t_transactions.GiveHandlingUpgradeToken(6);
+		t_transactions.GiveSuspensionUpgradeToken(6);
+		t_transactions.GiveGripUpgradeToken(6);
+		Enter(GameState.MENU_VEHICLE_UPGRADE);
+
+		Host.Find<UpgradesPanel>().OnPurchasePressed();
+
+		Assert.Equal(6, ServiceLocator.GetService<GamePlayerService>().GetPlayerLevel());
+		Assert.False(Field<Button>(Host.Find<UpgradesPanel>(), "m_purchaseButton").interactable);
+	}
+
+	[Fact]
 	public void VipMapShowsTheRewardsAndAClaimGrantsItOnce()
 	{
 		TestGame.NewPlayer();
