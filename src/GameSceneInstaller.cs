@@ -113,7 +113,7 @@ public class GameSceneInstaller : MonoBehaviour
 		new ShopPressedCommand(AppMessages.ON_SHOP_PRESSED, t_container);
 		new ShopStateCommand("SHOP_STATE", t_container);
 		new VehiclePressedCommand("ON_VEHICLE_PRESSED", t_container);
-		new SettingsPressedCommand("ON_SETTINGS_PRESSED", t_container);
-		new LeaderboardPressedCommand("ON_LEADERBOARD_PRESSED", t_container);
+		new MenuScreenPressedCommand("ON_SETTINGS_PRESSED", t_container, GameState.MENU_SETTINGS);
+		new MenuScreenPressedCommand("ON_LEADERBOARD_PRESSED", t_container, GameState.MENU_LEADERBOARD);
 	}
 }
