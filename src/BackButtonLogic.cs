@@ -50,6 +50,13 @@ public class BackButtonLogic : MonoBehaviour
         PopUpManager.Instance.PopUpClosed -= this.RegisterBackButton;
     }
 
+    private void OnDestroy()
+    {
+        this.m_messageService.Unsubscribe("SET_TOP_CONTAINER", new MessageHandler(this.BackStateHandler));
+        this.m_messageService.Unsubscribe("HIDE_TOP_CONTAINER", new MessageHandler(this.HideTopPanelHandler));
+        this.m_messageService.Unsubscribe("SHOW_TOP_CONTAINER", new MessageHandler(this.ShowTopPanelHandler));
+    }
+
     private void RegisterBackButton(PopUpConfig a_popUpConfig)
     {
         GCBackButtonMessenger.RegisterListener(new Action(this.OnBackPressed));

@@ -27,6 +27,14 @@ public class BoosterHUDMediator : MonoBehaviour
 		m_boosterButtons.ForEach((BoosterHUDButton t_button) => t_button.Button.onClick.AddListener(() => t_messageService.Send(AppMessages.ON_LAUNCH_BOOSTER_PRESSED, t_button.BoosterType)));
 	}
 
+	private void OnDestroy()
+	{
+		ServiceLocator.GetService<MessageService>().Unsubscribe("SHOW_HUD_BOOSTERS", ShowBoostersHandler);
+		ServiceLocator.GetService<MessageService>().Unsubscribe("START_BOOSTER_BUTTON_FILL", StartButtonFillHandler);
+		ServiceLocator.GetService<MessageService>().Unsubscribe("GAME_PAUSE_STATE", PauseHandler);
+		ServiceLocator.GetService<MessageService>().Unsubscribe("GAME_PLAY_STATE", ResumeHandler);
+	}
+
 	private void Update()
 	{
 		if (m_pausedAt < 0f)

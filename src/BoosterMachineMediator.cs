@@ -42,6 +42,13 @@ public class BoosterMachineMediator : MonoBehaviour
 		m_boosterMachinePanel.BoosterDeliveryFinished -= OnBoosterDeliveryFinished;
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("SHOW_BOOSTER_MACHINE_PANEL", ShowPanelHandler);
+		m_messageService.Unsubscribe("HIDE_BOOSTER_MACHINE_PANEL", HidePanelHandler);
+		m_messageService.Unsubscribe("SET_BOOSTER_NAME_TEXT", SetBoosterNameHandler);
+	}
+
 	private void Start()
 	{
 		HidePanel();

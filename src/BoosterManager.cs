@@ -39,6 +39,11 @@ public class BoosterManager : MonoBehaviour
 		ServiceLocator.GetService<MessageService>().Subscribe("CRAFT_POWER_UP_PURCHASE_REQUEST", CraftPowerUpPurchaseRequestHandler);
 	}
 
+	private void OnDestroy()
+	{
+		ServiceLocator.GetService<MessageService>().Unsubscribe("CRAFT_POWER_UP_PURCHASE_REQUEST", CraftPowerUpPurchaseRequestHandler);
+	}
+
 	public List<BoosterUIDataItem> GetActiveBoosterUIItems()
 	{
 		return m_runBoosterUIItems;

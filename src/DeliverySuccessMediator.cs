@@ -46,6 +46,11 @@ public class DeliverySuccessMediator : MonoBehaviour
 		m_deliverySuccessPanel.gameObject.SetActive(false);
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("MENU_SUMMARY_STATE", ShowPanelHandler);
+	}
+
 	/// <summary>
 	/// a_data[0] says whether the opening animation plays. The gold and coins shown before the tips are the totals less
 	/// the tip of every delivered package.

@@ -22,6 +22,11 @@ public class FreeLootNotification : MonoBehaviour
     m_messageService.Subscribe("SET_FREE_LOOT_NOTIFICATION", SetNotification);
   }
 
+  private void OnDestroy()
+  {
+    m_messageService.Unsubscribe("SET_FREE_LOOT_NOTIFICATION", SetNotification);
+  }
+
   public void SetNotification([NotNull] params object[] a_data)
   {
     // Cancelling first means each call replaces the pending free-loot notification under the fixed

@@ -51,6 +51,12 @@ public class GameOverManager : MonoBehaviour
 		HidePanels();
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("SHOW_GAME_OVER_PANEL", ShowPanelHandler);
+		m_messageService.Unsubscribe("HIDE_GAME_OVER_PANEL", HidePanelHandler);
+	}
+
 	private void Update()
 	{
 		if (m_gameOverAd != null)

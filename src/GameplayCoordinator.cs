@@ -77,7 +77,7 @@ public class GameplayCoordinator : MonoBehaviour
         m_assetVendor = ServiceLocator.GetService<AssetVendor>();
 
         // The fail zone arrives as a message rather than a component event, and this subscription
-        // is made in Awake, not in the OnEnable/OnDisable pair below.
+        // is made in Awake, not in the OnEnable/OnDisable pair below; OnDestroy removes it.
         m_messageService.Subscribe("ON_ENTER_FAIL_ZONE", FailZoneEnteredHandler);
     }
 
@@ -185,6 +185,11 @@ public class GameplayCoordinator : MonoBehaviour
         m_vehicleManager.UpsideDown -= VehicleUpsideDownHandler;
         // Unsubscribe to Game State callback
         m_gameStateMachine.StateChange -= StateChangeHandler;
+    }
+
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe("ON_ENTER_FAIL_ZONE", FailZoneEnteredHandler);
     }
 
     #region Vehicle Helpers

@@ -20,6 +20,18 @@ public class MessageService : MonoBehaviour
 		t_handlers.Add(a_handler);
 	}
 
+	/// <summary>
+	/// Removes a handler that Subscribe added for the message, so a destroyed subscriber is no longer called.
+	/// </summary>
+	public void Unsubscribe(string a_message, MessageHandler a_handler)
+	{
+		List<MessageHandler> t_handlers;
+		if (m_handlers.TryGetValue(a_message, out t_handlers))
+		{
+			t_handlers.Remove(a_handler);
+		}
+	}
+
 	public void Send(string a_message, params object[] a_data)
 	{
 		List<MessageHandler> t_handlers;

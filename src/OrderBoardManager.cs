@@ -51,6 +51,13 @@ public class OrderBoardManager : MonoBehaviour
 		m_messageService.Subscribe("FINISH_ORDER_BOARD_SLOT_TIMER", FinishSlotTimerHandler);
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe(AppMessages.UPDATE_TIMERS, UpdateTimersHandler);
+		m_messageService.Unsubscribe("SET_WORK_ORDER_TO_TIMER", SetWorkOrderToTimerHandler);
+		m_messageService.Unsubscribe("FINISH_ORDER_BOARD_SLOT_TIMER", FinishSlotTimerHandler);
+	}
+
 	/// <summary>
 	/// Index of the slot among the active requests, or -1.
 	/// </summary>

@@ -103,6 +103,11 @@ public class ShopManager : MonoBehaviour
 		m_gameConfigService.GameItemConfig.OnIAPProductDataReceived -= RefreshShopIfProductDataAcquiredWhileViewingShop;
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe(AppMessages.PRESSED_FREE_BOX_BUTTON, FreeBoxPressedFromDeliverySuccess);
+	}
+
 	/// <summary>
 	/// Product data can arrive after the shop is drawn. The shop is rebuilt only if it is the
 	/// current screen, and then its purchase buttons are re-enabled.

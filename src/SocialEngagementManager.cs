@@ -34,6 +34,13 @@ public class SocialEngagementManager : MonoBehaviour
         // Reward IDs are read once here. Config changes after Awake are not seen.
         InitialiseItems();
     }
+
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe(AppMessages.DETERMINE_SOCIAL_ENGAGEMENT_BUTTON, DetermineWhatButtonToShow);
+        m_messageService.Unsubscribe(AppMessages.CHECK_FB_CONNECT_REWARD, CheckIfFBConnectRewardHasBeenClaimed);
+        m_messageService.Unsubscribe(AppMessages.GIVE_SOCIAL_REWARD, GiveSocialReward);
+    }
     #endregion
 
 

@@ -13,7 +13,7 @@ public class SocialEngagementMediator : MonoBehaviour
 	private void Awake()
 	{
 		m_messageService = ServiceLocator.GetService<MessageService>();
-		// This is subscribed once in Awake and never removed here. Button events, by contrast,
+		// This is subscribed once in Awake and removed in OnDestroy. Button events, by contrast,
 		// follow OnEnable/OnDisable.
 		m_messageService.Subscribe("UPDATE_SOCIAL_ENGAGEMENT_BUTTON", DisplayChosenSocialEngagementButton);
 	}
@@ -30,6 +30,11 @@ public class SocialEngagementMediator : MonoBehaviour
 		m_socialEngagementDisplay.FacebookConnectPressed -= FacebookConnectPressed;
 		m_socialEngagementDisplay.FacebookLikePressed -= FacebookLikePressed;
 		m_socialEngagementDisplay.NewsletterPressed -= NewsletterPressed;
+	}
+
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("UPDATE_SOCIAL_ENGAGEMENT_BUTTON", DisplayChosenSocialEngagementButton);
 	}
 
 	private void DisplayChosenSocialEngagementButton(params object[] a_data)

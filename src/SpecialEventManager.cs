@@ -32,7 +32,20 @@ public class SpecialEventManager : MonoBehaviour
         m_messageService.Subscribe(AppMessages.SHOW_SPECIAL_EVENT_POPUP, PlayChallengeCompleteSound);    
         // Subscribed by a literal string, not an AppMessages constant.
         m_messageService.Subscribe("CLAIM_SPECIAL_EVENT_PRIZE", ClaimReward);
-        m_messageService.Subscribe(AppMessages.UPDATE_TIMERS, a_data => UpdateRemainingChallengeTime());
+        m_messageService.Subscribe(AppMessages.UPDATE_TIMERS, UpdateTimersHandler);
+    }
+
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe(AppMessages.SPECIAL_EVENT_WORK_ORDER_CHECKS, CheckValidChallenge);
+        m_messageService.Unsubscribe(AppMessages.SHOW_SPECIAL_EVENT_POPUP, PlayChallengeCompleteSound);
+        m_messageService.Unsubscribe("CLAIM_SPECIAL_EVENT_PRIZE", ClaimReward);
+        m_messageService.Unsubscribe(AppMessages.UPDATE_TIMERS, UpdateTimersHandler);
+    }
+
+    private void UpdateTimersHandler(params object[] a_data)
+    {
+        UpdateRemainingChallengeTime();
     }
     #endregion
 

@@ -31,6 +31,13 @@ public class SpecialEventMediator : MonoBehaviour
 		m_holidayEventDisplay.ClaimButtonPressed -= OnClaimPressed;
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("SET_SPECIAL_EVENT_BUTTON", SetButton);
+		m_messageService.Unsubscribe("UPDATE_SPECIAL_EVENT_TIMER", HolidayEventTimerHandler);
+		m_messageService.Unsubscribe("UPDATE_SPECIAL_EVENT_PROGRESS", HolidayEventProgressHandler);
+	}
+
 	private void SetButton(params object[] a_data)
 	{
 		// The payload order is fixed: index 0 is the challenge-active flag and index 1 the

@@ -15,7 +15,7 @@ public class TopContainerMediator : MonoBehaviour
 	{
 		m_messageService = ServiceLocator.GetService<MessageService>();
 
-		// These subscriptions are made once in Awake and never removed here. Only the button
+		// These subscriptions are made once in Awake and removed in OnDestroy. Only the button
 		// events follow OnEnable/OnDisable.
 		m_messageService.Subscribe("SET_TOP_CONTAINER", SetPanelHandler);
 		m_messageService.Subscribe("HIDE_TOP_CONTAINER", HidePanelHandler);
@@ -54,6 +54,16 @@ public class TopContainerMediator : MonoBehaviour
 		m_topContainer.BackPressed -= OnBackPressed;
 		m_topContainer.SettingsPressed -= OnSettingsPressed;
 		m_topContainer.VipPressed -= OnVipPressed;
+	}
+
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("SET_TOP_CONTAINER", SetPanelHandler);
+		m_messageService.Unsubscribe("HIDE_TOP_CONTAINER", HidePanelHandler);
+		m_messageService.Unsubscribe("SHOW_TOP_CONTAINER", ShowPanelHandler);
+		m_messageService.Unsubscribe("UPDATE_XP", OnUpdateLevel);
+		m_messageService.Unsubscribe("UPDATE_GOLD", OnUpdateCoins);
+		m_messageService.Unsubscribe("UPDATE_GEMS", OnUpdateGems);
 	}
 
 	private void OnLeaderboardPressed()

@@ -46,6 +46,15 @@ public class TutorialAnimationMediator : MonoBehaviour
 		m_outroAnimationPanel.OnOutroAnimationFinished -= OnOutroAnimationFinished;
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("SHOW_TUTORIAL_INTRO", ShowPanelHandler);
+		m_messageService.Unsubscribe("SHOW_TUTORIAL_OUTRO", ShowPanelHandler);
+		m_messageService.Unsubscribe("PAUSE_TUTORIAL_ANIMATION", PauseResumeTutorialAnimation);
+		m_messageService.Unsubscribe("RESUME_TUTORIAL_ANIMATION", PauseResumeTutorialAnimation);
+		m_messageService.Unsubscribe("SKIP_TUTORIAL_ANIMATION", SkipTutorialAnimation);
+	}
+
 	private void OnIntroAnimationFinished()
 	{
 		// Hiding waits until the end of the frame instead of happening inside the panel's own

@@ -25,6 +25,12 @@ public class TutorialTipsMediator : MonoBehaviour
 		HidePanel();
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("SHOW_TUTORIAL_TIP", ShowPanelHandler);
+		m_messageService.Unsubscribe("HIDE_TUTORIAL_TIP", HidePanelHandler);
+	}
+
 	private void ShowPanelHandler(params object[] a_data)
 	{
 		TutorialTip tutorialTip = (TutorialTip)a_data[0];

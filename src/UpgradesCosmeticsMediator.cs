@@ -93,6 +93,18 @@ public class UpgradesCosmeticsMediator : MonoBehaviour
 		m_upgradesCosmeticsPanel.NativeShareAction -= OnNativeShareAction;
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("SHOW_VEHICLE_PANEL", ShowPanelHandler);
+		m_messageService.Unsubscribe("HIDE_VEHICLE_PANEL", HidePanelHandler);
+		m_messageService.Unsubscribe("UPDATE_COSMETIC_PANEL", UpdateCosmeticsPanelHandler);
+		m_messageService.Unsubscribe("SET_UPGRADE_SCREEN_UPGRADES_PANEL", SetUpgradesPanelHandler);
+		m_messageService.Unsubscribe("SET_COSMETICS", SetCosmeticsHandler);
+		m_messageService.Unsubscribe("SET_PREVIEW_COSMETICS", SetCosmeticsHandler);
+		m_messageService.Unsubscribe("SHOW_LOOT_BOX_PANEL", HideParticleSystems);
+		m_messageService.Unsubscribe("HIDE_LOOT_BOX_PANEL", ShowParticleSystems);
+	}
+
 	private void OnHideLevelup()
 	{
 		// Closing the level-up panel restores the particles first and then asks for the VIP state

@@ -41,6 +41,15 @@ public class VIPMediator : MonoBehaviour
 		m_vipPanelDisplay.HomePressed -= HomePressed;
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("SET_VIP_REWARD_PANEL_DATA", SetVipRewardPanelData);
+		m_messageService.Unsubscribe("SHOW_VIP_PANEL", ShowVipPanel);
+		m_messageService.Unsubscribe("HIDE_VIP_PANEL", HideVipPanel);
+		m_messageService.Unsubscribe("SET_PREVIEW_COSMETICS", ReplaceSkinHandler);
+		m_messageService.Unsubscribe("SET_COSMETICS", ReplaceSkinHandler);
+	}
+
 	private void ClaimPressed(VipRewardUIDataItem.RewardItem a_rewardItemData)
 	{
 		m_messageService.Send("REWARD_CLAIMED", a_rewardItemData);

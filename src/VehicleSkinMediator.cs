@@ -28,6 +28,12 @@ public class VehicleSkinMediator : MonoBehaviour
 		m_messageService.Subscribe("SET_COSMETICS", ReplaceSkinHandler);
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("SET_PREVIEW_COSMETICS", ReplaceSkinHandler);
+		m_messageService.Unsubscribe("SET_COSMETICS", ReplaceSkinHandler);
+	}
+
 	private void ReplaceSkinHandler(params object[] a_data)
 	{
 		CosmeticConfig cosmeticConfig = (CosmeticConfig)a_data[0];

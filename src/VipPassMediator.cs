@@ -34,8 +34,8 @@ public class VipPassMediator : MonoBehaviour
         m_messageService = ServiceLocator.GetService<MessageService>();
         m_gameConfigService = ServiceLocator.GetService<GameConfigService>();
 
-        // These subscriptions are made once in Awake and are not tied to OnEnable/OnDisable,
-        // unlike the panel and stack events below.
+        // These subscriptions are made once in Awake and removed in OnDestroy, not tied to
+        // OnEnable/OnDisable like the panel and stack events below.
         m_messageService.Subscribe("SHOW_VIP_PASS_PANEL", ShowPanel);
         m_messageService.Subscribe("HIDE_VIP_PASS_PANEL", HidePanel);
 
@@ -64,6 +64,13 @@ public class VipPassMediator : MonoBehaviour
 
         m_instantRewardStack.StackAnimationFinished -= StackingAnimationFinished;
         m_levelUpRewardStack.StackAnimationFinished -= StackingAnimationFinished;
+    }
+
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe("SHOW_VIP_PASS_PANEL", ShowPanel);
+        m_messageService.Unsubscribe("HIDE_VIP_PASS_PANEL", HidePanel);
+        m_messageService.Unsubscribe("REFRESH_VIP_UI_DATA_ITEM", SetVIPShopUIDataItem);
     }
 
     private void ShowPanel(params object[] a_data)

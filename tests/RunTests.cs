@@ -287,6 +287,19 @@ public class RunTests
 	}
 
 	[Fact]
+	public void ADestroyedCoordinatorNoLongerFailsTheRunInTheFailZone()
+	{
+		ToBoard();
+		ToPlay(0);
+		UnityEngine.Object.Destroy(Host.Find<GameplayCoordinator>().gameObject);
+		Host.Frame();
+
+		TestGame.Send("ON_ENTER_FAIL_ZONE");
+
+		Assert.Equal(GameState.GAME_PLAY, TestGame.State);
+	}
+
+	[Fact]
 	public void AtLevelOneTheCompletedOrderStaysOnTheBoard()
 	{
 		ToBoard();

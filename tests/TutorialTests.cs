@@ -117,6 +117,14 @@ public class TutorialTests
 		Host.Find<TutorialManager>().WorkOrderCompletedViaRun(true);
 		TestGame.Restart();
 		Assert.Null(ShownTip());
+
+		TutorialTipsPanel t_panel = Host.Find<TutorialTipsPanel>();
+		Assert.False(t_panel.gameObject.activeSelf);
+		Object.Destroy(Host.Find<TutorialTipsMediator>().gameObject);
+		Object.Destroy(t_panel.gameObject);
+		Host.Frame();
+		TestGame.Send("SHOW_TUTORIAL_TIP", TutorialTip.ORDER_DELIVERY);
+		Assert.False(t_panel.gameObject.activeSelf);
 	}
 
 	[Fact]
