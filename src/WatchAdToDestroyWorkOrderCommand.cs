@@ -85,11 +85,11 @@ public class WatchAdToDestroyWorkOrderCommand : AbstractCommand
 
     private void OnLootboxAdComplete()
     {
-        // Only timer slots are finished. For any other slot type the listeners are still cleared
-        // and the completion is still logged.
+        m_messageService.Send("AD_AUDIO_ACTIVE", true);
+        // Only timer slots are finished. For any other slot type the audio is still turned back
+        // on, the listeners are still cleared and the completion is still logged.
         if (m_slot is TimerSlotUIDataItem)
         {
-            m_messageService.Send("AD_AUDIO_ACTIVE", true);
             m_messageService.Send("FINISH_ORDER_BOARD_SLOT_TIMER", false, m_slotIndex);
         }
 

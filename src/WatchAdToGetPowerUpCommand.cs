@@ -51,7 +51,7 @@ public class WatchAdToGetPowerUpCommand : AbstractCommand
             }
 
 						m_beanRewardedAdvertRequest = new BeanRewardedAdvertRequest(
-                AdvertZones.RUN_REFRESH_REQUEST, // Actually apparently directly analogous to AD Placement Ids!
+                AdvertZones.ADD_BOOSTER, // Actually apparently directly analogous to AD Placement Ids!
                 m_localisationData.AdvertLoading,
                 m_localisationData.NoAdvertSorry,
                 m_localisationData.AdvertNotAvailable,

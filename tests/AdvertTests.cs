@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IxvoVia.Adverts;
+using IxvoVia.Adverts.AdvertRequests;
 using StandInHost;
 using UnityEngine.Monetization;
 using Xunit;
@@ -37,16 +38,32 @@ public class AdvertTests
 		TestGame.NewPlayer();
 		List<object[]> t_notAvailable = TestGame.Record("SHOW_ADVERT_NOT_AVAILIABLE_SCREEN");
 		List<object[]> t_hidden = TestGame.Record("HIDE_ADVERT_LOADING_SCREEN");
-		Monetization.SetPlacementState(AdvertZones.RUN_REFRESH_REQUEST, PlacementContentState.Waiting);
+		Monetization.SetPlacementState(AdvertZones.ADD_BOOSTER, PlacementContentState.Waiting);
 
 		WatchAdForBooster(new CraftableBoosterDataItem());
 		Assert.Empty(t_notAvailable);
-		Monetization.SetPlacementState(AdvertZones.RUN_REFRESH_REQUEST, PlacementContentState.NoFill);
+		Monetization.SetPlacementState(AdvertZones.ADD_BOOSTER, PlacementContentState.NoFill);
 		Host.Run(0.2f);
 
 		Assert.Equal(new object[] { "Adverts/NoAdvertSorry", "Adverts/AdvertNotAvailable" }, Assert.Single(t_notAvailable));
 		Assert.Single(t_hidden);
 		Assert.Empty(m_rewarded);
+	}
+
+	[Fact]
+	public void RequestWithoutItsPopupShowsTheLoadedAdvertOnlyWhenAsked()
+	{
+		TestGame.NewPlayer();
+		int t_completed = 0;
+		BeanRewardedAdvertRequest t_request = new BeanRewardedAdvertRequest(AdvertZones.SHOP_LOOT, "", "", "", ServiceLocator.GetService<MessageService>(),
+			a_onAdCompleted: () => t_completed++, a_activatePopupOnInit: false);
+
+		AdvertManager.Instance.RequestAdvert(t_request);
+		Assert.Equal(AdvertRequestState.REQUESTED_AD_READY, t_request.CurrentAdvertRequestState);
+		Assert.Equal(0, t_completed);
+		t_request.ShowAdWhenReady();
+
+		Assert.Equal(1, t_completed);
 	}
 
 	[Fact]
@@ -120,6 +137,12 @@ public class AdvertTests
 	{
 		TestGame.NewPlayer();
 		OrderBoardManager t_board = Host.Find<OrderBoardManager>();
+		List<object[]> t_audio = TestGame.Record(AppMessages.AD_AUDIO_ACTIVE);
+		t_board.GenerateOrderBoardSlotItems(1, Host.Find<StackManager>(), Host.Find<LevelupRewardData>(), Host.Find<LocalisationData>());
+		TestGame.Send(AppMessages.ON_WATCH_AD_TO_DESTROY_WORK_ORDER_PRESSED, 0);
+		Host.Frame();
+		Assert.Equal(new object[] { true }, t_audio[t_audio.Count - 1]);
+
 		t_board.DestroyWorkOrder(t_board.GenerateOrderBoardSlotItems(1, Host.Find<StackManager>(), Host.Find<LevelupRewardData>(), Host.Find<LocalisationData>())[0]);
 		Assert.IsType<TimerSlotUIDataItem>(t_board.GetSlotItemByIndex(0));
 		List<object[]> t_finish = TestGame.Record("FINISH_ORDER_BOARD_SLOT_TIMER");

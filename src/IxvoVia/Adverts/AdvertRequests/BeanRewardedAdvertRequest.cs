@@ -90,12 +90,14 @@ namespace IxvoVia.Adverts.AdvertRequests {
             }
 
             ShowWaitingPopup();
+            // An advert that loaded before this call is shown now.
+            ShowAd();
         }
 
         public override void ShowAd() {
-            // State changes to SHOWING_AD before the manager is called, so a repeat call during
-            // showing returns here.
-            if (CurrentAdvertRequestState != AdvertRequestState.REQUESTED_AD_READY) {
+            // Shown only once ShowAdWhenReady has been called. State changes to SHOWING_AD before
+            // the manager is called, so a repeat call during showing returns here.
+            if (!m_setShowAdWhenReady || CurrentAdvertRequestState != AdvertRequestState.REQUESTED_AD_READY) {
                 return;
             }
 
