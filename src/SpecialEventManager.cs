@@ -170,9 +170,15 @@ public class SpecialEventManager : MonoBehaviour
         if (m_gamePlayerService.Data.ChallengeActive == true)
         {
             m_timeLeft = DateTime.FromFileTimeUtc(m_gamePlayerService.Data.ChallengeEndTime).ToUniversalTime() - DateTime.UtcNow;
+            // Once the time has run out the clock shows zero, never a negative time.
+            if (m_timeLeft < TimeSpan.Zero)
+            {
+                m_timeLeft = TimeSpan.Zero;
+            }
 
-            // Challenge should only finish is active and the time has ran out
-            if (m_gamePlayerService.Data.ChallengeActive == true && m_timeLeft <= TimeSpan.Zero)
+            // Challenge should only finish is active and the time has ran out; a completed
+            // challenge stays until its reward is claimed
+            if (m_gamePlayerService.Data.ChallengeActive == true && m_timeLeft <= TimeSpan.Zero && m_gamePlayerService.Data.ChallengeCompleted == false)
             {
                 //  Close the commercial board popup as it's still active if the polayer doesn't reopen the pover between challenges
                 m_messageService.Send(AppMessages.CLOSE_SPECIAL_EVENT_POPUP_IF_IT_IS_STILL_OPEN);             

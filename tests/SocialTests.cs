@@ -179,7 +179,7 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void ExpiredChallengeEndsOnTheNextTimerTick()
+	public void ExpiredChallengeEndsOnTheNextTimerTickUnlessItsRewardWaits()
 	{
 		ToBoard();
 		Player.SetPlayerLevel(2);
@@ -195,6 +195,18 @@ public class SocialTests
 
 		Assert.False(Player.Data.ChallengeActive);
 		Assert.False(Player.Data.ChallengeRewardClaimed);
+
+		ToBoard();
+		Player.SetPlayerLevel(2);
+		int t_required = EventFromNow(-2, 5).ChallengeRequirements;
+		TestGame.Send(AppMessages.SPECIAL_EVENT_WORK_ORDER_CHECKS);
+		Host.Find<SpecialEventManager>().UpdateChallengeProgress(t_required);
+		Player.Data.ChallengeEndTime = DateTime.UtcNow.AddSeconds(-1).ToFileTimeUtc();
+		TestGame.Send(AppMessages.UPDATE_TIMERS, DateTime.UtcNow);
+		Assert.True(Player.Data.ChallengeActive);
+		List<object[]> t_opened = TestGame.Record(AppMessages.ON_OPEN_LOOT_BOX_PRESSED);
+		TestGame.Send("CLAIM_SPECIAL_EVENT_PRIZE");
+		Assert.Single(t_opened);
 	}
 
 	[Fact]
