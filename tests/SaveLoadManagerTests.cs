@@ -47,6 +47,19 @@ public class SaveLoadManagerTests
 	}
 
 	[Fact]
+	public void MainFileWriteCutShortIsPassedOverAfterTheProcessEnds()
+	{
+		SaveLoadManager.SaveFile("cut", new Record { Name = "old" });
+		using (new FileStream(Path.Combine(TestGame.SaveFolder, "Data", "cut_Config.gcg"), FileMode.Open, FileAccess.Read, FileShare.None))
+		{
+			SaveLoadManager.SaveFile("cut", new Record { Name = "new" });
+		}
+		Host.Reset(TestGame.SaveFolder);
+
+		Assert.Equal("new", SaveLoadManager.LoadFile<Record>("cut").Name);
+	}
+
+	[Fact]
 	public void FileNeverSavedLoadsAsNull()
 	{
 		Assert.Null(SaveLoadManager.LoadFile<Record>("never_saved"));

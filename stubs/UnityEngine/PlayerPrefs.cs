@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's PlayerPrefs (the engine is not here): keys kept in memory and written, on every change,
-// as JSON to PlayerPrefs.json in Application.persistentDataPath, from where they are read back at start and on Host.Reset.
+// Stand-in for the Unity engine's PlayerPrefs (the engine is not here): keys kept in memory and written by Save, as JSON,
+// to PlayerPrefs.json in Application.persistentDataPath, from where they are read back at start and on Host.Reset (a
+// process that ends there without Save loses its unsaved keys, as one killed does).
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
@@ -18,6 +19,10 @@ namespace UnityEngine
 		public static void SetInt(string a_key, int a_value)
 		{
 			s_ints[a_key] = a_value;
+		}
+
+		public static void Save()
+		{
 			File.WriteAllText(FilePath, JsonConvert.SerializeObject(s_ints, Formatting.Indented));
 		}
 

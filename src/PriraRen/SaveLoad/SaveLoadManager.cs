@@ -84,14 +84,17 @@ namespace PriraRen.SaveLoad
             }
         }
 
+        // Each flag is written to disk at once, so it outlasts a crash or kill during the write.
         private static void SetFileInUse(string a_filename)
         {
             PlayerPrefs.SetInt(GetPlayerPrefsKey(a_filename), 1);
+            PlayerPrefs.Save();
         }
 
         private static void SetFileNotInUse(string a_filename)
         {
             PlayerPrefs.SetInt(GetPlayerPrefsKey(a_filename), 0);
+            PlayerPrefs.Save();
         }
         
         private static bool IsFileInUse(string a_filename)
