@@ -130,16 +130,24 @@ public class SocialEngagementManager : MonoBehaviour
         PurchaseItem(reward);
         // Steps back one place because the claimed entry drops out of the list. Example: after
         // showing index 1 the index is 2; a claim sets it to 1, which now points at the entry that
-        // followed the claimed one.
-        m_currentSocialEngagementIndex--;
+        // followed the claimed one. At 0, before any button was shown, it stays 0.
+        if (m_currentSocialEngagementIndex > 0)
+        {
+            m_currentSocialEngagementIndex--;
+        }
 
         m_messageService.Send(AppMessages.DETERMINE_SOCIAL_ENGAGEMENT_BUTTON);
     }
 
     // This will pop up the relevant reward on the next application focus. As it cannot tell if the player
-    // actually followed the link
-    private void OnApplicationFocus()
+    // actually followed the link. Losing focus, as the link opens, shows nothing.
+    private void OnApplicationFocus(bool a_hasFocus)
     {        
+        if (!a_hasFocus)
+        {
+            return;
+        }
+
         if (m_rewardForLikeOnFocus && IsRewardClaimed(SocialEngagements.FB_LIKE) == false)
         {
             m_messageService.Send(AppMessages.OPEN_SOCIAL_REWARD_POPUP, SocialEngagements.FB_LIKE);

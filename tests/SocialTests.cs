@@ -80,6 +80,17 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void ConnectRewardGivenBeforeAnyButtonShowsTheNextOne()
+	{
+		TestGame.NewPlayer();
+
+		TestGame.Send(AppMessages.GIVE_SOCIAL_REWARD, SocialEngagements.FB_CONNECT);
+
+		Assert.True(Owned("reward_fb_connect"));
+		Assert.True(Shown(Host.Find<SocialEngagementDisplay>(), "m_facebookLikeButton"));
+	}
+
+	[Fact]
 	public void LikeAndNewsletterPopTheirRewardOnReturnAndARefusedLogInGrantsNothing()
 	{
 		ToBoard();
