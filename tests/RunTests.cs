@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using AssetBundleManagement;
 using StandInHost;
@@ -130,10 +131,20 @@ public class RunTests
 		ToPlay(0);
 		int t_gold = Gold();
 		HitRoad(1);
-
-		CrossFinishLine();
+		TextWriter t_console = Console.Out;
+		StringWriter t_log = new StringWriter();
+		Console.SetOut(t_log);
+		try
+		{
+			CrossFinishLine();
+		}
+		finally
+		{
+			Console.SetOut(t_console);
+		}
 
 		Assert.Equal(GameState.GAME_COMPLETE, TestGame.State);
+		Assert.Matches("WORK_ORDER_COMPLETE: \\d+, WIN", t_log.ToString());
 		Assert.Equal(t_gold + 50 + 3 * 5, Gold());
 		Assert.Equal(3, ServiceLocator.GetService<GamePlayerService>().Data.TotalPackagesDelivered);
 		Host.Run(2f);
