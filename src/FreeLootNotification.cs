@@ -41,9 +41,9 @@ public class FreeLootNotification : MonoBehaviour
     }
 
     const int minute = 60;
-    // Integer division drops the remainder: 150 gives 2 minutes, and anything from 1 to 59 gives
-    // 0, so the fire time becomes now.
-    int minitueTime = notificationTime / minute;
+    // Rounded up to whole minutes, so it never fires before the loot is ready: 150 gives 3
+    // minutes, and anything from 1 to 60 gives 1.
+    int minitueTime = (notificationTime + minute - 1) / minute;
     CreateFreeLootNotification(minitueTime);
   }
 

@@ -19,4 +19,6 @@ public class LocalisationData : ScriptableObject
 	public LocalizedString TutorialPopupDeliverPackages;
 	public LocalizedString TutorialPopupEarnCoins;
 	public LocalizedString TutorialPopupFineStoryRun;
+	public LocalizedString TutorialPopupBoosterMachine;
+	public LocalizedString TutorialPopupCraftBoosters;
 }

@@ -113,8 +113,12 @@ public class MapGenerator : MonoBehaviour
         ChildrenUtils.DestroyChildren(gameObject);
 
         m_terrainData = a_environmentData.TerrainData;
-        m_terrainData.front.material = a_environmentData.FrontMaterial;
-        m_terrainData.top.material = a_environmentData.TopMaterial;
+        // Missing terrain data is left for IsData below, which then builds nothing.
+        if (m_terrainData != null)
+        {
+            m_terrainData.front.material = a_environmentData.FrontMaterial;
+            m_terrainData.top.material = a_environmentData.TopMaterial;
+        }
 
         m_splineData = a_mapData.SplineData;
 
@@ -635,9 +639,9 @@ public class MapGenerator : MonoBehaviour
 
                 obstacle.SetPosition(newPosition);
             }
-            // Markers are repositioned only when the chunk went in before another one.
-            UpdateStartEndPointPositions();
         }
+        // The markers follow the spline's ends, also when the chunk went in at the end.
+        UpdateStartEndPointPositions();
     }
 
     /// <summary>

@@ -47,6 +47,13 @@ public class NativeShareScreenShot : MonoBehaviour
         SetRenderElementsActive(false);
     }
 
+    private void OnDestroy()
+    {
+        // The textures made in Start go with this component.
+        Destroy(m_texture2D);
+        Destroy(m_renderedTexture);
+    }
+
     private IEnumerator RenderScreenshot()
     {
         SetRenderElementsActive(true);

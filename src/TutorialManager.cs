@@ -180,8 +180,8 @@ public class TutorialManager : MonoBehaviour
             var config = new PopUpConfig();
             config.m_dressingType = PopupDressingType.TUTORIAL_BOOSTERS;
             config.m_closingOptions = PopUpClosingOption.TAP_DECISION_BUTTONS;
-            config.SetTitleText(m_localisationData.TutorialPopupDeliverPackages);
-            config.SetBodyText(m_localisationData.TutorialPopupEarnCoins);
+            config.SetTitleText(m_localisationData.TutorialPopupBoosterMachine);
+            config.SetBodyText(m_localisationData.TutorialPopupCraftBoosters);
             config.m_priority = PopUpPriority.HIGH;
             config.m_secondButton = new PopUpButtonConfig(m_localisationData.TutorialButtonOkay, OnBoosterTipOkayPressed, PopUpButtonColor.GREEN);
             PopUpManager.Instance.OpenPopUp(config);
