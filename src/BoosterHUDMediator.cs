@@ -29,10 +29,12 @@ public class BoosterHUDMediator : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		ServiceLocator.GetService<MessageService>().Unsubscribe("SHOW_HUD_BOOSTERS", ShowBoostersHandler);
-		ServiceLocator.GetService<MessageService>().Unsubscribe("START_BOOSTER_BUTTON_FILL", StartButtonFillHandler);
-		ServiceLocator.GetService<MessageService>().Unsubscribe("GAME_PAUSE_STATE", PauseHandler);
-		ServiceLocator.GetService<MessageService>().Unsubscribe("GAME_PLAY_STATE", ResumeHandler);
+		MessageService t_messageService = ServiceLocator.GetService<MessageService>();
+
+		t_messageService.Unsubscribe("SHOW_HUD_BOOSTERS", ShowBoostersHandler);
+		t_messageService.Unsubscribe("START_BOOSTER_BUTTON_FILL", StartButtonFillHandler);
+		t_messageService.Unsubscribe("GAME_PAUSE_STATE", PauseHandler);
+		t_messageService.Unsubscribe("GAME_PLAY_STATE", ResumeHandler);
 	}
 
 	private void Update()
