@@ -1,7 +1,6 @@
 using PriraRen.Skeleton.Unity.MessageService;
 using PriraRen.Skeleton.Unity.Dependency;
 using PriraRen.Skeleton.Dependency;
-using PriraRen.Skeleton.Unity.MessageService;
 
 /// <summary>
 /// Runs when a delivery run completes. It settles rewards and package totals before the HUD

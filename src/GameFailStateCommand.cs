@@ -1,8 +1,6 @@
 using PriraRen.Skeleton.Unity.MessageService;
 using PriraRen.Skeleton.Unity.Dependency;
 using PriraRen.Skeleton.Dependency;
-using PriraRen.Skeleton.Unity.Dependency;
-using PriraRen.Skeleton.Unity.MessageService;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -3,8 +3,6 @@ using PriraRen.Skeleton.Unity.Dependency;
 using AssetBundleManagement;
 using PriraRen.Skeleton.Dependency;
 using PriraRen.Skeleton.Argo;
-using PriraRen.Skeleton.Unity.Dependency;
-using PriraRen.Skeleton.Unity.MessageService;
 
 /// <summary>
 /// Handles a confirmed level upgrade. a_data[0] must be the UpgradeUIDataItem and a_data[1] the

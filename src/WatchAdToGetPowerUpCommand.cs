@@ -3,8 +3,6 @@ using PriraRen.Skeleton.Unity.Dependency;
 using PriraRen.Skeleton.Dependency;
 using System.Collections;
 using IxvoVia.Adverts;
-using PriraRen.Skeleton.Unity.Dependency;
-using PriraRen.Skeleton.Unity.MessageService;
 using UnityEngine;
 using IxvoVia.Adverts.AdvertRequests;
 
