@@ -103,7 +103,7 @@ public class AnalyticsHelper
 		Log("EMAIL_SUPPORT", a_origin);
 	}
 
-	public void LogNewspaperSignup(Origin a_origin)
+	public void LogNewsletterSignup(Origin a_origin)
 	{
 		Log("NEWSLETTER_SIGNUP", a_origin);
 	}
