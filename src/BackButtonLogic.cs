@@ -212,9 +212,9 @@ public class BackButtonLogic : MonoBehaviour
 
     private void MoveToBackground()
     {
-        AndroidJavaClass   androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject  androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-        androidJavaObject.Call<bool>("moveTaskToBack", new object[]
+        AndroidJavaClass t_unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject t_currentActivity = t_unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        t_currentActivity.Call<bool>("moveTaskToBack", new object[]
         {
             true
         });
@@ -232,14 +232,14 @@ public class BackButtonLogic : MonoBehaviour
 
     private void ResumeGame()
     {
-		GameState a_state;
+		GameState t_state;
 		// A retry from the tutorial resumes into the tutorial, not normal play.
 		if (this.m_tutorialManager.IsRetryFromTutorial) {
-			a_state = GameState.TUTORIAL_PLAY;
+			t_state = GameState.TUTORIAL_PLAY;
 		} else {
-			a_state = GameState.GAME_PLAY;
+			t_state = GameState.GAME_PLAY;
 		}
         this.m_messageService.Send("HIDE_PAUSE_PANEL", new object[0]);
-        this.m_gameStateMachine.ChangeState(a_state, false);
+        this.m_gameStateMachine.ChangeState(t_state, false);
     }
 }

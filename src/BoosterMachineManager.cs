@@ -206,8 +206,8 @@ public class BoosterMachineManager : MonoBehaviour
 		// token owned; once full, only the go button follows it.
 		if (this.m_currentBoosterIconIndex < this.m_amountOfPowerupsPossibleToEquip)
 		{
-			bool flag = this.m_gameConfigService.GameItemConfig.GetNumConsumableOwned<BoosterTokenConsumable>() > 0;
-			this.SetBoosterButtonsInteractable(a_tokenButton, a_state && flag);
+			bool hasToken = this.m_gameConfigService.GameItemConfig.GetNumConsumableOwned<BoosterTokenConsumable>() > 0;
+			this.SetBoosterButtonsInteractable(a_tokenButton, a_state && hasToken);
 			this.SetBoosterButtonsInteractable(a_adButton, a_state);
 			this.SetBoosterButtonsInteractable(a_gemButton, a_state);
 		}
@@ -237,9 +237,9 @@ public class BoosterMachineManager : MonoBehaviour
 
 	private void SetBoosterButtonsInteractable(List<Button> a_buttons, bool a_state)
 	{
-		a_buttons.ForEach(delegate(Button i)
+		a_buttons.ForEach(delegate(Button button)
 		{
-			i.interactable = a_state;
+			button.interactable = a_state;
 		});
 	}
 

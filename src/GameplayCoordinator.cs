@@ -587,15 +587,15 @@ public class GameplayCoordinator : MonoBehaviour
         // the unload and a tutorial retry rebuilds the map.
         m_isTutorialRunInitialised = m_isGroupLoaded = a_result;
 
-        var roadData = m_gamePlayManager.GetActiveWorkOrder();
+        var workOrderData = m_gamePlayManager.GetActiveWorkOrder();
         // Recorded so the next InitiliseRun can tell whether the asset group must change.
-        m_activeEnvironment = roadData.EnvironmentType;
+        m_activeEnvironment = workOrderData.EnvironmentType;
 
-        MapData mapData = m_mapRepository.GetMapDataByID(roadData.MapID);
+        MapData mapData = m_mapRepository.GetMapDataByID(workOrderData.MapID);
         // Materials are pulled from the asset vendor here, so this must run after the
         // environment's group has loaded.
-        EnvironmentData environmentData = GetEnvironmentData(roadData);
-        Character character = m_characterData.GetCharacterByName(roadData.CharacterName);
+        EnvironmentData environmentData = GetEnvironmentData(workOrderData);
+        Character character = m_characterData.GetCharacterByName(workOrderData.CharacterName);
 
         CharacterSpriteData characterSpriteData = new CharacterSpriteData()
         {
@@ -605,7 +605,7 @@ public class GameplayCoordinator : MonoBehaviour
 
         m_mapGenerator.Load(environmentData, mapData, characterSpriteData);
 
-        SetVehicleStack(roadData);
+        SetVehicleStack(workOrderData);
     }
 
     /// <summary>

@@ -472,30 +472,28 @@ public class MapGenerator : MonoBehaviour
                 // the middle one.
                 if (controlPointIndex == (middleIndex + 1))
                 {
-                    max = middlePoint.x;
+                    min = middlePoint.x;
                     float c = spline.controlPoints[controlPointIndex - 1].x - spline.controlPoints[controlPointIndex - 4].x;
-                    min = spline.controlPoints[middleIndex - 1].x <= spline.controlPoints[controlPointIndex - 4].x ? (middlePoint.x + c) : spline.controlPoints[middleIndex + 3].x;
+                    max = spline.controlPoints[middleIndex - 1].x <= spline.controlPoints[controlPointIndex - 4].x ? (middlePoint.x + c) : spline.controlPoints[middleIndex + 3].x;
                 }
 
                 // Mirrored case for the handle before the middle anchor.
                 if (controlPointIndex == (middleIndex - 1))
                 {
-                    min = middlePoint.x;
+                    max = middlePoint.x;
                     float c = spline.controlPoints[controlPointIndex + 4].x - spline.controlPoints[controlPointIndex + 1].x;
-                    max = spline.controlPoints[middleIndex + 1].x >= spline.controlPoints[controlPointIndex + 4].x ? (middlePoint.x - c) : spline.controlPoints[middleIndex - 3].x;
+                    min = spline.controlPoints[middleIndex + 1].x >= spline.controlPoints[controlPointIndex + 4].x ? (middlePoint.x - c) : spline.controlPoints[middleIndex - 3].x;
                 }
             }
             else
             {
                 // Bounds are the two anchors of this handle's own curve: for index 1, points 0 and
                 // 3; for index 5 of 7 points, points 3 and 6.
-                max = spline.controlPoints[controlPointIndex / 3 * 3].x;
-                min = spline.controlPoints[(controlPointIndex + 1 + 1) / 3 * 3].x;
+                min = spline.controlPoints[controlPointIndex / 3 * 3].x;
+                max = spline.controlPoints[(controlPointIndex + 1 + 1) / 3 * 3].x;
             }
 
-            // Here max holds the lower bound and min the upper, in the argument order of
-            // Mathf.Clamp(value, min, max).
-            newPoint = new Vector2(Mathf.Clamp(point.x, max, min), point.y);
+            newPoint = new Vector2(Mathf.Clamp(point.x, min, max), point.y);
         }
         return newPoint;
     }

@@ -103,7 +103,7 @@ public class OpenLootBoxCommand : AbstractCommand
 		if (m_lootBoxType == LootBoxType.TUTORIAL_BOX)
 		{
 			// Opening the tutorial box also removes the special order completed in the run.
-			TrashTutorialSpecialOrder1 ();	
+			TrashTutorialSpecialOrder ();	
 		}
 		m_messageService.Send ("HIDE_TOP_CONTAINER");
 		m_messageService.Send("SHOW_LOOT_BOX_PANEL", new object[] {uiData});
@@ -112,7 +112,7 @@ public class OpenLootBoxCommand : AbstractCommand
 		AnalyticsHelper.Instance.UpdateScreen(AnalyticsHelper.ScreenName.GAMEPLAY_LOOTBOX_OPEN);
 	}
 
-	private void TrashTutorialSpecialOrder1()
+	private void TrashTutorialSpecialOrder()
 	{
 		// Runs at most once. The step is marked complete even when no completed order exists.
 		if (m_tutorialManager.IsComplete(TutorialStep.ORDER_SPECIAL_CLEARED))

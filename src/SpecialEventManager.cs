@@ -251,9 +251,9 @@ public class SpecialEventManager : MonoBehaviour
 
             GameConfigService gameConfigService = ServiceLocator.GetService <GameConfigService>();
             // The reward item must be a LootBoxConsumable, or this cast throws.
-            LootBoxConsumable m_gameItemConsumable = (LootBoxConsumable)gameConfigService.GameItemConfig.GetItemData(itemID);
+            LootBoxConsumable rewardLootBox = (LootBoxConsumable)gameConfigService.GameItemConfig.GetItemData(itemID);
             
-            m_messageService.Send(AppMessages.ON_OPEN_LOOT_BOX_PRESSED, m_gameItemConsumable.Type, Origin.SPECIAL_EVENT_REWARD);
+            m_messageService.Send(AppMessages.ON_OPEN_LOOT_BOX_PRESSED, rewardLootBox.Type, Origin.SPECIAL_EVENT_REWARD);
 
             // Set before EndChallenge so its save stores the claim. A second claim then does
             // nothing.
@@ -273,15 +273,15 @@ public class SpecialEventManager : MonoBehaviour
 
         foreach (SpecialEvents specialEvent in m_holidayEventsData.specialEventsList)
         {
-            DateTime m_startDate = Convert.ToDateTime(specialEvent.StartDate);
-            long m_startDateFileTimeUTC = m_startDate.ToFileTimeUtc();
+            DateTime startDate = Convert.ToDateTime(specialEvent.StartDate);
+            long startDateFileTimeUTC = startDate.ToFileTimeUtc();
 
-            DateTime m_endDate = Convert.ToDateTime(specialEvent.EndDate);
-            long m_endDateFileTimeUTC = m_endDate.ToFileTimeUtc();
+            DateTime endDate = Convert.ToDateTime(specialEvent.EndDate);
+            long endDateFileTimeUTC = endDate.ToFileTimeUtc();
 
-            if (timeRightNow.ToFileTimeUtc() > m_startDateFileTimeUTC)
+            if (timeRightNow.ToFileTimeUtc() > startDateFileTimeUTC)
             {
-                if (timeRightNow.ToFileTimeUtc() < m_endDateFileTimeUTC)
+                if (timeRightNow.ToFileTimeUtc() < endDateFileTimeUTC)
                 {
                     if (specialEvent.ReplacesSprites == true)
                         return true;

@@ -42,9 +42,9 @@ public class SpecialEventMediator : MonoBehaviour
 	{
 		// The payload order is fixed: index 0 is the challenge-active flag and index 1 the
 		// challenge-completed flag. Both must be boxed bools or the cast throws.
-		bool isEventOverButton = (bool)a_data[0];
-		bool isChallengeButton = (bool)a_data[1];
-		m_holidayEventDisplay.SetButton(isEventOverButton, isChallengeButton);
+		bool isChallengeActive = (bool)a_data[0];
+		bool isChallengeCompleted = (bool)a_data[1];
+		m_holidayEventDisplay.SetButton(isChallengeActive, isChallengeCompleted);
 	}
 
 	private void HolidayEventTimerHandler(params object[] a_data)

@@ -77,8 +77,8 @@ public class TransactionManager : MonoBehaviour
 	public void PurchaseGoldItem(int a_value)
 	{
 		GCGameItemReference gold = this.m_gameConfigService.GameConfig.Gold;
-		GCConsumableGameItem a_consumableToSave = (GCConsumableGameItem)this.m_gameConfigService.GameItemConfig.GetItemData(gold.m_itemID);
-		this.m_gameConfigService.GameItemConfig.PurchaseConsumableItem(a_consumableToSave, null, a_value, true, false);
+		GCConsumableGameItem goldItem = (GCConsumableGameItem)this.m_gameConfigService.GameItemConfig.GetItemData(gold.m_itemID);
+		this.m_gameConfigService.GameItemConfig.PurchaseConsumableItem(goldItem, null, a_value, true, false);
 	}
 
 	public void GiveGold(int a_amount)
@@ -139,13 +139,13 @@ public class TransactionManager : MonoBehaviour
 
 	public void PurchaseAllCosmetics(CosmeticType a_cosmeticTypeFilter, Rarity a_rarityFilter)
 	{
-		List<GCNonConsumableGameItem> list = new List<GCNonConsumableGameItem>();
+		List<GCNonConsumableGameItem> matchingCosmetics = new List<GCNonConsumableGameItem>();
 		// Matches are collected first, and purchasing starts only after the scan of
 		// GameItemsDataList has finished.
-		foreach (GCGameItemBase gCGameItemBase in this.m_gameConfigService.GameItemConfig.GameItemsDataList)
+		foreach (GCGameItemBase gameItem in this.m_gameConfigService.GameItemConfig.GameItemsDataList)
 		{
-			ICosmeticItem cosmeticItem = gCGameItemBase as ICosmeticItem;
-			if (cosmeticItem != null && gCGameItemBase.IsIncludedInGame)
+			ICosmeticItem cosmeticItem = gameItem as ICosmeticItem;
+			if (cosmeticItem != null && gameItem.IsIncludedInGame)
 			{
 				if (a_cosmeticTypeFilter == CosmeticType.NONE || cosmeticItem.CosmeticType == a_cosmeticTypeFilter)
 				{
@@ -153,14 +153,14 @@ public class TransactionManager : MonoBehaviour
 					// IRarityItem, or the null result of the cast throws here.
 					if (a_rarityFilter == Rarity.NONE || (cosmeticItem as IRarityItem).Rarity == a_rarityFilter)
 					{
-						list.Add(gCGameItemBase as GCNonConsumableGameItem);
+						matchingCosmetics.Add(gameItem as GCNonConsumableGameItem);
 					}
 				}
 			}
 		}
-		foreach (GCNonConsumableGameItem gCNonConsumableGameItem in list)
+		foreach (GCNonConsumableGameItem cosmetic in matchingCosmetics)
 		{
-			this.m_gameConfigService.GameItemConfig.PurchaseNonConsumableItem(gCNonConsumableGameItem, null, false, false, false);
+			this.m_gameConfigService.GameItemConfig.PurchaseNonConsumableItem(cosmetic, null, false, false, false);
 		}
 		// State is saved once after all purchases rather than once per item.
 		this.m_gameConfigService.GameItemConfig.Save(true);

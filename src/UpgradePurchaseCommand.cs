@@ -106,9 +106,9 @@ public class UpgradePurchaseCommand : AbstractCommand
     /// </summary>
     private void GiveFreeBoostersOnFirstLevelUp()
     {
-        var largeMonsterId = m_gameConfigService.GameConfig.MonsterMiniConsumable.m_itemID;
+        var monsterMiniId = m_gameConfigService.GameConfig.MonsterMiniConsumable.m_itemID;
         var freezePowerTmeId = m_gameConfigService.GameConfig.StackFreezeConsumable.m_itemID;
-				m_gameConfigService.GameItemConfig.PurchaseItem(m_gameConfigService.GameItemConfig.GetItemData(largeMonsterId),
+				m_gameConfigService.GameItemConfig.PurchaseItem(m_gameConfigService.GameItemConfig.GetItemData(monsterMiniId),
                                                         null,
                                                         amount: 1,
                                                         suppressError: true,

@@ -189,10 +189,10 @@ public class UpgradesCosmeticsMediator : MonoBehaviour
 
 	private void ShowPanelHandler(params object[] a_data)
 	{
-		UpgradeCosmeticsScreen speedTabs = (UpgradeCosmeticsScreen)a_data[0];
+		UpgradeCosmeticsScreen screen = (UpgradeCosmeticsScreen)a_data[0];
 
 		m_upgradesCosmeticsPanel.gameObject.SetActive(true);
-		m_upgradesCosmeticsPanel.Open(speedTabs);
+		m_upgradesCosmeticsPanel.Open(screen);
 	}
 
 	private void SetUpgradesPanelHandler(params object[] a_data)

@@ -81,7 +81,7 @@ public class WatchAdToDestroyWorkOrderCommand : AbstractCommand
         ClearRewardedAdListeners();
     }
 
-    private void OnLootboxAdComplete()
+    private void OnAdComplete()
     {
         m_messageService.Send("AD_AUDIO_ACTIVE", true);
         // Only timer slots are finished. For any other slot type the audio is still turned back
@@ -110,7 +110,7 @@ public class WatchAdToDestroyWorkOrderCommand : AbstractCommand
 
             if (success == true)
             {
-                OnLootboxAdComplete();
+                OnAdComplete();
             }
             else
             {

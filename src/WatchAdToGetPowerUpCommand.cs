@@ -77,7 +77,7 @@ public class WatchAdToGetPowerUpCommand : AbstractCommand
         ClearRewardedAdListeners();
     }
 
-    private void OnLootboxAdComplete()
+    private void OnAdComplete()
     {
         m_messageService.Send("AD_AUDIO_ACTIVE", true);
         // Listeners are cleared before the callback runs. A new request that the callback starts
@@ -108,7 +108,7 @@ public class WatchAdToGetPowerUpCommand : AbstractCommand
 
             if (success == true)
             {
-                OnLootboxAdComplete();
+                OnAdComplete();
             }
             else
             {

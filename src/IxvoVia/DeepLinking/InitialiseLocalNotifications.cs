@@ -14,8 +14,8 @@ namespace IxvoVia.DeepLinking
     public override void Init()
     {
       // The shuffled array is read once per NotificationID value, so it needs at least that many
-      // entries or titles[i++] throws.
-      LocalizedString[] titles = Randomiser.RandomiseCollection(m_reminderNotificationBody);
+      // entries or bodies[i++] throws.
+      LocalizedString[] bodies = Randomiser.RandomiseCollection(m_reminderNotificationBody);
 
       int i = 0;
       foreach(NotificationID id in Enum.GetValues(typeof(NotificationID)))
@@ -25,7 +25,7 @@ namespace IxvoVia.DeepLinking
         DalmeTorNotification notification = new DalmeTorNotification
         {
           m_title = m_reminderNotificationTitle,
-          m_body = titles[i++],
+          m_body = bodies[i++],
           m_callbackAction = string.Empty,
           m_fireDateTime = NotificationUtility.ChangeFireTimeIfNotInAcceptableHours(DateTime.Now.AddDays((int)id)),
           m_notificationID = (int)id
