@@ -42,14 +42,12 @@ public class NotificationExitBehaviour : MonoBehaviour
 	    }
 
         // Until startup has finished, nothing is scheduled on pause.
-        bool startup = GCStartUpManager.Instance.StartupFinished;
-        if (!startup)
+        if (!GCStartUpManager.Instance.StartupFinished)
         {
             return;
         }
 
-        bool isLootBoxReady = IsLootboxReady();
-        if (isLootBoxReady)
+        if (IsLootboxReady())
         {
             CreateExitLocalNotification();
         }

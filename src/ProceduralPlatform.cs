@@ -401,7 +401,7 @@ public class ProceduralPlatform : MonoBehaviour
         // The instance is activated explicitly, so the prefab itself may be kept inactive.
         meshFilter.gameObject.SetActive(true);
 
-        Mesh mesh = Instantiate(Quad) as Mesh;
+        Mesh mesh = Instantiate(Quad);
         m_spriteMeshes.Add(mesh);
     }
 
@@ -464,9 +464,9 @@ public class ProceduralPlatform : MonoBehaviour
 
         // This holds the layer index, not a bitmask, which is what gameObject.layer is compared
         // against. If no "Wheel" layer exists, the result is -1 and nothing matches.
-        LayerMask wheelLayerMask = (LayerMask)LayerMask.NameToLayer("Wheel");
+        int wheelLayer = LayerMask.NameToLayer("Wheel");
 
-        if (collision.gameObject.layer == wheelLayerMask)
+        if (collision.gameObject.layer == wheelLayer)
         {
             const float MOVE_DISTANCE_CUTOFF = 1.0f;
 

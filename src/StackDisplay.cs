@@ -71,9 +71,7 @@ public class StackDisplay : MonoBehaviour
         Sprite t_newSprite = m_cubeSpecialSprite;
         RectTransform t_transform = a_packageContainer.GetComponent<RectTransform>();
 
-        PackageType t_packageType = (PackageType)a_type;
-
-        t_newSprite = m_packageSpriteData.GetRandomSpriteByType(t_packageType);
+        t_newSprite = m_packageSpriteData.GetRandomSpriteByType((PackageType)a_type);
         switch (a_type)
         {
             case 0:

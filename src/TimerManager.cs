@@ -29,15 +29,14 @@ public class TimerManager : MonoBehaviour
 
 	private void Update()
 	{
-		DateTime currentDateTime = DateTime.UtcNow;
         // Only the seconds field (0 to 59) is compared. A broadcast goes out whenever it changes,
         // including 59 to 0.
-        int currentTime = currentDateTime.Second;
-		if (currentTime == m_previousTimeSeconds)
+        int currentSecond = DateTime.UtcNow.Second;
+		if (currentSecond == m_previousTimeSeconds)
 		{
 			return;
 		}
-        m_previousTimeSeconds = currentTime;
+        m_previousTimeSeconds = currentSecond;
 
         m_messageService.Send(AppMessages.UPDATE_TIMERS, DateTime.UtcNow);
     }

@@ -38,8 +38,7 @@ public class UpgradeManager : MonoBehaviour
 
     public UpgradeUIDataItem GetUpgradeItems(UpgradeUIItemBuilder a_upgradeUIItemBuilder, LocalisationData a_localisationData, AssetBundleManagement.AssetVendor a_assetVendor, SpriteRepositoryController a_spriteRepositoryController)
     {
-        var upgradeItems = a_upgradeUIItemBuilder.GetUpgradeItems(this, m_levelupRewardData, a_localisationData, m_gamePlayerService, m_gameConfigService, a_assetVendor, a_spriteRepositoryController);
-        return upgradeItems;
+        return a_upgradeUIItemBuilder.GetUpgradeItems(this, m_levelupRewardData, a_localisationData, m_gamePlayerService, m_gameConfigService, a_assetVendor, a_spriteRepositoryController);
     }
 
     /// <summary>

@@ -72,7 +72,7 @@ public class UpgradePurchaseCommand : AbstractCommand
         {
             m_messageService.Send("UPDATE_UPGRADE_ITEMS_FOR_DELIVERY_SUCCES_", false, false);
 
-            int coinBalance = (int)m_gameConfigService.GameItemConfig.GetNumConsumableOwned<GoldConsumable>();
+            int coinBalance = m_gameConfigService.GameItemConfig.GetNumConsumableOwned<GoldConsumable>();
             // PlayerLevel + 1 is the level after the current one. For example, at level 4 the gold
             // bar shows the coin cost of level 5 next to the current balance.
             int levelCost = m_levelupRewardData.GetLevelReward(m_gamePlayerService.Data.PlayerLevel + 1).CoinCost;

@@ -127,9 +127,7 @@ public class VipPassMediator : MonoBehaviour
         // IAP data updates are forwarded only while the panel is shown.
         if (m_VIPPanelOpen)
         {
-            var uiData = false;
-
-            m_messageService.Send("VIP_PASS_STATE", uiData);
+            m_messageService.Send("VIP_PASS_STATE", false);
         }
     }
 

@@ -117,11 +117,9 @@ namespace PriraRen.SaveLoad
 
         public static T LoadFile<T>(string a_fileName, bool a_encryptData = true) where T : class
         {
-            T jsonFile = null;
             string jsonString = LoadFile(a_fileName, a_encryptData);
 
-            jsonFile = JsonUtility.FromJson<T>(jsonString);
-            return jsonFile;
+            return JsonUtility.FromJson<T>(jsonString);
         }
 
         // Load Methods - String
@@ -129,7 +127,7 @@ namespace PriraRen.SaveLoad
         public static string LoadFile(string a_fileName, bool a_encryptData = true)
         {
             ValidateFolderPath();
-            var jsonString = (string)null;
+            string jsonString = null;
             var path = GetFilePath(a_fileName);
             var backupPath = GetBackupFilePath(a_fileName);
             var backupFileName = a_fileName + c_backup;
